@@ -1,0 +1,6 @@
+namespace ValnoNo.Helper
+{
+    internal class RegistryHelper
+    {
+    }
+}

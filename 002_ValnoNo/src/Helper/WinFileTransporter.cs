@@ -1,0 +1,6 @@
+namespace ValnoNo.Helper
+{
+    public class WinFileTransporter
+    {
+    }
+}
