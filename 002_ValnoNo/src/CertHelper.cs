@@ -46,6 +46,17 @@ namespace ValnoNo
         /// </summary>
         public static int certType = 2;
 
+        /// <summary>
+        /// 申请证书类型
+        /// </summary>
+        public enum CertType
+        {
+            /// <summary>
+            /// 临时证书（只有签名证书）
+            /// </summary>
+            CERTTYPE_EMPORP_TEMP = 1
+        }
+
         #endregion 
         /// <summary>
         /// PKCS#10证书申请

@@ -159,7 +159,7 @@ namespace ValnoNo.Defer
             worker.DoWork += (a, b) =>
             {
                 SealDeferHelper.SetService();
-                string sealinfo = SealDeferHelper.GetSealInfos_TALVARIA();
+                string sealinfo = SealDeferHelper.GetSealInfos_JSGGZY();
                 sealInfo_Log.sealinfo = sealinfo;
                 if (!string.IsNullOrEmpty(sealinfo))
                 {
@@ -665,7 +665,7 @@ namespace ValnoNo.Defer
                     //业务添加成功，开始写数据库
                     if (AddSealYw(false))
                     {
-                        bool result = SealDeferHelper.XsDefer.XS_API_WriteRenewalInfos_TALVARIA(model.businessid);
+                        bool result = SealDeferHelper.XsDefer.XS_API_WriteRenewalInfos_JSGGZY(model.businessid);
                         Expand.WriteLog(result.ToString(), "写章结果", true);
                         int state = (int)Expand.ywsealstateenum.业务提交成功;
                         if (result)

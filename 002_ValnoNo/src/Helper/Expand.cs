@@ -403,6 +403,48 @@ namespace ValnoNo.Helper
 
             return element;
         }
+
+        /// <summary>
+        /// 签章业务状态
+        /// </summary>
+        public enum ywsealstateenum
+        {
+            业务完成 = 4,
+            业务提交成功 = 30
+        }
+
+        /// <summary>
+        /// 发票开具方
+        /// </summary>
+        public enum fpenum
+        {
+            客户云盾主开 = 1,
+            销售方主开 = 3
+        }
+
+        /// <summary>
+        /// 客户类型
+        /// </summary>
+        public enum custypeenum
+        {
+            法人 = 1
+        }
+
+        /// <summary>
+        /// 业务状态
+        /// </summary>
+        public enum ywstateenum
+        {
+            正常进行 = 4
+        }
+
+        /// <summary>
+        /// 业务支付状态
+        /// </summary>
+        public enum ywpaystateenum
+        {
+            免费 = 1
+        }
     }
 
     /// <summary>

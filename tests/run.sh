@@ -1,0 +1,18 @@
+#!/usr/bin/env bash
+# The README's build-and-test command: builds everything, the win32 stand-ins beside the program,
+# runs the tests under Xvfb, and closes with "N passed, N failed".
+set -u
+cd "$(dirname "$0")/.."
+export MONO_IOMAP=all
+log=$(mktemp)
+dotnet build Security.sln > "$log" 2>&1 || { grep -E " error |rror" "$log" | sort -u | tail -40; exit 1; }
+if [ -f stubs/win32/build.sh ]; then
+  for d in 002_ValnoNo/bin/Debug/net48 tests/Security.Tests/bin/Debug/net48; do [ -d "$d" ] && bash stubs/win32/build.sh "$d"; done
+fi
+out=$(mktemp)
+xvfb-run -a dotnet test Security.sln --no-build 2>&1 | tee "$out"
+rc=${PIPESTATUS[0]}
+passed=$(grep -oE "Passed: +[0-9]+" "$out" | awk '{s+=$2} END {print s+0}')
+failed=$(grep -oE "Failed: +[0-9]+" "$out" | awk '{s+=$2} END {print s+0}')
+echo "$passed passed, $failed failed"
+[ "$rc" -eq 0 ] && [ "$failed" -eq 0 ]
