@@ -434,19 +434,17 @@ namespace ValnoNo.Defer
             if (curStep == 1)
             {
                 // The step moves to 2 on the first click that passes CheckInfo, so later clicks
-                // never start AddYw a second time.
+                // never start AddYw a second time. AddYw chooses between the pay QR code and
+                // renewing at once.
                 curStep = 2;
-                if (this.txtJe.Text == "0")
+                this.panLoading.BringToFront();
+                BackgroundWorker worker = new BackgroundWorker();
+                worker.DoWork += (a, b) =>
                 {
-                    this.panLoading.BringToFront();
-                    BackgroundWorker worker = new BackgroundWorker();
-                    worker.DoWork += (a, b) =>
-                    {
-                        AddYw();
-                    };
-                    worker.RunWorkerCompleted += WorkerAddYw_RunWorkerCompleted;
-                    worker.RunWorkerAsync(this);
-                }
+                    AddYw();
+                };
+                worker.RunWorkerCompleted += WorkerAddYw_RunWorkerCompleted;
+                worker.RunWorkerAsync(this);
             }
         }
 
@@ -835,9 +833,11 @@ namespace ValnoNo.Defer
                 htYw.Add("bz", "");
                 htYw.Add("jzlx", jzlx);
                 htYw.Add("keyje", 0);
-                // Here the price keys use the raw drop-down value.
-                htYw.Add("caje", htCp["je" + DropPeroid.SelectedValue.ToString()].ToString());
-                htYw.Add("sealje", htCp["sealper" + DropPeroid.SelectedValue.ToString()].ToString());
+                // The price keys are years: the drop-down's months divided by 12, as in
+                // DropPeroid_SelectedValueChanged.
+                string years = (int.Parse(DropPeroid.SelectedValue.ToString()) / 12).ToString();
+                htYw.Add("caje", htCp["je" + years].ToString());
+                htYw.Add("sealje", htCp["sealper" + years].ToString());
                 htYw.Add("je", this.txtJe.Text.Trim() == "" ? "0" : this.txtJe.Text.Trim());
                 htYw.Add("keyalg", CertHelper.keyAlg);
                 htYw.Add("custype", (int)Expand.custypeenum.法人);
