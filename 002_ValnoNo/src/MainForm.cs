@@ -446,7 +446,7 @@ namespace ValnoNo
 		{
 			try
 			{
-				ICertificateCollectionX certificateCollectionX = (ICertificateCollectionX)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("920FDA6B-BA6D-4171-897A-1C44D6E180FA")));
+				ICertificateCollectionX certificateCollectionX = new CertificateCollectionX();
 				if (!Program.lisCsp.Contains("HenryTech Cryptographic Service Provider"))
 				{
 					certificateCollectionX.CryptoInterface = 1;
