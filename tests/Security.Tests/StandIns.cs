@@ -1,0 +1,165 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+using System.Windows.Forms;
+using Newtonsoft.Json.Linq;
+using ValnoNo;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Security.Tests
+{
+    /// <summary>
+    /// Starts the stand-in server once for the tests, points every request of this process at it
+    /// (as http_proxy does for the program) and makes stand-in keys.
+    /// </summary>
+    public sealed class StandIns : IDisposable
+    {
+        public static readonly string Root = FindRoot();
+        public readonly int Port;
+        readonly Process server;
+
+        public StandIns()
+        {
+            var l = new TcpListener(IPAddress.Loopback, 0);
+            l.Start();
+            Port = ((IPEndPoint)l.LocalEndpoint).Port;
+            l.Stop();
+            server = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(Root, "stubs/server/bin/Debug/net48/StubServer.exe") + "\" " + Port)
+            {
+                UseShellExecute = false,
+                RedirectStandardOutput = true
+            });
+            server.OutputDataReceived += (s, e) => { };
+            server.BeginOutputReadLine();
+            WebRequest.DefaultWebProxy = new WebProxy("127.0.0.1", Port);
+            for (int i = 0; i < 100; i++)
+            {
+                try { Call("Stub/Nothing", ""); break; } catch (WebException ex) when (ex.Response != null) { break; } catch (WebException) { Thread.Sleep(200); }
+            }
+            Program.lisCsp.Clear();
+            Program.lisCsp.Add("HSIC SKF CSP For HD Provider");
+        }
+
+        static string FindRoot()
+        {
+            string d = Path.GetDirectoryName(new Uri(typeof(StandIns).Assembly.CodeBase).LocalPath);
+            while (!File.Exists(Path.Combine(d, "Security.sln"))) d = Path.GetDirectoryName(d);
+            return d;
+        }
+
+        /// <summary>A form post to the stand-in server, as the program's ReqHelper makes it.</summary>
+        public string Call(string path, string form)
+        {
+            using (var wc = new WebClient { Encoding = Encoding.UTF8 })
+            {
+                wc.Headers[HttpRequestHeader.ContentType] = "application/x-www-form-urlencoded";
+                return wc.UploadString("http://stub.example/" + path, form);
+            }
+        }
+
+        /// <summary>The Body of a 2000 answer, decoded; throws with the message otherwise.</summary>
+        public JToken Ok(string path, params string[] fields)
+        {
+            string reply = Call(path, string.Join("&", fields.Select(f => f.Substring(0, f.IndexOf('=') + 1) + Uri.EscapeDataString(f.Substring(f.IndexOf('=') + 1)))));
+            Assert.True(ValnoNo.Helper.XmlHelper.GetXmlNodeText(reply, "Response/Head/Code") == "2000", reply);
+            string body = ValnoNo.Helper.XmlHelper.GetXmlNodeText(reply, "Response/Body");
+            return body == "" ? null : JToken.Parse(Encoding.UTF8.GetString(Convert.FromBase64String(body)));
+        }
+
+        /// <summary>Makes a stand-in key in a new folder and inserts it (UKEY_DIR).</summary>
+        public string InsertKey(params string[] fields)
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "ukey-" + Guid.NewGuid().ToString("N"));
+            var all = new List<string> { "dir=" + dir, "name=测试科技有限公司", "idtype=N", "idno=91320000000000001X", "xmid=1001" };
+            foreach (var f in fields)
+            {
+                all.RemoveAll(a => a.StartsWith(f.Substring(0, f.IndexOf('=') + 1)));
+                all.Add(f);
+            }
+            Ok("Stub/MakeUkey", all.ToArray());
+            Environment.SetEnvironmentVariable("UKEY_DIR", dir);
+            return dir;
+        }
+
+        public void Dispose()
+        {
+            try { server.Kill(); } catch (Exception) { }
+        }
+    }
+
+    [CollectionDefinition("stand-ins")]
+    public class StandInsCollection : ICollectionFixture<StandIns> { }
+
+    /// <summary>Runs form code on a UI thread of its own and answers the message boxes it shows.</summary>
+    public static class Ui
+    {
+        public static void Run(Action body)
+        {
+            Exception error = null;
+            var t = new Thread(() =>
+            {
+                SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+                try { body(); } catch (Exception ex) { error = ex; }
+            });
+            t.SetApartmentState(ApartmentState.STA);
+            t.Start();
+            t.Join();
+            if (error != null) throw new Exception("on the UI thread", error);
+        }
+
+        /// <summary>Pumps messages until the condition holds.</summary>
+        public static void Until(Func<bool> done, int seconds = 60)
+        {
+            var end = DateTime.Now.AddSeconds(seconds);
+            while (!done())
+            {
+                if (DateTime.Now > end) throw new TimeoutException("the form did not get there");
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+        }
+
+        /// <summary>
+        /// Answers every message box from a timer with what answer gives for its text, and notes
+        /// the texts in the returned list.
+        /// </summary>
+        public static List<string> AnswerBoxes(Func<string, DialogResult> answer)
+        {
+            var seen = new List<string>();
+            var timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    if (f.GetType().Name != "MessageBoxForm" || !f.Visible || f.Tag as string == "answered") continue;
+                    var field = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                    string text = field == null ? f.Text : (string)field.GetValue(f);
+                    seen.Add(text);
+                    f.Tag = "answered";
+                    f.DialogResult = answer(text);
+                }
+            };
+            timer.Start();
+            return seen;
+        }
+
+        public static T Get<T>(object o, string name)
+        {
+            return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).GetValue(o);
+        }
+
+        public static void Click(object form, string buttonName)
+        {
+            Get<Button>(form, buttonName).PerformClick();
+        }
+    }
+}
