@@ -149,7 +149,7 @@ namespace StubServer
             }
         }
 
-        // ywid → the order's fields the forms read.
+        // ywid → the order's fields the forms read, and fj, the attachments it was stored with.
         static Reply GetYwById(Req req)
         {
             lock (Lock)
@@ -159,6 +159,7 @@ namespace StubServer
                 var yw = new JObject();
                 foreach (string k in new[] { "ywid", "keyno", "oldno", "xmid", "templateid", "cusname", "oldcusname", "jbr", "lxfs", "je", "caje", "sealje", "needfp", "email" })
                     yw[k] = Val(o[k]);
+                yw["fj"] = o["fj"] ?? new JArray();
                 return Ok(yw);
             }
         }
