@@ -9,6 +9,8 @@ dotnet build Security.sln > "$log" 2>&1 || { grep -E " error |rror" "$log" | sor
 if [ -f stubs/win32/build.sh ]; then
   for d in 002_ValnoNo/bin/Debug/net48 tests/Security.Tests/bin/Debug/net48; do [ -d "$d" ] && bash stubs/win32/build.sh "$d"; done
 fi
+# Mono finds the win32 stand-ins (lib<name>.so) on the library path under the test host.
+export LD_LIBRARY_PATH=$PWD/tests/Security.Tests/bin/Debug/net48${LD_LIBRARY_PATH:+:$LD_LIBRARY_PATH}
 out=$(mktemp)
 xvfb-run -a dotnet test Security.sln --no-build 2>&1 | tee "$out"
 rc=${PIPESTATUS[0]}

@@ -102,17 +102,44 @@ namespace Security.Tests
     /// <summary>Runs form code on a UI thread of its own and answers the message boxes it shows.</summary>
     public static class Ui
     {
-        public static void Run(Action body)
+        // One UI thread for all tests: Mono's WinForms marshals BackgroundWorker completions to the
+        // thread that made the first sync context.
+        static readonly System.Collections.Concurrent.BlockingCollection<Action> work = new System.Collections.Concurrent.BlockingCollection<Action>();
+
+        static Ui()
         {
-            Exception error = null;
             var t = new Thread(() =>
             {
                 SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
-                try { body(); } catch (Exception ex) { error = ex; }
-            });
+                foreach (var a in work.GetConsumingEnumerable()) a();
+            }) { IsBackground = true };
             t.SetApartmentState(ApartmentState.STA);
             t.Start();
-            t.Join();
+        }
+
+        // The answering timers of the running test; stopped when it ends.
+        static readonly List<System.Windows.Forms.Timer> timers = new List<System.Windows.Forms.Timer>();
+
+        public static void Run(Action body)
+        {
+            Exception error = null;
+            var done = new ManualResetEventSlim();
+            work.Add(() =>
+            {
+                try { body(); } catch (Exception ex) { error = ex; }
+                foreach (var t in timers) t.Dispose();
+                timers.Clear();
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToList()) f.Close();
+                // A quit left by Application.Exit (UpdateForm) ends the next message loop at once:
+                // spend it on a loop of our own.
+                var drain = new Form { ShowInTaskbar = false };
+                var timer = new System.Windows.Forms.Timer { Interval = 50 };
+                timer.Tick += (a, b) => { timer.Stop(); drain.Close(); };
+                timer.Start();
+                Application.Run(drain);
+                done.Set();
+            });
+            done.Wait();
             if (error != null) throw new Exception("on the UI thread", error);
         }
 
@@ -136,6 +163,7 @@ namespace Security.Tests
         {
             var seen = new List<string>();
             var timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timers.Add(timer);
             timer.Tick += (s, e) =>
             {
                 foreach (Form f in Application.OpenForms.Cast<Form>().ToList())

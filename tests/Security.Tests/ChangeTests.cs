@@ -1,0 +1,203 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Security.Cryptography.X509Certificates;
+using System.Windows.Forms;
+using System.Xml;
+using Newtonsoft.Json.Linq;
+using ValnoNo;
+using ValnoNo.BianGeng;
+using ValnoNo.Helper;
+using Xunit;
+
+namespace Security.Tests
+{
+    /// <summary>Seal change application, seal change and name change (SealForm, SealYwForm, NameYwForm).</summary>
+    [Collection("stand-ins")]
+    public class ChangeTests
+    {
+        readonly StandIns s;
+        public ChangeTests(StandIns s) { this.s = s; }
+
+        // 1001 pays the project's own bill, polled by ywid (paytype 0); 1002 the central one, polled by billNo.
+        [Theory]
+        [InlineData("1001")]
+        [InlineData("1002")]
+        public void SealChangeApplicationStoresThePaidOrderWithItsDocuments(string xmid)
+        {
+            s.InsertKey("xmid=" + xmid, "project=公共资源交易签章");
+            string ywid = null, billNo = null;
+            Ui.Run(() =>
+            {
+                Ui.AnswerBoxes(t => DialogResult.OK);
+                var form = new SealForm(SignCert());
+                form.Show();
+                Ui.Until(() => Front(form, "panFj"));
+                Ui.Get<TextBox>(form, "txtjbrName").Text = "张三";
+                Ui.Get<TextBox>(form, "txtjrbTel").Text = "13800000000";
+                PickFile(form, "btnSqb", "申请表.pdf");
+                PickFile(form, "btnYyzz", "营业执照.pdf");
+                Tick(Ui.Get<CheckBox>(form, "chkConfirmInfo"));
+                Ui.Click(form, "btnFj");
+                Tick(Ui.Get<CheckBox>(form, "ChkConfirmFp"));
+                Ui.Click(form, "btnInfo");
+                Ui.Until(() => Front(form, "panPay"));
+                var unpaid = DateTime.Now.AddSeconds(1);
+                Ui.Until(() => DateTime.Now > unpaid);
+                Assert.True(Front(form, "panPay"));
+                ywid = Ui.Get<string>(form, "ywid");
+                billNo = Ui.Get<string>(form, "billNo");
+                s.Ok("Stub/PayBill", "ywid=" + ywid);
+                Ui.Until(() => Front(form, "panFP"));
+                form.Close();
+            });
+            Assert.Equal(xmid == "1002", !string.IsNullOrEmpty(billNo));
+            var yw = s.Ok("APP/GetYwById", "ywid=" + ywid);
+            Assert.Equal("50", (string)yw["je"]);
+            Assert.Equal(new[] { "1", "2" }, yw["fj"].Select(f => (string)f["filetype"]).OrderBy(x => x));
+        }
+
+        [Fact]
+        public void SealChangeWritesTheApprovedSealsToTheKey()
+        {
+            string dir = s.InsertKey("project=公共资源交易签章");
+            string seal1 = Png(Color.Red), seal2 = Png(Color.Blue);
+            List<string> boxes = null;
+            Ui.Run(() =>
+            {
+                boxes = Ui.AnswerBoxes(t => DialogResult.OK);
+                var cert = SignCert();
+                // the order as SealForm stores it, paid, and approved by the back office with the new seals
+                string ywid = Guid.NewGuid().ToString("N");
+                var yw = new JObject
+                {
+                    ["ywid"] = ywid, ["ywlx"] = "3401B", ["keyno"] = OneCertHelper.GetKeyNo(), ["oldno"] = cert.SerialNumber, ["xmid"] = "1001",
+                    ["templateid"] = "T01", ["cusname"] = cert.CusName, ["jbr"] = "张三", ["lxfs"] = "13800000000", ["needfp"] = "0",
+                    ["email"] = "1@qq.com", ["caje"] = 0, ["sealje"] = 50, ["je"] = 50,
+                };
+                s.Ok("APP/AddYw", "jsonYw=" + yw.ToString(Newtonsoft.Json.Formatting.None), "jsonFp=", "jsonFj=");
+                s.Ok("DeferNew/CreatePay", "ywid=" + ywid);
+                s.Ok("Stub/PayBill", "ywid=" + ywid);
+                s.Ok("Stub/ApproveSealYw", "ywid=" + ywid, "seal1=" + seal1, "seal2=" + seal2);
+                var form = new SealYwForm(cert, ywid);
+                form.Show();
+                Ui.Until(() => Front(form, "panFj"));
+                Tick(Ui.Get<CheckBox>(form, "chkConfirmInfo"));
+                Ui.Click(form, "btnFj");
+                Ui.Until(() => form.IsDisposed);
+            });
+            Assert.Contains("变更成功，请拔出锁重新插入检测！", boxes);
+            var xml = new XmlDocument();
+            xml.Load(Path.Combine(dir, "seal.xml"));
+            var seals = xml.SelectNodes("sealinfos/sealinfo/sealdata").Cast<XmlNode>().Select(n => n.InnerText).ToList();
+            Assert.Contains(seal1, seals);
+            Assert.Contains(seal2, seals);
+        }
+
+        [Fact]
+        public void NameChangeInstallsACertificateWithTheNewNameAndDropsTheOldContainer()
+        {
+            string dir = s.InsertKey();
+            string oldContainer = null;
+            List<string> boxes = null;
+            Ui.Run(() =>
+            {
+                boxes = Ui.AnswerBoxes(t => DialogResult.OK);
+                var cert = SignCert();
+                oldContainer = cert.ContainerName;
+                string ywid = (string)s.Ok("Stub/OpenNameYw", "serial=" + cert.SerialNumber, "cusname=新名称科技有限公司", "keyno=" + OneCertHelper.GetKeyNo(),
+                    "jbr=张三", "lxfs=13800000000", "email=a@b.example", "needfp=0", "caje=0", "sealje=0")["ywid"];
+                var form = new NameYwForm(cert, ywid);
+                form.Show();
+                Ui.Until(() => Front(form, "panFj"));
+                Tick(Ui.Get<CheckBox>(form, "chkConfirmInfo"));
+                Ui.Click(form, "btnFj");
+                Ui.Until(() => form.IsDisposed);
+            });
+            Assert.Contains("变更成功，请拔出锁重新插入检测！", boxes);
+            Assert.False(Directory.Exists(Path.Combine(dir, oldContainer)));
+            var subjects = Directory.GetDirectories(dir).Select(d => new X509Certificate2(Convert.FromBase64String(File.ReadAllText(Path.Combine(d, "sign.cer")))).Subject);
+            Assert.Contains(subjects, x => x.Contains("@新名称科技有限公司@"));
+        }
+
+        // "type-name,Base64": one seal per type; a known type gets only the new image; no image, no change.
+        [Fact]
+        public void SetSealDataKeepsOneSealPerTypeAndRenewsOnlyItsImage()
+        {
+            var seals = new List<XS_API_Business_Seal>();
+            SealApplyHelper.SetSealData("1-法定代表人公章,AAAA", "2030-01-01", seals);
+            SealApplyHelper.SetSealData("2-法定代表人印鉴,BBBB", "2030-01-01", seals);
+            SealApplyHelper.SetSealData("1-公章,CCCC", "2031-01-01", seals);
+            List<string> boxes = null;
+            Ui.Run(() =>
+            {
+                boxes = Ui.AnswerBoxes(t => DialogResult.OK);
+                SealApplyHelper.SetSealData("3-法定代表人签名", "2030-01-01", seals);
+            });
+            Assert.Equal(new[] { "1 1-法定代表人公章 CCCC 2030-01-01", "2 2-法定代表人印鉴 BBBB 2030-01-01" },
+                seals.Select(x => string.Join(" ", x.SealType, x.SealName, x.SealData, x.DeadTime)));
+            Assert.StartsWith("转换失败", Assert.Single(boxes));
+        }
+
+        /// <summary>The key's signing certificate, as 业务办理 (UC_Ywbl) holds it once MainForm has loaded the key.</summary>
+        static CertificateModel SignCert()
+        {
+            using (var main = new MainForm())
+            {
+                main.ReLoadCert();
+                return Ui.Get<List<CertificateModel>>(main.uC_Ywbl, "lisCert").Find(c => c.UserAge == "签名");
+            }
+        }
+
+        /// <summary>The form's panels lie on top of each other; BringToFront shows one.</summary>
+        static bool Front(Form form, string panel)
+        {
+            var p = Ui.Get<Panel>(form, panel);
+            return p.Parent.Controls.GetChildIndex(p) == 0;
+        }
+
+        /// <summary>A user's click on a check box.</summary>
+        static void Tick(CheckBox box)
+        {
+            typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(box, new object[] { EventArgs.Empty });
+        }
+
+        /// <summary>Clicks the button and picks a new file in the open-file dialog it shows.</summary>
+        static void PickFile(Form form, string button, string name)
+        {
+            string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + name);
+            File.WriteAllText(path, name);
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (a, b) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    var box = f.Controls.OfType<ComboBox>().FirstOrDefault(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown);
+                    if (f == form || !f.Visible || !(f.AcceptButton is Button) || box == null) continue;
+                    timer.Stop();
+                    box.Text = path;
+                    ((Button)f.AcceptButton).PerformClick();
+                }
+            };
+            timer.Start();
+            Ui.Click(form, button);
+            timer.Dispose();
+        }
+
+        static string Png(Color color)
+        {
+            using (var bmp = new Bitmap(40, 40))
+            using (var g = Graphics.FromImage(bmp))
+            using (var ms = new MemoryStream())
+            {
+                g.Clear(color);
+                bmp.Save(ms, ImageFormat.Png);
+                return Convert.ToBase64String(ms.ToArray());
+            }
+        }
+    }
+}

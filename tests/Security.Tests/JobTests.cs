@@ -1,0 +1,173 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using ValnoNo;
+using ValnoNo.BianGeng;
+using ValnoNo.UC;
+using Xunit;
+
+namespace Security.Tests
+{
+    /// <summary>Start, the main window's screens and the version update.</summary>
+    [Collection("stand-ins")]
+    public class JobTests
+    {
+        readonly StandIns s;
+        public JobTests(StandIns s) { this.s = s; }
+
+        static readonly MethodInfo Main = typeof(Program).GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static);
+
+        /// <summary>Runs Program.Main, answering its boxes, until it shows a form; closes that form.</summary>
+        static Form RunMain(Func<string, DialogResult> answer, out System.Collections.Generic.List<string> seen)
+        {
+            Form shown = null;
+            System.Collections.Generic.List<string> texts = null;
+            Ui.Run(() =>
+            {
+                texts = Ui.AnswerBoxes(answer);
+                var timer = new Timer { Interval = 200 };
+                timer.Tick += (a, b) =>
+                {
+                    if (Program.ActiveForm != null && Program.ActiveForm.Visible)
+                    {
+                        shown = Program.ActiveForm;
+                        timer.Stop();
+                        shown.Close();
+                    }
+                };
+                timer.Start();
+                Main.Invoke(null, null);
+            });
+            seen = texts;
+            return shown;
+        }
+
+        [Fact]
+        public void StartShowsTheMainWindowForTheCurrentVersionAndOffersTheUpdateForANewerOne()
+        {
+            s.InsertKey();
+            int version = Program.APP_VERSION;
+            try
+            {
+                Program.ActiveForm = null;
+                var first = RunMain(t => DialogResult.OK, out var seen);
+                Assert.True(first is MainForm, string.Join("|", seen));
+                Assert.DoesNotContain("发现新的版本，要升级吗？", seen);
+
+                Program.APP_VERSION = version - 1;
+                Program.ActiveForm = null;
+                var second = RunMain(t => DialogResult.Cancel, out seen);
+                Assert.True(second is MainForm, string.Join("|", seen));
+                Assert.Contains("发现新的版本，要升级吗？", seen);
+            }
+            finally
+            {
+                Program.APP_VERSION = version;
+            }
+        }
+
+        [Fact]
+        public void UpdateDownloadsTheNewerVersionsFile()
+        {
+            string adress = Newtonsoft.Json.Linq.JArray.Parse(Tools.WebGet("http://manager.certtool.example/Admin/ToolsAPI.aspx?id=" + Program.APP_ID + "&select=SelectVersionbyId"))[0]["ADRESS"].ToString();
+            string file = null;
+            Ui.Run(() =>
+            {
+                var seen = Ui.AnswerBoxes(t => DialogResult.OK);
+                var form = new UpdateForm(adress, "1-2");
+                file = Ui.Get<string>(form, "fileName");
+                File.Delete(file);
+                form.Show();
+                // When the download ends the form starts the file and ends the program.
+                Ui.Until(() => form.IsDisposed);
+                Assert.DoesNotContain("下载新版本失败，请稍后再试！", seen);
+            });
+            Assert.Equal(new System.Net.WebClient().DownloadData(adress), File.ReadAllBytes(file));
+        }
+
+        [Fact]
+        public void HomeListsTheKeysCertificates()
+        {
+            s.InsertKey("name=首页测试有限公司", "idno=91320000000000777X", "period=24");
+            Ui.Run(() =>
+            {
+                var form = new MainForm();
+                Program.ActiveForm = form;
+                form.Show();
+                var grid = (DataGridView)form.uC_Home.Controls.Find("dgvCert", true)[0];
+                Ui.Until(() => grid.Rows.Count == 2);
+                var row = grid.Rows[0];
+                Assert.Equal(new object[] { "CFCA", "首页测试有限公司", "91320000000000777X" }, new[] { row.Cells[0].Value, row.Cells[1].Value, row.Cells[2].Value });
+                Assert.Equal(DateTime.Now.AddMonths(24).Date, DateTime.Parse((string)row.Cells[3].Value).Date);
+                form.Close();
+            });
+        }
+
+        [Fact]
+        public void CheckFindsTheInsertedKeyAndReportsNoKey()
+        {
+            s.InsertKey();
+            Ui.Run(() =>
+            {
+                var form = new MainForm();
+                Program.ActiveForm = form;
+                var tip = (Label)form.uC_Home.Controls.Find("lblTip", true)[0];
+                tip.Text = "?";
+                form.Show();
+                Ui.Until(() => tip.Text != "?");
+                Assert.Equal(new[] { "HSIC SKF CSP For HD Provider" }, Program.lisCsp);
+                Assert.Equal(1, Program.KeyNum);
+                Assert.Equal("", tip.Text);
+
+                Environment.SetEnvironmentVariable("UKEY_DIR", Path.Combine(Path.GetTempPath(), "no-key"));
+                form.uC_Yjjc.currentState = ValnoNo.UC.ButtonState.Test;
+                form.uC_Yjjc.OnitTest();
+                Ui.Until(() => tip.Text != "");
+                Assert.Empty(Program.lisCsp);
+                Assert.Equal(0, Program.KeyNum);
+                Assert.Equal("未检测到CA锁，请插入CA锁", tip.Text);
+                form.Close();
+            });
+            Program.lisCsp.Add("HSIC SKF CSP For HD Provider");
+        }
+
+        [Fact]
+        public void BusinessListsTheKeysOrdersAndOpensTheFormOfAnOrdersType()
+        {
+            s.InsertKey("keyno=HSYWBL0001");
+            var cert = s.Ok("Stub/MakeUkey", "dir=" + Environment.GetEnvironmentVariable("UKEY_DIR"), "xmid=1001");
+            string ywid = (string)s.Ok("Stub/OpenNameYw", "serial=" + cert["serial"], "cusname=更名后科技有限公司", "keyno=HSYWBL0001")["ywid"];
+            Type opened = null;
+            Ui.Run(() =>
+            {
+                var form = new MainForm();
+                Program.ActiveForm = form;
+                form.ReLoadCert();
+                form.ActiveUC("panYwbl");
+                var grid = (DataGridView)form.uC_Ywbl.Controls.Find("dgvYw", true)[0];
+                Assert.Equal(1, grid.Rows.Count);
+                Assert.Equal("变更名称", grid.Rows[0].Cells[0].Value);
+                Assert.Equal(ywid, grid.Rows[0].Cells["colYwid"].Value);
+
+                Ui.AnswerBoxes(t => DialogResult.OK);
+                var closer = new Timer { Interval = 200 };
+                closer.Tick += (a, b) =>
+                {
+                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f is NameYwForm || f is SealYwForm).ToList())
+                    {
+                        opened = f.GetType();
+                        f.Close();
+                    }
+                };
+                closer.Start();
+                typeof(UC_Ywbl).GetMethod("dgvYw_CellContentClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(form.uC_Ywbl, new object[] { grid, new DataGridViewCellEventArgs(grid.Columns["colCz"].Index, 0) });
+                closer.Stop();
+                form.Close();
+            });
+            Assert.Equal(typeof(NameYwForm), opened);
+        }
+    }
+}
