@@ -634,7 +634,7 @@ namespace ValnoNo.Defer
                 model.email = htYw["email"].ToString();
                 model.remark = "在线接口延期";
                 model.paytype = "43";
-                model.validtime = "0";
+                model.validtime = DropPeroid.SelectedValue.ToString();
                 model.projectname = model.projectname;
                 model.keysn = model.keysn;
                 model.customername = txtOldName.Text.Trim();
