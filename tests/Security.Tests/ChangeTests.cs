@@ -34,9 +34,9 @@ namespace Security.Tests
             Ui.Run(() =>
             {
                 Ui.AnswerBoxes(t => DialogResult.OK);
-                var form = new SealForm(SignCert());
+                var form = new SealForm(StandIns.SignCert());
                 form.Show();
-                Ui.Until(() => Front(form, "panFj"));
+                Ui.Until(() => Ui.OnTop(form, "panFj"));
                 Ui.Get<TextBox>(form, "txtjbrName").Text = "张三";
                 Ui.Get<TextBox>(form, "txtjrbTel").Text = "13800000000";
                 PickFile(form, "btnSqb", "申请表.pdf");
@@ -45,14 +45,14 @@ namespace Security.Tests
                 Ui.Click(form, "btnFj");
                 Tick(Ui.Get<CheckBox>(form, "ChkConfirmFp"));
                 Ui.Click(form, "btnInfo");
-                Ui.Until(() => Front(form, "panPay"));
+                Ui.Until(() => Ui.OnTop(form, "panPay"));
                 var unpaid = DateTime.Now.AddSeconds(1);
                 Ui.Until(() => DateTime.Now > unpaid);
-                Assert.True(Front(form, "panPay"));
+                Assert.True(Ui.OnTop(form, "panPay"));
                 ywid = Ui.Get<string>(form, "ywid");
                 billNo = Ui.Get<string>(form, "billNo");
                 s.Ok("Stub/PayBill", "ywid=" + ywid);
-                Ui.Until(() => Front(form, "panFP"));
+                Ui.Until(() => Ui.OnTop(form, "panFP"));
                 form.Close();
             });
             Assert.Equal(xmid == "1002", !string.IsNullOrEmpty(billNo));
@@ -70,7 +70,7 @@ namespace Security.Tests
             Ui.Run(() =>
             {
                 boxes = Ui.AnswerBoxes(t => DialogResult.OK);
-                var cert = SignCert();
+                var cert = StandIns.SignCert();
                 // the order as SealForm stores it, paid, and approved by the back office with the new seals
                 string ywid = Guid.NewGuid().ToString("N");
                 var yw = new JObject
@@ -85,7 +85,7 @@ namespace Security.Tests
                 s.Ok("Stub/ApproveSealYw", "ywid=" + ywid, "seal1=" + seal1, "seal2=" + seal2);
                 var form = new SealYwForm(cert, ywid);
                 form.Show();
-                Ui.Until(() => Front(form, "panFj"));
+                Ui.Until(() => Ui.OnTop(form, "panFj"));
                 Tick(Ui.Get<CheckBox>(form, "chkConfirmInfo"));
                 Ui.Click(form, "btnFj");
                 Ui.Until(() => form.IsDisposed);
@@ -107,13 +107,13 @@ namespace Security.Tests
             Ui.Run(() =>
             {
                 boxes = Ui.AnswerBoxes(t => DialogResult.OK);
-                var cert = SignCert();
+                var cert = StandIns.SignCert();
                 oldContainer = cert.ContainerName;
                 string ywid = (string)s.Ok("Stub/OpenNameYw", "serial=" + cert.SerialNumber, "cusname=新名称科技有限公司", "keyno=" + OneCertHelper.GetKeyNo(),
                     "jbr=张三", "lxfs=13800000000", "email=a@b.example", "needfp=0", "caje=0", "sealje=0")["ywid"];
                 var form = new NameYwForm(cert, ywid);
                 form.Show();
-                Ui.Until(() => Front(form, "panFj"));
+                Ui.Until(() => Ui.OnTop(form, "panFj"));
                 Tick(Ui.Get<CheckBox>(form, "chkConfirmInfo"));
                 Ui.Click(form, "btnFj");
                 Ui.Until(() => form.IsDisposed);
@@ -141,23 +141,6 @@ namespace Security.Tests
             Assert.Equal(new[] { "1 1-法定代表人公章 CCCC 2030-01-01", "2 2-法定代表人印鉴 BBBB 2030-01-01" },
                 seals.Select(x => string.Join(" ", x.SealType, x.SealName, x.SealData, x.DeadTime)));
             Assert.StartsWith("转换失败", Assert.Single(boxes));
-        }
-
-        /// <summary>The key's signing certificate, as 业务办理 (UC_Ywbl) holds it once MainForm has loaded the key.</summary>
-        static CertificateModel SignCert()
-        {
-            using (var main = new MainForm())
-            {
-                main.ReLoadCert();
-                return Ui.Get<List<CertificateModel>>(main.uC_Ywbl, "lisCert").Find(c => c.UserAge == "签名");
-            }
-        }
-
-        /// <summary>The form's panels lie on top of each other; BringToFront shows one.</summary>
-        static bool Front(Form form, string panel)
-        {
-            var p = Ui.Get<Panel>(form, panel);
-            return p.Parent.Controls.GetChildIndex(p) == 0;
         }
 
         /// <summary>A user's click on a check box.</summary>

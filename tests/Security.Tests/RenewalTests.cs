@@ -23,24 +23,7 @@ namespace Security.Tests
         readonly StandIns s;
         public RenewalTests(StandIns s) { this.s = s; }
 
-        /// <summary>The key's signing certificate, read as UC_Ywbl reads it (this also sets Program.ContainerNames).</summary>
-        static CertificateModel SignCert()
-        {
-            Type type = typeof(Program).Assembly.GetType("certreqLib.CertificateCollectionX");
-            object cc = Activator.CreateInstance(type);
-            type.GetMethod("Load").Invoke(cc, null);
-            var list = new List<CertificateModel>();
-            typeof(OneCertHelper).GetMethod("GetCertList").Invoke(null, new object[] { cc, list });
-            return list.Single(c => c.UserAge == "签名");
-        }
-
         static DateTime End(CertificateModel c) { return DateTime.Parse(c.NotAfterSystemTime); }
-
-        static bool OnTop(Form form, string panel)
-        {
-            var p = Ui.Get<Panel>(form, panel);
-            return form.Controls.GetChildIndex(p) == 0;
-        }
 
         static void Pump(int seconds)
         {
@@ -69,7 +52,7 @@ namespace Security.Tests
         public void RenewalInstallsALaterCertificateOnlyAfterTheBillIsPaid()
         {
             string dir = s.InsertKey("project=建设工程");
-            CertificateModel old = SignCert();
+            CertificateModel old = StandIns.SignCert();
             string ywid = null;
             List<string> boxes = null;
             Ui.Run(() =>
@@ -77,20 +60,20 @@ namespace Security.Tests
                 boxes = Ui.AnswerBoxes(t => DialogResult.Yes);
                 var form = new CFCAForm(old);
                 form.Show();
-                Ui.Until(() => OnTop(form, "panInfo"));
+                Ui.Until(() => Ui.OnTop(form, "panInfo"));
                 Ui.Get<TextBox>(form, "txtjbrName").Text = "张三";
                 Ui.Get<TextBox>(form, "txtjrbTel").Text = "13800000000";
                 Ui.Click(form, "btnInfo");
-                Ui.Until(() => OnTop(form, "panPay"));
+                Ui.Until(() => Ui.OnTop(form, "panPay"));
                 Assert.NotNull(Ui.Get<PictureBox>(form, "picPay").Image);
                 Pump(3);
-                Assert.Equal(old.SerialNumber, SignCert().SerialNumber);
+                Assert.Equal(old.SerialNumber, StandIns.SignCert().SerialNumber);
                 ywid = Ui.Get<string>(form, "ywid");
                 s.Ok("Stub/PayBill", "ywid=" + ywid);
                 Ui.Until(() => form.IsDisposed, 120);
             });
             Assert.Contains("延期成功，请拔出锁重新插入检测！", boxes);
-            CertificateModel renewed = SignCert();
+            CertificateModel renewed = StandIns.SignCert();
             Assert.NotEqual(old.SerialNumber, renewed.SerialNumber);
             Assert.True(End(renewed) > End(old));
             Assert.False(Directory.Exists(Path.Combine(dir, old.ContainerName)));
@@ -109,14 +92,14 @@ namespace Security.Tests
             Ui.Run(() =>
             {
                 Ui.AnswerBoxes(t => DialogResult.Yes);
-                var form = new CFCAForm(SignCert());
+                var form = new CFCAForm(StandIns.SignCert());
                 form.Show();
-                Ui.Until(() => OnTop(form, "panInfo"));
+                Ui.Until(() => Ui.OnTop(form, "panInfo"));
                 Ui.Get<ComboBox>(form, "DropPeroid").SelectedValue = "24";
                 Ui.Get<TextBox>(form, "txtjbrName").Text = "张三";
                 Ui.Get<TextBox>(form, "txtjrbTel").Text = "13800000000";
                 Ui.Click(form, "btnInfo");
-                Ui.Until(() => OnTop(form, "panPay"));
+                Ui.Until(() => Ui.OnTop(form, "panPay"));
                 ywid = Ui.Get<string>(form, "ywid");
                 form.Close();
             });
@@ -125,14 +108,14 @@ namespace Security.Tests
 
             // A product priced 0: Next renews at once, without a QR code.
             s.InsertKey("xmid=1002");
-            CertificateModel old = SignCert();
+            CertificateModel old = StandIns.SignCert();
             List<string> boxes = null;
             Ui.Run(() =>
             {
                 boxes = Ui.AnswerBoxes(t => DialogResult.Yes);
                 var form = new CFCAForm(old);
                 form.Show();
-                Ui.Until(() => OnTop(form, "panInfo"));
+                Ui.Until(() => Ui.OnTop(form, "panInfo"));
                 Ui.Get<TextBox>(form, "txtjbrName").Text = "张三";
                 Ui.Get<TextBox>(form, "txtjrbTel").Text = "13800000000";
                 Ui.Click(form, "btnInfo");
@@ -140,7 +123,7 @@ namespace Security.Tests
                 Assert.Null(Ui.Get<PictureBox>(form, "picPay").Image);
             });
             Assert.Contains("延期成功，请拔出锁重新插入检测！", boxes);
-            Assert.True(End(SignCert()) > End(old));
+            Assert.True(End(StandIns.SignCert()) > End(old));
         }
 
         [Fact]
@@ -149,7 +132,7 @@ namespace Security.Tests
             // RenewForm takes an old number holding "ca" for a new application, so a serial without it is used.
             string dir;
             CertificateModel old;
-            do { dir = s.InsertKey("project=建设工程"); old = SignCert(); } while (old.SerialNumber.ToLower().Contains("ca"));
+            do { dir = s.InsertKey("project=建设工程"); old = StandIns.SignCert(); } while (old.SerialNumber.ToLower().Contains("ca"));
             string ywid = AddOrder(old);
             // The driver stand-in RenewForm looks for, started apart from this process (Mono names its own children after what it started).
             Process sh = Process.Start(new ProcessStartInfo("sh", "-c \"sh '" + Path.Combine(StandIns.Root, "stubs/driver.sh") + "' Epoint_CLT >/dev/null 2>&1 & echo $!\"") { UseShellExecute = false, RedirectStandardOutput = true });
@@ -197,7 +180,7 @@ namespace Security.Tests
         {
             // InstallCert: 4 installed, 30 refused by the CA or not installed, 20 no usable reply.
             s.InsertKey("project=建设工程");
-            CertificateModel cert = SignCert();
+            CertificateModel cert = StandIns.SignCert();
             CertHelper.keyLength = 2048;
             CertHelper.cspName = cert.ProviderName;
             CertHelper.keyAlg = "RSA";

@@ -48,14 +48,6 @@ namespace Security.Tests
             return dir;
         }
 
-        static string CertList(List<CertificateModel> list)
-        {
-            var cc = Activator.CreateInstance(typeof(Program).Assembly.GetType("certreqLib.CertificateCollectionX"));
-            cc.GetType().GetMethod("Load").Invoke(cc, null);
-            var args = new object[] { cc, list };
-            return (string)typeof(OneCertHelper).GetMethod("GetCertList").Invoke(null, args);
-        }
-
         [Fact]
         public void CertListReadsCfcaAndOtherSubjectsSkipsOtherIssuersAndFailsWithoutCn()
         {
@@ -63,7 +55,7 @@ namespace Security.Tests
                 "/O=JSCA/OU=userCert2/aliasedEntryName=320102199001011234/CN=李四",
                 "/O=Other CA/CN=041@N91320000000000002X@别家公司@1");
             var list = new List<CertificateModel>();
-            string rows = CertList(list);
+            string rows = StandIns.CertList(list);
             Assert.Equal(2, list.Count);
             Assert.Equal(new object[] { "CFCA", "测试公司", "91320000000000001X", 1, "n" }, new object[] { list[0].CaName, list[0].CusName, list[0].Zjhm, list[0].CusType, list[0].Zjlx });
             Assert.Equal(new object[] { "JSCA", "320102199001011234", 2, "0" }, new object[] { list[1].CaName, list[1].Zjhm, list[1].CusType, list[1].Zjlx });
@@ -72,7 +64,7 @@ namespace Security.Tests
             Assert.Equal("c0,c1", Program.ContainerNames);
 
             KeyWith("/O=CFCA TEST CA/CN=041@N91320000000000001X@测试公司@1", "/O=GXCA/OU=entCert2");
-            Assert.Equal("", CertList(list));
+            Assert.Equal("", StandIns.CertList(list));
             Assert.Equal("c0,c1", Program.ContainerNames);
         }
 

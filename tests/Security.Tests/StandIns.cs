@@ -90,6 +90,23 @@ namespace Security.Tests
             return dir;
         }
 
+        /// <summary>The inserted key's certificates as OneCertHelper.GetCertList reads them (also sets Program.ContainerNames).</summary>
+        public static string CertList(List<ValnoNo.Helper.CertificateModel> list)
+        {
+            Type type = typeof(Program).Assembly.GetType("certreqLib.CertificateCollectionX");
+            object cc = Activator.CreateInstance(type);
+            type.GetMethod("Load").Invoke(cc, null);
+            return (string)typeof(ValnoNo.Helper.OneCertHelper).GetMethod("GetCertList").Invoke(null, new object[] { cc, list });
+        }
+
+        /// <summary>The key's signing certificate, as 业务办理 (UC_Ywbl) picks it.</summary>
+        public static ValnoNo.Helper.CertificateModel SignCert()
+        {
+            var list = new List<ValnoNo.Helper.CertificateModel>();
+            CertList(list);
+            return list.Single(c => c.UserAge == "签名");
+        }
+
         public void Dispose()
         {
             try { server.Kill(); } catch (Exception) { }
@@ -183,6 +200,13 @@ namespace Security.Tests
         public static T Get<T>(object o, string name)
         {
             return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).GetValue(o);
+        }
+
+        /// <summary>The forms' panels lie on top of each other; BringToFront shows one.</summary>
+        public static bool OnTop(Form form, string panel)
+        {
+            var p = Get<Panel>(form, panel);
+            return p.Parent.Controls.GetChildIndex(p) == 0;
         }
 
         public static void Click(object form, string buttonName)
