@@ -1,5 +1,5 @@
 #!/bin/sh
-# Stand-in for a key driver's helper program (SKF_CLT, GEUU30686, and Epoint_CLT for RenewForm):
+# Stand-in for the helper program of the key driver RenewForm looks for (Epoint_CLT):
 # stays running under the name given as $1 until it is killed. Mono names a process after the file
 # /proc/PID/exe points to (not the script or argv[0]), so the running program must itself carry the
 # name: a copy of `sleep` named $1 (kept in $TMPDIR), started with exec so its pid is this script's.

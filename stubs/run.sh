@@ -1,10 +1,10 @@
 #!/usr/bin/env bash
 # The README's start command: builds if needed, starts the stand-in server (port $PORT, default
 # 8765), makes a stand-in key in stubs/.ukey if there is none (or has the server record the one
-# there), starts the stand-in driver processes, writes the driver registry values into
-# stubs/.registry, and runs ValnoNo.exe under Mono with http_proxy, UKEY_DIR, MONO_REGISTRY_PATH and
-# MONO_IOMAP=all set (under xvfb-run when there is no display). Stops what it started when the
-# program exits.
+# there), installs the stand-in drivers (registry values into stubs/.registry, helper programs
+# under /Windows and /Program Files (x86)) and starts their helpers, and runs ValnoNo.exe under
+# Mono with http_proxy, UKEY_DIR, MONO_REGISTRY_PATH, MONO_IOMAP=all and stubs/win32 on the PATH
+# (under xvfb-run when there is no display). Stops what it started when the program exits.
 set -eu
 cd "$(dirname "$0")/.."
 root=$PWD
@@ -25,7 +25,7 @@ if [ ! -f "$exe" ] || [ ! -f "$server" ] || [ ! -f "$(dirname "$exe")/libadvapi3
 fi
 
 pids=()
-cleanup() { [ ${#pids[@]} -eq 0 ] || kill "${pids[@]}" 2>/dev/null || true; }
+cleanup() { kill "${pids[@]}" 2>/dev/null; pkill -x SKF_CLT.exe; pkill -x GEUU30686.exe; true; }
 trap cleanup EXIT
 trap 'exit 130' INT TERM
 
@@ -44,15 +44,16 @@ ukey() { PORT=$port bash stubs/make-ukey.sh dir=stubs/.ukey name=演示科技有
   "csp=HSIC SKF CSP For HD Provider" xmid=1001 project=建设工程; }
 ukey || { rm -rf stubs/.ukey; ukey; }
 
-for name in SKF_CLT GEUU30686 Epoint_CLT; do
-  sh stubs/driver.sh "$name" &
-  pids+=($!)
-done
+sh stubs/driver.sh Epoint_CLT &
+pids+=($!)
 
+# the stand-in drivers, installed as 一键检测's 修复 installs them, and their helpers started
 export MONO_REGISTRY_PATH=$root/stubs/.registry
-bash stubs/registry.sh
+for setup in "$(dirname "$exe")"/Package/*.exe; do "$setup"; done
+/Windows/SysWOW64/SKF_CLT.exe
+"/Program Files (x86)/HTDriver/30686/GEUU30686.exe"
 
 run=()
 [ -n "${DISPLAY:-}" ] || run=(xvfb-run -a)
-env -u no_proxy -u NO_PROXY http_proxy="http://127.0.0.1:$port" UKEY_DIR="$root/stubs/.ukey" MONO_IOMAP=all \
+PATH=$root/stubs/win32:$PATH env -u no_proxy -u NO_PROXY http_proxy="http://127.0.0.1:$port" UKEY_DIR="$root/stubs/.ukey" MONO_IOMAP=all \
   "${run[@]}" mono "$exe"

@@ -9,8 +9,14 @@ dotnet build Security.sln > "$log" 2>&1 || { grep -E " error |rror" "$log" | sor
 if [ -f stubs/win32/build.sh ]; then
   for d in 002_ValnoNo/bin/Debug/net48 tests/Security.Tests/bin/Debug/net48; do [ -d "$d" ] && bash stubs/win32/build.sh "$d"; done
 fi
-# Mono finds the win32 stand-ins (lib<name>.so) on the library path under the test host.
+# Mono finds the win32 stand-ins (lib<name>.so) on the library path under the test host, and
+# cmd.exe on the PATH. The program's folder (Application.StartupPath) is the test host's own: the
+# stand-ins and files that lie beside the program (Package/, package/) are copied there too.
 export LD_LIBRARY_PATH=$PWD/tests/Security.Tests/bin/Debug/net48${LD_LIBRARY_PATH:+:$LD_LIBRARY_PATH}
+export PATH=$PWD/stubs/win32:$PATH
+for host in $(find "$(dirname "$(readlink -f "$(command -v dotnet)")")/sdk" -name testhost.net48.exe); do
+  cp -r tests/Security.Tests/bin/Debug/net48/Package tests/Security.Tests/bin/Debug/net48/package "$(dirname "$host")"
+done
 out=$(mktemp)
 xvfb-run -a dotnet test Security.sln --no-build 2>&1 | tee "$out"
 rc=${PIPESTATUS[0]}

@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -106,9 +107,10 @@ namespace Security.Tests
         }
 
         [Fact]
-        public void CheckFindsTheInsertedKeyAndReportsNoKey()
+        public void CheckFindsTheInsertedKeyRepairsItsDriverAndReportsNoKey()
         {
             s.InsertKey();
+            foreach (var p in Process.GetProcessesByName("SKF_CLT")) p.Kill();
             Ui.Run(() =>
             {
                 var form = new MainForm();
@@ -121,6 +123,18 @@ namespace Security.Tests
                 Assert.Equal(1, Program.KeyNum);
                 Assert.Equal("", tip.Text);
 
+                // No driver installed, SKF_CLT not running: 修复 installs the drivers and starts it.
+                form.ActiveUC("panYjjc");
+                var rows = (ListView)form.uC_Yjjc.Controls.Find("lvResult", true)[0];
+                var button = Ui.Get<Button>(form.uC_Yjjc, "btnTest");
+                Assert.Equal("修复", button.Text);
+                Assert.Equal(new[] { "未安装", "已插入", "未运行", "未安装", "未插入" }, rows.Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text));
+                button.PerformClick();
+                Ui.Until(() => button.Text == "重新检测");
+                Assert.Equal(new[] { "已安装", "已插入", "运行中", "已安装", "未插入" }, rows.Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text));
+                Assert.All(rows.Items.Cast<ListViewItem>(), i => Assert.Equal(System.Drawing.Color.Black, i.ForeColor));
+                Assert.Equal("检测完成，未发现问题", Ui.Get<Label>(form.uC_Yjjc, "lblState").Text);
+
                 Environment.SetEnvironmentVariable("UKEY_DIR", Path.Combine(Path.GetTempPath(), "no-key"));
                 form.uC_Yjjc.currentState = ValnoNo.UC.ButtonState.Test;
                 form.uC_Yjjc.OnitTest();
@@ -131,6 +145,7 @@ namespace Security.Tests
                 form.Close();
             });
             Program.lisCsp.Add("HSIC SKF CSP For HD Provider");
+            foreach (var p in Process.GetProcessesByName("SKF_CLT")) p.Kill();
         }
 
         [Fact]

@@ -47,6 +47,8 @@ namespace Security.Tests
             }
             Program.lisCsp.Clear();
             Program.lisCsp.Add("HSIC SKF CSP For HD Provider");
+            // A registry of the tests' own, with no driver installed
+            Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(Path.GetTempPath(), "registry-" + Guid.NewGuid().ToString("N")));
         }
 
         static string FindRoot()
