@@ -70,22 +70,25 @@ namespace Security.Tests
         }
 
         [Fact]
-        public void UpdateDownloadsTheNewerVersionsFile()
+        public void UpdateDownloadsAndStartsTheNewerVersionsSetup()
         {
             string adress = Newtonsoft.Json.Linq.JArray.Parse(Tools.WebGet("http://manager.certtool.example/Admin/ToolsAPI.aspx?id=" + Program.APP_ID + "&select=SelectVersionbyId"))[0]["ADRESS"].ToString();
-            string file = null;
+            string log = null;
             Ui.Run(() =>
             {
                 var seen = Ui.AnswerBoxes(t => DialogResult.OK);
                 var form = new UpdateForm(adress, "1-2");
-                file = Ui.Get<string>(form, "fileName");
+                string file = Ui.Get<string>(form, "fileName");
+                log = Path.Combine(Path.GetDirectoryName(file), "setup.log");
                 File.Delete(file);
+                File.Delete(log);
                 form.Show();
-                // When the download ends the form starts the file and ends the program.
+                // When the download ends the form starts the setup and ends the program.
                 Ui.Until(() => form.IsDisposed);
-                Assert.DoesNotContain("下载新版本失败，请稍后再试！", seen);
+                Assert.Empty(seen);
             });
-            Assert.Equal(new System.Net.WebClient().DownloadData(adress), File.ReadAllBytes(file));
+            for (int i = 0; i < 100 && !File.Exists(log); i++) System.Threading.Thread.Sleep(100);
+            Assert.EndsWith("ValnoNoSetup.exe ran: VALNONO version 1\n", File.ReadAllText(log));
         }
 
         [Fact]
