@@ -152,6 +152,24 @@ namespace Security.Tests
         }
 
         [Fact]
+        public void RemoteHelpStartsTheClientInTheBackground()
+        {
+            foreach (var p in Process.GetProcessesByName("SunloginClient")) p.Kill();
+            Ui.Run(() =>
+            {
+                var form = new MainForm();
+                form.Show();
+                var label = Ui.Get<Label>(form, "labyc");
+                Ui.Press(label);
+                Assert.True(label.Visible);
+                form.Close();
+            });
+            var client = Process.GetProcessesByName("SunloginClient").Single();
+            Assert.EndsWith("SunloginClient.exe --mod=green --admin=1", File.ReadAllText("/proc/" + client.Id + "/cmdline").Replace('\0', ' ').Trim());
+            client.Kill();
+        }
+
+        [Fact]
         public void BusinessListsTheKeysOrdersAndOpensTheFormOfAnOrdersType()
         {
             s.InsertKey("keyno=HSYWBL0001");

@@ -215,5 +215,11 @@ namespace Security.Tests
         {
             Get<Button>(form, buttonName).PerformClick();
         }
+
+        /// <summary>A user's click on a control that is not a button (label, check box).</summary>
+        public static void Press(Control control)
+        {
+            typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { EventArgs.Empty });
+        }
     }
 }

@@ -13,8 +13,7 @@ namespace ValnoNo.Helper
         /// </summary>
         public static string ExeCommand(string commandText)
         {
-            bool unix = Environment.OSVersion.Platform == PlatformID.Unix;
-            ProcessStartInfo info = new ProcessStartInfo(unix ? "/bin/sh" : "cmd.exe", (unix ? "-c \"" : "/c \"") + commandText + "\"");
+            ProcessStartInfo info = new ProcessStartInfo("cmd.exe", "/c \"" + commandText + "\"");
             info.UseShellExecute = false;
             info.RedirectStandardOutput = true;
             info.RedirectStandardError = true;
