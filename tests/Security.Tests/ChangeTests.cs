@@ -41,9 +41,9 @@ namespace Security.Tests
                 Ui.Get<TextBox>(form, "txtjrbTel").Text = "13800000000";
                 PickFile(form, "btnSqb", "申请表.pdf");
                 PickFile(form, "btnYyzz", "营业执照.pdf");
-                Tick(Ui.Get<CheckBox>(form, "chkConfirmInfo"));
+                Ui.Press(Ui.Get<CheckBox>(form, "chkConfirmInfo"));
                 Ui.Click(form, "btnFj");
-                Tick(Ui.Get<CheckBox>(form, "ChkConfirmFp"));
+                Ui.Press(Ui.Get<CheckBox>(form, "ChkConfirmFp"));
                 Ui.Click(form, "btnInfo");
                 Ui.Until(() => Ui.OnTop(form, "panPay"));
                 var unpaid = DateTime.Now.AddSeconds(1);
@@ -86,7 +86,7 @@ namespace Security.Tests
                 var form = new SealYwForm(cert, ywid);
                 form.Show();
                 Ui.Until(() => Ui.OnTop(form, "panFj"));
-                Tick(Ui.Get<CheckBox>(form, "chkConfirmInfo"));
+                Ui.Press(Ui.Get<CheckBox>(form, "chkConfirmInfo"));
                 Ui.Click(form, "btnFj");
                 Ui.Until(() => form.IsDisposed);
             });
@@ -114,7 +114,7 @@ namespace Security.Tests
                 var form = new NameYwForm(cert, ywid);
                 form.Show();
                 Ui.Until(() => Ui.OnTop(form, "panFj"));
-                Tick(Ui.Get<CheckBox>(form, "chkConfirmInfo"));
+                Ui.Press(Ui.Get<CheckBox>(form, "chkConfirmInfo"));
                 Ui.Click(form, "btnFj");
                 Ui.Until(() => form.IsDisposed);
             });
@@ -143,10 +143,35 @@ namespace Security.Tests
             Assert.StartsWith("转换失败", Assert.Single(boxes));
         }
 
-        /// <summary>A user's click on a check box.</summary>
-        static void Tick(CheckBox box)
+        [Fact]
+        public void SealFormCopiesTheApplicationTemplateToTheChosenFolder()
         {
-            typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(box, new object[] { EventArgs.Empty });
+            s.InsertKey("project=公共资源交易签章");
+            string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName;
+            Ui.Run(() =>
+            {
+                Ui.AnswerBoxes(t => DialogResult.OK);
+                var form = new SealForm(StandIns.SignCert());
+                form.Show();
+                Ui.Until(() => Ui.OnTop(form, "panFj"));
+                var timer = new Timer { Interval = 100 };
+                timer.Tick += (a, b) =>
+                {
+                    foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                    {
+                        var chooser = f.GetType().GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(f) as FolderBrowserDialog;
+                        if (chooser == null || !f.Visible) continue;
+                        timer.Stop();
+                        chooser.SelectedPath = dir;
+                        f.Controls.OfType<Button>().First(c => c.Text == "OK").PerformClick();
+                    }
+                };
+                timer.Start();
+                Ui.Press(Ui.Get<Label>(form, "labSqbMb"));
+                timer.Dispose();
+                form.Close();
+            });
+            Assert.Equal(File.ReadAllBytes(Path.Combine(StandIns.Root, "002_ValnoNo/package/业务申请单.docx")), File.ReadAllBytes(Path.Combine(dir, "业务申请单.docx")));
         }
 
         /// <summary>Clicks the button and picks a new file in the open-file dialog it shows.</summary>

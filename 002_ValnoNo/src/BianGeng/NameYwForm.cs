@@ -831,36 +831,6 @@ namespace ValnoNo.BianGeng
         }
         #endregion
 
-        #region 选用名称申请模板
-        //填写业务模板
-        private void labSqbMb_Click(object sender, EventArgs e)
-        {
-            try
-            {
-                FolderBrowserDialog folderBrowserDialog = new FolderBrowserDialog();
-                folderBrowserDialog.Description = "请选择文件路径";
-
-                if (folderBrowserDialog.ShowDialog() == DialogResult.OK)
-                {
-                    string filePath = Application.StartupPath + "\\package\\业务申请单.docx";
-                    string savePath = folderBrowserDialog.SelectedPath + "\\业务申请单.docx";
-                    //复制到下载的目录
-                    FileInfo file = new FileInfo(filePath);
-                    // If the template file is missing, nothing is copied and nothing is reported.
-                    // An existing file at the target is overwritten.
-                    if (file.Exists)
-                    {
-                        file.CopyTo(savePath, true);
-                    }
-                }
-            }
-            catch (Exception ex)
-            {
-                MessageBox.Show(ex.Message);
-            }
-        }
-        #endregion
-
         #region 填写个人信息确认
         private void chkConfirmInfo_Click(object sender, EventArgs e)
         {

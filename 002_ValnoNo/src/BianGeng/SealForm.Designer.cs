@@ -809,6 +809,7 @@ namespace ValnoNo.BianGeng
             this.labSqbMb.Size = new System.Drawing.Size(154, 21);
             this.labSqbMb.TabIndex = 147;
             this.labSqbMb.Text = "业务申请单模板下载";
+            this.labSqbMb.Click += new System.EventHandler(this.labSqbMb_Click);
             // 
             // SealForm
             // 

@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.IO;
 using System.Windows.Forms;
 using System.Collections;
 using System.ComponentModel;
@@ -600,6 +601,36 @@ namespace ValnoNo.BianGeng
                 Close();
             }
         }
+        #region 选用名称申请模板
+        //填写业务模板
+        private void labSqbMb_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                FolderBrowserDialog folderBrowserDialog = new FolderBrowserDialog();
+                folderBrowserDialog.Description = "请选择文件路径";
+
+                if (folderBrowserDialog.ShowDialog() == DialogResult.OK)
+                {
+                    string filePath = Application.StartupPath + "\\package\\业务申请单.docx";
+                    string savePath = folderBrowserDialog.SelectedPath + "\\业务申请单.docx";
+                    //复制到下载的目录
+                    FileInfo file = new FileInfo(filePath);
+                    // If the template file is missing, nothing is copied and nothing is reported.
+                    // An existing file at the target is overwritten.
+                    if (file.Exists)
+                    {
+                        file.CopyTo(savePath, true);
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message);
+            }
+        }
+        #endregion
+
         #region 变更签章
         /// <summary>
         /// 变更签章
