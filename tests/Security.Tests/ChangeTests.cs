@@ -154,21 +154,14 @@ namespace Security.Tests
                 var form = new SealForm(StandIns.SignCert());
                 form.Show();
                 Ui.Until(() => Ui.OnTop(form, "panFj"));
-                var timer = new Timer { Interval = 100 };
-                timer.Tick += (a, b) =>
+                AnswerDialog(() => Ui.Press(Ui.Get<Label>(form, "labSqbMb")), f =>
                 {
-                    foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
-                    {
-                        var chooser = f.GetType().GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(f) as FolderBrowserDialog;
-                        if (chooser == null || !f.Visible) continue;
-                        timer.Stop();
-                        chooser.SelectedPath = dir;
-                        f.Controls.OfType<Button>().First(c => c.Text == "OK").PerformClick();
-                    }
-                };
-                timer.Start();
-                Ui.Press(Ui.Get<Label>(form, "labSqbMb"));
-                timer.Dispose();
+                    var chooser = f.GetType().GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(f) as FolderBrowserDialog;
+                    if (chooser == null) return false;
+                    chooser.SelectedPath = dir;
+                    f.Controls.OfType<Button>().First(c => c.Text == "OK").PerformClick();
+                    return true;
+                });
                 form.Close();
             });
             Assert.Equal(File.ReadAllBytes(Path.Combine(StandIns.Root, "002_ValnoNo/package/业务申请单.docx")), File.ReadAllBytes(Path.Combine(dir, "业务申请单.docx")));
@@ -179,20 +172,33 @@ namespace Security.Tests
         {
             string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + name);
             File.WriteAllText(path, name);
+            AnswerDialog(() => Ui.Click(form, button), f =>
+            {
+                var box = f.Controls.OfType<ComboBox>().FirstOrDefault(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown);
+                if (f == form || !(f.AcceptButton is Button) || box == null) return false;
+                box.Text = path;
+                ((Button)f.AcceptButton).PerformClick();
+                return true;
+            });
+        }
+
+        /// <summary>Does click, answering the first visible dialog that answer takes (returns true for).</summary>
+        static void AnswerDialog(Action click, Func<Form, bool> answer)
+        {
             var timer = new Timer { Interval = 100 };
             timer.Tick += (a, b) =>
             {
                 foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
                 {
-                    var box = f.Controls.OfType<ComboBox>().FirstOrDefault(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown);
-                    if (f == form || !f.Visible || !(f.AcceptButton is Button) || box == null) continue;
-                    timer.Stop();
-                    box.Text = path;
-                    ((Button)f.AcceptButton).PerformClick();
+                    if (f.Visible && answer(f))
+                    {
+                        timer.Stop();
+                        break;
+                    }
                 }
             };
             timer.Start();
-            Ui.Click(form, button);
+            click();
             timer.Dispose();
         }
 
