@@ -6,7 +6,8 @@
 #   $MONO_REGISTRY_PATH (Mono's default /etc/mono/registry without it), where Mono keeps a key as
 #   the folder LocalMachine/<key path in lower case>/ and its values in values.xml there;
 # - the driver's helper program (helper beside this file) where Mono maps its StartPath
-#   (C:\Windows\SysWOW64\SKF_CLT.exe is /Windows/SysWOW64/SKF_CLT.exe).
+#   (C:\Windows\SysWOW64\SKF_CLT.exe is /Windows/SysWOW64/SKF_CLT.exe), only when it is not there
+#   yet, so that a running helper keeps running under its name.
 set -eu
 case $(basename "$0") in
   HSSKFCSPSetup.exe)
@@ -20,5 +21,4 @@ esac
 dir=${MONO_REGISTRY_PATH:-/etc/mono/registry}/LocalMachine/software/wow6432node/microsoft/cryptography/defaults/provider/$key
 mkdir -p "$dir" "$(dirname "$helper")"
 printf '<values>\n<value name="%s"\ntype="string">%s</value>\n</values>\n' "$name" "$value" > "$dir/values.xml"
-rm -f "$helper"
-cp "$(dirname "$0")/helper" "$helper"
+[ -e "$helper" ] || cp "$(dirname "$0")/helper" "$helper"
