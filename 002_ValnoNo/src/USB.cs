@@ -46,7 +46,7 @@ namespace uni_certreq_test
             }
             catch (Exception ex)
             {
-                // Mono中WMI未实现（NotImplementedException），不监视插拔
+                // WMI不可用时不监视插拔
                 Tools.WriteLog(ex.Message, "AddUSBEventWatcher");
                 RemoveUSBEventWatcher();
                 return false;

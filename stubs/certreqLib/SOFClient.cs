@@ -22,7 +22,7 @@ namespace certreqLib
     }
 
     /// <summary>
-    /// 替身 U 盾目录的读取，certreqLib 与 CryptoKitLib 的替身共用
+    /// 替身 U 盾目录的读取，certreqLib、CryptoKitLib 与 System.Management 的替身共用
     /// </summary>
     internal static class UKeyDir
     {

@@ -152,6 +152,31 @@ namespace Security.Tests
         }
 
         [Fact]
+        public void PullingTheKeyRunsTheCheckAndPluggingItInShowsTheWindow()
+        {
+            string dir = s.InsertKey();
+            Ui.Run(() =>
+            {
+                var form = new MainForm();
+                Program.ActiveForm = form;
+                var tip = (Label)form.uC_Home.Controls.Find("lblTip", true)[0];
+                var rows = (ListView)form.uC_Yjjc.Controls.Find("lvResult", true)[0];
+                Func<string> keyRow = () => rows.Items.Count > 1 ? rows.Items[1].SubItems[1].Text : "";
+                form.Show();
+                Ui.Until(() => keyRow() == "已插入");
+
+                Directory.Move(dir, dir + "-out");
+                Ui.Until(() => keyRow() == "未插入" && tip.Text == "未检测到CA锁，请插入CA锁", 15);
+
+                form.Hide();
+                Directory.Move(dir + "-out", dir);
+                Ui.Until(() => form.Visible && keyRow() == "已插入" && tip.Text == "", 15);
+                Assert.True(Ui.OnTop(form, "panYjjc_Main"));
+                form.Close();
+            });
+        }
+
+        [Fact]
         public void RemoteHelpStartsTheClientInTheBackground()
         {
             foreach (var p in Process.GetProcessesByName("SunloginClient")) p.Kill();
