@@ -111,14 +111,15 @@ namespace System.Management
 
         private void Poll(object state)
         {
-            string now = Device();
-            string changed = now != null && device == null ? now : now == null && device != null ? device : null;
-            string eventClass = now != null ? "__InstanceCreationEvent" : "__InstanceDeletionEvent";
+            string was = device, now = Device();
             device = now;
-            if (changed == null || eventClass != query.EventClassName)
+            string eventClass = now != null ? "__InstanceCreationEvent" : "__InstanceDeletionEvent";
+            // 没有插拔，或不是本监视器的事件
+            if ((now == null) == (was == null) || eventClass != query.EventClassName)
             {
                 return;
             }
+            string changed = now ?? was;
             var target = new ManagementBaseObject("Win32_USBControllerDevice");
             string host = "\\\\" + Environment.MachineName + "\\root\\cimv2:";
             target["Antecedent"] = host + "Win32_USBController.DeviceID=\"USB\\\\ROOT_HUB\"";
