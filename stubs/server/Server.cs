@@ -28,8 +28,8 @@ namespace StubServer
         public string BodyText { get { return Encoding.UTF8.GetString(Body ?? new byte[0]); } }
         // A form value as sent, split on the first '=' and not decoded (the CA's callers send values unencoded).
         public string Raw(string name) { string v; return RawForm.TryGetValue(name, out v) ? v : (Query[name] ?? ""); }
-        // A form value URL-decoded ("%2B" becomes '+').
-        public string Form(string name) { return HttpUtility.UrlDecode(Raw(name).Replace("+", "%2B")); }
+        // A form value URL-decoded as a form post reads it ('+' is a space, "%2B" is '+').
+        public string Form(string name) { return HttpUtility.UrlDecode(Raw(name)); }
     }
 
     public class Reply
