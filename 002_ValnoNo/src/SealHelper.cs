@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Linq;
+using System.Security;
 using System.Text;
 using XSSealComLib;
 using Newtonsoft.Json;
@@ -65,8 +66,8 @@ namespace ValnoNo
                 ht.Add("state", 0);
 
                 sbApplyReq.Append("<requestinfo>");
-                sbApplyReq.Append("<projectname>" + projectname + "</projectname>");
-                sbApplyReq.Append("<customername>" + customername + "</customername>");
+                sbApplyReq.Append("<projectname>" + SecurityElement.Escape(projectname) + "</projectname>");
+                sbApplyReq.Append("<customername>" + SecurityElement.Escape(customername) + "</customername>");
                 sbApplyReq.Append("<receivables>" + htXsFp["JSHJ"].ToString() + "</receivables>");
                 sbApplyReq.Append("<paytype>43</paytype>");
                 sbApplyReq.Append("<validtime>" + period.ToString() + "月</validtime>");
@@ -110,16 +111,17 @@ namespace ValnoNo
                         StringBuilder sbapplyinvoicereq = new StringBuilder();
                         sbapplyinvoicereq.Append("<requestinfo>");
                         sbapplyinvoicereq.Append("<businessid>" + bstrid + "</businessid>");
-                        sbapplyinvoicereq.Append("<invoicehead>" + htXsFp["GMF_MC"].ToString() + "</invoicehead>");
-                        sbapplyinvoicereq.Append("<taxpayerid>" + htXsFp["GMF_NSRSBH"].ToString() + "</taxpayerid>");
+                        sbapplyinvoicereq.Append("<invoicehead>" + SecurityElement.Escape(htXsFp["GMF_MC"].ToString()) + "</invoicehead>");
+                        sbapplyinvoicereq.Append("<taxpayerid>" + SecurityElement.Escape(htXsFp["GMF_NSRSBH"].ToString()) + "</taxpayerid>");
                         sbapplyinvoicereq.Append("<ghf_lxr></ghf_lxr>");
-                        sbapplyinvoicereq.Append("<ghf_sj>" + htXsFp["GMF_SJH"].ToString() + "</ghf_sj>");
-                        sbapplyinvoicereq.Append("<dz>" + htXsFp["GMF_DZDH"].ToString() + "</dz>");
-                        sbapplyinvoicereq.Append("<khh>" + htXsFp["GMF_YHZH"].ToString() + "</khh>");
+                        sbapplyinvoicereq.Append("<ghf_sj>" + SecurityElement.Escape(htXsFp["GMF_SJH"].ToString()) + "</ghf_sj>");
+                        sbapplyinvoicereq.Append("<dz>" + SecurityElement.Escape(htXsFp["GMF_DZDH"].ToString()) + "</dz>");
+                        sbapplyinvoicereq.Append("<khh>" + SecurityElement.Escape(htXsFp["GMF_YHZH"].ToString()) + "</khh>");
                         sbapplyinvoicereq.Append("<kpr>赵甲</kpr>");
                         sbapplyinvoicereq.Append("<skr>钱乙</skr>");
                         sbapplyinvoicereq.Append("<fhr>孙丙</fhr>");
-                        sbapplyinvoicereq.Append("<email>" + htXsFp["GMF_DZYX"].ToString() + "</email>");
+                        sbapplyinvoicereq.Append("<email>" + SecurityElement.Escape(htXsFp["GMF_DZYX"].ToString()) + "</email>");
+
                         sbapplyinvoicereq.Append("</requestinfo>");
                         Tools.WriteLog(sbapplyinvoicereq.ToString(), "开票请求");
                         encReqParam = EncodeBase64("gbk", sbapplyinvoicereq.ToString());

@@ -5,6 +5,7 @@ using System.Data;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Security;
 using System.Text;
 using System.Windows.Forms;
 using Newtonsoft.Json;
@@ -168,8 +169,11 @@ namespace ValnoNo.Helper
                 // as it was.
                 var arr = Convert.FromBase64String(inputStr);
                 MemoryStream ms = new MemoryStream(arr);
-                Bitmap bmp = new Bitmap(ms);
+                // A copy, so the picture does not rest on the stream closed below.
+                Bitmap bmp;
+                using (Image img = Image.FromStream(ms)) bmp = new Bitmap(img);
                 ms.Close();
+
                 pictureBox.Image = bmp;
             }
             catch (Exception ex)
@@ -345,16 +349,16 @@ namespace ValnoNo.Helper
                 }
                 var xml = new StringBuilder();
                 xml.AppendFormat("<requestinfo>");
-                xml.AppendFormat("<projectname>{0}</projectname>", model.projectname);//标段名称
-                xml.AppendFormat("<customername>{0}</customername>", model.customername);//客户名称
-                xml.AppendFormat("<ownedEnterprises>{0}</ownedEnterprises>", model.ownedEnterprises);//客户单位
+                xml.AppendFormat("<projectname>{0}</projectname>", SecurityElement.Escape(model.projectname));//标段名称
+                xml.AppendFormat("<customername>{0}</customername>", SecurityElement.Escape(model.customername));//客户名称
+                xml.AppendFormat("<ownedEnterprises>{0}</ownedEnterprises>", SecurityElement.Escape(model.ownedEnterprises));//客户单位
                 xml.AppendFormat("<receivables>{0}</receivables>", model.receivables);//金额
                 // "月" is appended, so validtime is sent as a month count: "12" becomes "12月".
                 xml.AppendFormat("<validtime>{0}</validtime>", model.validtime + "月");//时间
-                xml.AppendFormat("<paperNum1>{0}</paperNum1>", model.paperNum1);//角色证件号
+                xml.AppendFormat("<paperNum1>{0}</paperNum1>", SecurityElement.Escape(model.paperNum1));//角色证件号
                 xml.AppendFormat("<customerType>{0}</customerType>", model.customerType);//客户类别
-                xml.AppendFormat("<contactor>{0}</contactor>", model.contactor);//联系人姓名
-                xml.AppendFormat("<contactorNum>{0}</contactorNum>", model.contactorNum);//联系人电话
+                xml.AppendFormat("<contactor>{0}</contactor>", SecurityElement.Escape(model.contactor));//联系人姓名
+                xml.AppendFormat("<contactorNum>{0}</contactorNum>", SecurityElement.Escape(model.contactorNum));//联系人电话
                 xml.AppendFormat("<typesOfPersonnel>{0}</typesOfPersonnel>", model.typesOfPersonnel);//人员类型
                 xml.AppendFormat("<paperType1>{0}</paperType1>", model.paperType1);//法人证件类型
                 xml.AppendFormat("<sealdata>{0}</sealdata>", model.sealdata);
@@ -387,17 +391,17 @@ namespace ValnoNo.Helper
                 // remark and paytype are sent as the model holds them, unlike Apply.
                 var xml = new StringBuilder();
                 xml.AppendFormat("<requestinfo>");
-                xml.AppendFormat("<projectname>{0}</projectname>", model.projectname);//标段名称
-                xml.AppendFormat("<customername>{0}</customername>", model.customername);//客户名称
-                xml.AppendFormat("<ownedEnterprises>{0}</ownedEnterprises>", model.ownedEnterprises);//客户单位
+                xml.AppendFormat("<projectname>{0}</projectname>", SecurityElement.Escape(model.projectname));//标段名称
+                xml.AppendFormat("<customername>{0}</customername>", SecurityElement.Escape(model.customername));//客户名称
+                xml.AppendFormat("<ownedEnterprises>{0}</ownedEnterprises>", SecurityElement.Escape(model.ownedEnterprises));//客户单位
                 xml.AppendFormat("<receivables>{0}</receivables>", model.receivables);//金额
                 // The period is always "1年"; model.validtime is not sent.
                 xml.AppendFormat("<validtime>{0}</validtime>", "1年");//时间
-                xml.AppendFormat("<paperNum1>{0}</paperNum1>", model.paperNum1);//角色证件号
+                xml.AppendFormat("<paperNum1>{0}</paperNum1>", SecurityElement.Escape(model.paperNum1));//角色证件号
                 xml.AppendFormat("<customerType>{0}</customerType>", model.customerType);//客户类别
                 // An empty contact name or number is sent as "1".
-                xml.AppendFormat("<contactor>{0}</contactor>", string.IsNullOrEmpty(model.contactor) ? "1" : model.contactor);//联系人姓名
-                xml.AppendFormat("<contactorNum>{0}</contactorNum>", string.IsNullOrEmpty(model.contactorNum) ? "1" : model.contactorNum);//联系人电话
+                xml.AppendFormat("<contactor>{0}</contactor>", SecurityElement.Escape(string.IsNullOrEmpty(model.contactor) ? "1" : model.contactor));//联系人姓名
+                xml.AppendFormat("<contactorNum>{0}</contactorNum>", SecurityElement.Escape(string.IsNullOrEmpty(model.contactorNum) ? "1" : model.contactorNum));//联系人电话
                 xml.AppendFormat("<typesOfPersonnel>{0}</typesOfPersonnel>", model.typesOfPersonnel);//人员类型
                 xml.AppendFormat("<paperType1>{0}</paperType1>", model.paperType1);//法人证件类型
                 xml.AppendFormat("<sealdata>{0}</sealdata>", model.sealdata);
@@ -468,16 +472,16 @@ namespace ValnoNo.Helper
                     StringBuilder xml = new StringBuilder();
                     xml.Append("<requestinfo>");
                     xml.Append("<businessid>" + businessid + "</businessid>");
-                    xml.Append("<invoicehead>" + mc + "</invoicehead>");
-                    xml.Append("<taxpayerid>" + nsrsbh + "</taxpayerid>");
+                    xml.Append("<invoicehead>" + SecurityElement.Escape(mc) + "</invoicehead>");
+                    xml.Append("<taxpayerid>" + SecurityElement.Escape(nsrsbh) + "</taxpayerid>");
                     xml.Append("<ghf_lxr></ghf_lxr>");
                     xml.Append("<ghf_sj></ghf_sj>");
-                    xml.Append("<dz>" + dzdh + "</dz>");
-                    xml.Append("<khh>" + yhzh + "</khh>");
+                    xml.Append("<dz>" + SecurityElement.Escape(dzdh) + "</dz>");
+                    xml.Append("<khh>" + SecurityElement.Escape(yhzh) + "</khh>");
                     xml.Append("<kpr>赵甲</kpr>");
                     xml.Append("<skr>钱乙</skr>");
                     xml.Append("<fhr>孙丙</fhr>");
-                    xml.Append("<email>" + email + "</email>");
+                    xml.Append("<email>" + SecurityElement.Escape(email) + "</email>");
                     xml.Append("</requestinfo>");
                     var str = CryptHelper.EncodeBase64("gbk", xml.ToString());
                     Expand.WriteLog(xml.ToString(), "开票请求", true);

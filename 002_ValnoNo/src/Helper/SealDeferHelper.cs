@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Linq;
+using System.Security;
 using System.Text;
 using Newtonsoft.Json;
 using XSSealComLib;
@@ -46,8 +47,8 @@ namespace ValnoNo.Helper
             {
                 var xml = new StringBuilder();
                 xml.Append("<requestinfo>");
-                xml.Append("<projectname>" + model.projectname + "</projectname>");//标段名称
-                xml.Append("<customername>" + model.customername + "</customername>");//客户名称 
+                xml.Append("<projectname>" + SecurityElement.Escape(model.projectname) + "</projectname>");//标段名称
+                xml.Append("<customername>" + SecurityElement.Escape(model.customername) + "</customername>");//客户名称 
                 xml.Append("<receivables>" + model.receivables + "</receivables>");//缴费金额
                 // Paytype is always 43 here, whatever receivables holds.
                 xml.Append("<paytype>43</paytype>");//付款方式 发票
@@ -91,16 +92,17 @@ namespace ValnoNo.Helper
                 StringBuilder xml = new StringBuilder();
                 xml.Append("<requestinfo>");
                 xml.Append("<businessid>" + businessid + "</businessid>");
-                xml.Append("<invoicehead>" + mc + "</invoicehead>");
-                xml.Append("<taxpayerid>" + nsrsbh + "</taxpayerid>");
+                xml.Append("<invoicehead>" + SecurityElement.Escape(mc) + "</invoicehead>");
+                xml.Append("<taxpayerid>" + SecurityElement.Escape(nsrsbh) + "</taxpayerid>");
                 xml.Append("<ghf_lxr></ghf_lxr>");
                 xml.Append("<ghf_sj></ghf_sj>");
-                xml.Append("<dz>" + dzdh + "</dz>");
-                xml.Append("<khh>" + yhzh + "</khh>");
+                xml.Append("<dz>" + SecurityElement.Escape(dzdh) + "</dz>");
+                xml.Append("<khh>" + SecurityElement.Escape(yhzh) + "</khh>");
                 xml.Append("<kpr>赵甲</kpr>");
                 xml.Append("<skr>钱乙</skr>");
                 xml.Append("<fhr>孙丙</fhr>");
-                xml.Append("<email>" + email + "</email>");
+                xml.Append("<email>" + SecurityElement.Escape(email) + "</email>");
+
                 xml.Append("</requestinfo>");
                 var str = CryptHelper.EncodeBase64("gbk", xml.ToString());
                 Expand.WriteLog(xml.ToString(), "开票请求", true);
