@@ -65,7 +65,7 @@ namespace ValnoNo
                     string strUrl = Tools.WebGet("http://manager.certtool.example/Admin/ToolsAPI.aspx?id=" + Program.APP_ID + "&select=SelectVersionbyId");
                     List<Hashtable> hsVer = Newtonsoft.Json.JsonConvert.DeserializeObject<List<Hashtable>>(strUrl);
 
-                    if (hsVer.Count > 0)
+                    if (hsVer != null && hsVer.Count > 0)
                     {
                         //查询更新
                         int location = int.Parse(hsVer[0]["OUTVERSION"].ToString()); //获取数据库的版本号
@@ -98,6 +98,12 @@ namespace ValnoNo
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message);
+            }
+            // Without a network, a version list or a readable answer the program starts as it is.
+            if (Program.ActiveForm == null)
+            {
+                Program.ActiveForm = new MainForm();
+                Application.Run(Program.ActiveForm);
             }
         }
         public static void KillProcess(string processName)
@@ -177,14 +183,31 @@ namespace ValnoNo
         private static extern bool HD_RegisterAllCertToIE();
         public static void RegCsp()
         {
+            // Each registration is tried on its own, so one that fails does not skip the others;
+            // its failure is logged.
             try
             {
                 RegCspHD1024();
+            }
+            catch (Exception ex)
+            {
+                Tools.WriteLog(ex.Message, "RegCspHD1024");
+            }
+            try
+            {
                 RegCspHD2048();
+            }
+            catch (Exception ex)
+            {
+                Tools.WriteLog(ex.Message, "RegCspHD2048");
+            }
+            try
+            {
                 RegCspHT30686();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                Tools.WriteLog(ex.Message, "RegCspHT30686");
             }
 
         }
