@@ -391,6 +391,13 @@ namespace ValnoNo
 
 		private void USBEventHandler(object sender, EventArrivedEventArgs e)
 		{
+			// WMI raises its events on a thread of its own: the window is shown and changed on its
+			// own thread.
+			if (base.InvokeRequired)
+			{
+				base.BeginInvoke(new EventArrivedEventHandler(this.USBEventHandler), sender, e);
+				return;
+			}
 			if (e.NewEvent.ClassPath.ClassName == "__InstanceCreationEvent")
 			{
 				this.USBJc(USB.WhoUSBControllerDevice(e), true);
@@ -485,8 +492,9 @@ namespace ValnoNo
 			string text = Application.StartupPath + "\\package\\SunloginClient.exe --mod=green --admin=1";
 			text = text.Replace("Program Files (x86)", "progra~2").Replace("Program Files", "progra~1");
 			CmdHelper.ExeCommand(text);
-			Thread.Sleep(2000);
-			this.labyc.Visible = true;
+			// The label comes back after two seconds without holding up the window.
+			System.Threading.Tasks.Task.Delay(2000).ContinueWith(t => this.labyc.Visible = true, System.Threading.Tasks.TaskScheduler.FromCurrentSynchronizationContext());
+
 		}
 
 		private void MainForm_FormClosed(object sender, FormClosedEventArgs e)

@@ -2,7 +2,7 @@
 // ValnoNo.exe，代替框架的 System.Management。监视器按查询的间隔查看替身 U 盾（UKEY_DIR，布局见
 // PLAN.md；没有该目录或目录为空表示没有插锁），锁插入时引发 __InstanceCreationEvent，拔出时引发
 // __InstanceDeletionEvent，其 TargetInstance 为 Win32_USBControllerDevice，设备 ID 取锁内的 usb 文件
-// （锁插着时记下，供拔出事件用）。事件经 Start() 时的 SynchronizationContext（窗口线程）引发。
+// （锁插着时记下，供拔出事件用）。事件与 WMI 一样在监视器自己的线程（计时器线程）上引发。
 using System;
 using System.Collections.Generic;
 using System.Threading;
@@ -77,7 +77,6 @@ namespace System.Management
     {
         private readonly WqlEventQuery query;
         private Timer timer;
-        private SynchronizationContext context;
         // 锁插着时其设备 ID，没有锁时为 null
         private string device;
 
@@ -90,7 +89,6 @@ namespace System.Management
 
         public void Start()
         {
-            context = SynchronizationContext.Current;
             device = Device();
             timer = new Timer(Poll, null, query.WithinInterval, query.WithinInterval);
         }
@@ -126,22 +124,12 @@ namespace System.Management
             target["Dependent"] = host + "Win32_PnPEntity.DeviceID=\"" + changed.Replace("\\", "\\\\") + "\"";
             var newEvent = new ManagementBaseObject(eventClass);
             newEvent["TargetInstance"] = target;
-            SendOrPostCallback raise = s =>
+            EventArrivedEventHandler handler = EventArrived;
+            if (timer != null && handler != null)
             {
-                EventArrivedEventHandler handler = EventArrived;
-                if (timer != null && handler != null)
-                {
-                    handler(this, new EventArrivedEventArgs(newEvent));
-                }
-            };
-            if (context != null)
-            {
-                context.Post(raise, null);
-            }
-            else
-            {
-                raise(null);
+                handler(this, new EventArrivedEventArgs(newEvent));
             }
         }
+
     }
 }

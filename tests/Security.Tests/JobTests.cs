@@ -50,6 +50,7 @@ namespace Security.Tests
         {
             s.InsertKey();
             int version = Program.APP_VERSION;
+            string appId = Program.APP_ID;
             try
             {
                 Program.ActiveForm = null;
@@ -62,10 +63,16 @@ namespace Security.Tests
                 var second = RunMain(t => DialogResult.Cancel, out seen);
                 Assert.True(second is MainForm, string.Join("|", seen));
                 Assert.Contains("发现新的版本，要升级吗？", seen);
+
+                // no version known for this program: it starts as it is
+                Program.APP_ID = "unknown";
+                Program.ActiveForm = null;
+                Assert.True(RunMain(t => DialogResult.OK, out seen) is MainForm, string.Join("|", seen));
             }
             finally
             {
                 Program.APP_VERSION = version;
+                Program.APP_ID = appId;
             }
         }
 
@@ -186,7 +193,10 @@ namespace Security.Tests
                 form.Show();
                 var label = Ui.Get<Label>(form, "labyc");
                 Ui.Press(label);
-                Assert.True(label.Visible);
+                // hidden while the client starts, back two seconds later, the window answering meanwhile
+                Assert.False(label.Visible);
+                Ui.Until(() => label.Visible, 5);
+
                 form.Close();
             });
             var client = Process.GetProcessesByName("SunloginClient").Single();
