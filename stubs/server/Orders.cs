@@ -373,12 +373,12 @@ namespace StubServer
 
         // ---- uploads and pictures ----
 
-        // ?name=&ywid=&lx= with a multipart file → {"code":"0","message":..,"data":{"filetype":lx,"fileid",..}}
+        // ?name=&ywid=&lx= with a multipart file (an empty one is no file) → {"code":"0","message":..,"data":{"filetype":lx,"fileid",..}}
         static Reply UpLoadFile(Req req)
         {
             string fileName;
             byte[] data;
-            if (!ReadUpload(req, out fileName, out data))
+            if (!ReadUpload(req, out fileName, out data) || data.Length == 0)
                 return Reply.Text(JsonConvert.SerializeObject(new { code = "1", message = "没有上传文件", data = (object)null }));
             string fileid = NewId("FJ");
             lock (Lock) Uploads[fileid] = data;

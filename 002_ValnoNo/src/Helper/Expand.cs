@@ -56,7 +56,7 @@ namespace ValnoNo.Helper
 
             // The whole file is copied into memory and the file stream closes here, so no open
             // file handle backs the returned stream.
-            using (FileStream fs = new FileStream(path, FileMode.Open))
+            using (FileStream fs = new FileStream(path, FileMode.Open, FileAccess.Read))
             {
                 //以字节流方式读取文件
                 byte[] fileBytes = new byte[fs.Length];
@@ -328,8 +328,8 @@ namespace ValnoNo.Helper
             {
                 MessageBox.Show(errMsg);
             }
-            // A result of a single row is treated as no data.
-            if (dt != null && dt.Rows.Count > 1)
+            // An empty result is treated as no data.
+            if (dt != null && dt.Rows.Count > 0)
             {
                 if (isSelect)
                 {
@@ -525,8 +525,9 @@ namespace ValnoNo.Helper
                     //上传附件
                     string url = Program.baseCUrl + "FJ/UpLoadFile?name=" + title + "&ywid=" + ywid + "&lx=" + lx;
 
-                    WebClient webClient = new WebClient();
-                    byte[] responseData = webClient.UploadFile(url, "POST", openFileDialog.FileName);
+                    byte[] responseData;
+                    using (WebClient webClient = new WebClient())
+                        responseData = webClient.UploadFile(url, "POST", openFileDialog.FileName);
                     string resText = System.Text.Encoding.UTF8.GetString(responseData);
                     ReturnModel resModel = JsonConvert.DeserializeObject<ReturnModel>(resText);
                     if (resModel.code == "0")
@@ -546,6 +547,9 @@ namespace ValnoNo.Helper
                     else
                     {
                         MessageBox.Show(resModel.message);
+                        // Nothing of this type is attached now; the user may pick again.
+                        label.Text = "";
+                        button.Enabled = true;
                         return;
                     }
                 }
@@ -553,7 +557,14 @@ namespace ValnoNo.Helper
             catch (Exception ee)
             {
                 MessageBox.Show(ee.Message);
+                // A failed upload: nothing of this type is attached now; the user may pick again.
+                if (!button.Enabled)
+                {
+                    label.Text = "";
+                    button.Enabled = true;
+                }
             } 
+
         }
     }
 }
