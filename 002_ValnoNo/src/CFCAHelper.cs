@@ -93,7 +93,7 @@ namespace ValnoNo
                     url = Program.baseCUrl + "APP/UpdateYw";
                     // Status is reported on every path that reaches here, carrying InstallCert's
                     // message and state.
-                    string postdata = "ywid=" + ywid + "&msg=" + resultmsg + "&state=" + state.ToString();
+                    string postdata = "ywid=" + ywid + "&msg=" + System.Web.HttpUtility.UrlEncode(resultmsg) + "&state=" + state.ToString();
                     ReqHelper.PostRequestData(url, postdata);
                     if (resultmsg.IndexOf("成功") >= 0)
                     {
@@ -135,7 +135,7 @@ namespace ValnoNo
                     string encjsondata = CryptHelper.EncodeBase64("utf-8", jsondata);
                     string resultmsg = InstallCert(url, encjsondata, "3402", ywid, ref state);
                     url = Program.baseCUrl + "APP/UpdateYw";
-                    string postdata = "ywid=" + ywid + "&msg=" + resultmsg + "&state=" + state.ToString();
+                    string postdata = "ywid=" + ywid + "&msg=" + System.Web.HttpUtility.UrlEncode(resultmsg) + "&state=" + state.ToString();
                     ReqHelper.PostRequestData(url, postdata);
                     if (resultmsg.IndexOf("成功") >= 0)
                     {
@@ -176,7 +176,7 @@ namespace ValnoNo
                     string encjsondata = CryptHelper.EncodeBase64("utf-8", jsondata);
                     string resultmsg = InstallCert(url, encjsondata, "3403", ywid, ref state);
                     url = Program.baseCUrl + "APP/UpdateYw";
-                    string postdata = "ywid=" + ywid + "&msg=" + resultmsg + "&state=" + state.ToString();
+                    string postdata = "ywid=" + ywid + "&msg=" + System.Web.HttpUtility.UrlEncode(resultmsg) + "&state=" + state.ToString();
                     ReqHelper.PostRequestData(url, postdata);
                     if (resultmsg.IndexOf("成功") >= 0)
                     {

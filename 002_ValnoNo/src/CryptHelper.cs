@@ -58,8 +58,9 @@ namespace ValnoNo
             // Encoding.Default is the system ANSI code page, so non-ASCII values can hash
             // differently on machines with different code pages.
             byte[] StrRes = Encoding.Default.GetBytes(Source_String);
-            HashAlgorithm iSHA = new SHA1CryptoServiceProvider();
-            StrRes = iSHA.ComputeHash(StrRes);
+            using (HashAlgorithm iSHA = new SHA1CryptoServiceProvider())
+                StrRes = iSHA.ComputeHash(StrRes);
+
             StringBuilder EnText = new StringBuilder();
             foreach (byte iByte in StrRes)
             {

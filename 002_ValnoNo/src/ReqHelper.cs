@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Text;
 
@@ -46,6 +47,8 @@ namespace ValnoNo
             {
                 // This is logged as url?param, so the whole form body goes into the log.
                 Tools.WriteLog(ex.Message, url + "?" + param);
+                // An error status's response holds its connection until it is closed.
+                (ex as WebException)?.Response?.Close();
                 return null;
             }
         }
@@ -142,9 +145,10 @@ namespace ValnoNo
             {
                 responseContent = streamReader.ReadToEnd();
             }
-            Tools.WriteLog(responseContent, url + "?" + param);
+            Tools.WriteLog(responseContent, url + "?" + string.Join("&", param.Select(p => p.Key + "=" + p.Value)));
 
             return responseContent;
+
         }
 
         /// <summary>

@@ -114,6 +114,7 @@ namespace ValnoNo
 
             if (subkey != null)
             {
+                subkey.Close();
                 return true;
             }
             else
@@ -161,6 +162,7 @@ namespace ValnoNo
         public static InternetTimeModel SetInternetTime(bool isSet)
         {
             DateTime dateTime = DateTime.Now;//初始为系统时间
+            Socket s = null;
             try
             {
                 //国家时间NTP服务器的端口默认为123
@@ -170,7 +172,7 @@ namespace ValnoNo
                 // used.
                 var ntpServerArr = new string[] { "pool.ntp.org", "edu.ntp.org.cn", "time.windows.com" };
                 //创建套接字
-                Socket s = new
+                s = new
                     Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
                 //设置接收超时时间
                 s.ReceiveTimeout = 3000;
@@ -200,16 +202,17 @@ namespace ValnoNo
                         exmsg = ex.Message;
                     }
                 }
-                // TrueTime is left at DateTime.MinValue on this path and on the exception path.
+                // TrueTime is left at DateTime.MinValue on this path and on the exception path,
+                // and State is 0, not the 1 of a sync.
                 if (!s.Connected)//表示连接失败
-                    return new InternetTimeModel { Msg = "时间服务器连接失败！", State = 1 };
+                    return new InternetTimeModel { Msg = "时间服务器连接失败！", State = 0 };
                 //*****************初始化客户端套接字   结束********************
 
                 byte[] ntpData = new byte[48];  //byte数组大小为48,此为国际惯例
                 ntpData[0] = 0x1B;//设置协议版本号 //LeapIndicator = 0 ;Version = 3 ;Mode = 3   
                 s.Send(ntpData); //向服务器发送Ntp验证代码
                 // Blocks for up to the 3-second ReceiveTimeout. A timeout throws into the outer
-                // catch, and the remaining servers are not tried.
+                // catch, which reports the failure, and the remaining servers are not tried.
                 s.Receive(ntpData);   //接收服务器返回的验证代码
                 s.Close();  //关闭连接
                 // In the NTP reply, bytes 40–43 hold the seconds of the server's transmit
@@ -243,8 +246,15 @@ namespace ValnoNo
             }
             catch (Exception ex)
             {
+                Tools.WriteLog(ex.Message, "SetInternetTime");
             }
-            return new InternetTimeModel { Msg = "同步成功！", State = 1 };
+            finally
+            {
+                // The socket is closed on every path, not only after a reply.
+                if (s != null)
+                    s.Close();
+            }
+            return new InternetTimeModel { Msg = "时间同步失败！", State = 0 };
         } 
         #endregion
 

@@ -113,7 +113,8 @@ namespace ValnoNo
         public static void showWin32Error(int errorcode)
         {
             Win32Exception x = new Win32Exception(errorcode);
-            Tools.WriteLog("Error code:" + x.ErrorCode.ToString());
+            Tools.WriteLog("Error code:" + x.NativeErrorCode.ToString());
+
             Tools.WriteLog("Error message: " + x.Message);
         }
     }

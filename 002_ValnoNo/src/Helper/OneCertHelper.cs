@@ -41,11 +41,11 @@ namespace ValnoNo.Helper
                 {
                     return "";
                 }
-                // A start beyond the last character returns the input unchanged, not "". For
-                // example, ("N123", 1) gives "123", but ("N", 1) gives "N".
+                // A start beyond the last character returns "". For example, ("N123", 1) gives
+                // "123", and ("N", 1) gives "".
                 if (inStr.Length - 1 < begin)
                 {
-                    return inStr;
+                    return "";
                 }
                 return inStr.Substring(begin);
             }
@@ -182,9 +182,10 @@ namespace ValnoNo.Helper
                         string[] subZjType = thisCert.Subject.Split('@');
                         certModel.CusName = GetArrAt(subZjType, 2);
                         certModel.Zjhm = GetSubStr(GetArrAt(subZjType, 1), 1);
-                        // An empty field 1 makes Substring throw. The outer catch then drops the
-                        // whole list, not just this certificate.
-                        string typeChar = GetArrAt(subZjType, 1).Substring(0, 1).ToLower();
+                        // An empty field 1 gives no type character and no ID number, so only this
+                        // certificate is skipped below.
+                        string typeChar = GetArrAt(subZjType, 1) == "" ? "" : GetArrAt(subZjType, 1).Substring(0, 1).ToLower();
+
                         if (typeChar == "n")
                         {
                             certModel.CusType = 1;

@@ -113,7 +113,9 @@ namespace ValnoNo.Helper
             {
                 stream = new MemoryStream();
                 //从stream装载到XmlTextReader
-                writer = new XmlTextWriter(stream, Encoding.Default);
+                // UTF-8 without a byte order mark, the encoding the bytes are read back with.
+                writer = new XmlTextWriter(stream, new UTF8Encoding(false));
+
                 //用WriteXml方法写入文件.
                 xmlDS.WriteXml(writer);
                 int count = (int)stream.Length;
