@@ -6,6 +6,7 @@ using System.Collections;
 using System.ComponentModel;
 using Newtonsoft.Json;
 using System.Linq;
+using System.Web;
 using System.Collections.Generic;
 using ValnoNo.Helper;
 
@@ -240,7 +241,7 @@ namespace ValnoNo.BianGeng
         {
             string projectname = xs_API_SealInfo.projectname;
             // templateid, msg and certstatus come back by ref from the lookup. msg is what
-            // WorkerGetCertInfo shows when htXm is null or empty.
+            // WorkerGetCertInfo shows when htXm is null or empty, or when the projects do not match.
             htXm = BianGengHelper.GetXmBySerialNumber(certificateModel.SerialNumber, projectname, ref templateid, ref msg, ref certstatus);
             if (htXm != null && htXm.Count > 0)
             {
@@ -289,7 +290,7 @@ namespace ValnoNo.BianGeng
         {
             try
             {
-                if (htXm != null && htXm.Count > 0)
+                if (htXm != null && htXm.Count > 0 && string.IsNullOrEmpty(msg))
                 {
                     // An empty payurl marks a certificate whose change is not offered. The same
                     // value is the base address for the paytype "0" payment check in timer1_Tick.
@@ -463,6 +464,7 @@ namespace ValnoNo.BianGeng
                 {
                     if (!string.IsNullOrEmpty(msg) && msg.IndexOf("成功") == -1)
                     {
+                        (Convert.ToInt32(txtJe.Text) > 0 ? panInfo : panFj).BringToFront();
                         MessageBox.Show(msg);
                     }
                 }
@@ -737,7 +739,7 @@ namespace ValnoNo.BianGeng
                 model.sealdata = "";
                 string jsonSeal = JsonConvert.SerializeObject(model);
                 string url = Program.baseCUrl + "APP/AddSealYw";
-                string param = "jsonYw=&jsonFp=&jsonSeal=" + jsonSeal + "&jsonSealLog=";
+                string param = "jsonYw=&jsonFp=&jsonSeal=" + HttpUtility.UrlEncode(jsonSeal) + "&jsonSealLog=";
 
                 string result = ReqHelper.PostRequestData(url, param);
                 string code = XmlHelper.GetXmlNodeText(result, "Response/Head/Code");
@@ -795,8 +797,9 @@ namespace ValnoNo.BianGeng
                 string email = txtGMF_DZYX.Text.Trim() == "" ? "1@qq.com" : txtGMF_DZYX.Text.Trim().Replace(" ", "");
 
                 model.ywid = ywid;
-                // htYw is a field and Hashtable.Add throws on an existing key, so AddYw can fill
-                // it only once per form. A second run stops here and ends in the catch.
+                // htYw is a field and Hashtable.Add throws on an existing key, so it is emptied
+                // first: a second run after a failed submit fills it again.
+                htYw.Clear();
                 htYw.Add("ywid", ywid);
                 htYw.Add("ywlx", "3401B");
                 htYw.Add("keyid", "defer");
@@ -865,7 +868,7 @@ namespace ValnoNo.BianGeng
                     jsonFj = JsonConvert.SerializeObject(lisFj);
                 }
                 string url = Program.baseCUrl + "APP/AddYw";
-                string param = "jsonYw=" + jsonYw + "&jsonFp=" + jsonFp + "&jsonFj=" + jsonFj;
+                string param = "jsonYw=" + HttpUtility.UrlEncode(jsonYw) + "&jsonFp=" + HttpUtility.UrlEncode(jsonFp) + "&jsonFj=" + HttpUtility.UrlEncode(jsonFj);
 
                 string result = ReqHelper.PostRequestData(url, param);
                 string code = XmlHelper.GetXmlNodeText(result, "Response/Head/Code");
