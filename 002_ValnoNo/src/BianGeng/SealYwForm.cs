@@ -430,6 +430,7 @@ namespace ValnoNo.BianGeng
                     // A message containing "成功" counts as success and is not shown.
                     if (!string.IsNullOrEmpty(msg) && msg.IndexOf("成功") == -1)
                     {
+                        panFP.BringToFront();
                         MessageBox.Show(msg);
                     }
                 }
@@ -730,7 +731,7 @@ namespace ValnoNo.BianGeng
                 string url = Program.baseCUrl + "APP/AddSealYw";
 
                 //申请数据
-                string logXml = "jsonYw=" + "&jsonFp=" + GetJsonFp() + "&jsonSeal=" + jsonSeal + "&jsonSealLog=";
+                string logXml = "jsonYw=" + "&jsonFp=" + GetJsonFp() + "&jsonSeal=" + HttpUtility.UrlEncode(jsonSeal) + "&jsonSealLog=";
                 string retStr = ReqHelper.PostRequestData(url, logXml);
 
                 string retCode = XmlHelper.GetXmlNodeText(retStr, "Response/Head/Code");
@@ -798,6 +799,9 @@ namespace ValnoNo.BianGeng
 
                 model.ywid = ywid;
 
+                // htYw holds the order as GetYwById loaded it, and Hashtable.Add throws on an
+                // existing key, so it is emptied first (needfp and email are read above).
+                htYw.Clear();
                 htYw.Add("ywid", ywid);
                 htYw.Add("ywlx", "3401B");
                 htYw.Add("keyid", "defer");
@@ -885,7 +889,7 @@ namespace ValnoNo.BianGeng
                 string url = Program.baseCUrl + "APP/AddYw";
 
                 //申请数据
-                string logXml = "jsonYw=" + jsonYw + "&jsonFp=" + jsonFp;
+                string logXml = "jsonYw=" + HttpUtility.UrlEncode(jsonYw) + "&jsonFp=" + HttpUtility.UrlEncode(jsonFp);
 
                 string retStr = ReqHelper.PostRequestData(url, logXml);
 
@@ -907,7 +911,7 @@ namespace ValnoNo.BianGeng
 
                         else
                         {
-                            BianGeng();
+                            this.Invoke(new Action(() => BianGeng()));
                         }
                     }
                     else
