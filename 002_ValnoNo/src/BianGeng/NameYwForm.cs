@@ -10,6 +10,7 @@ using System.Management;
 using System.Linq;
 using Newtonsoft.Json.Linq;
 using System.Security;
+using System.Web;
 namespace ValnoNo.BianGeng
 {
     /// <summary>
@@ -678,7 +679,7 @@ namespace ValnoNo.BianGeng
                 model.sealdata = "";
                 string jsonYw = JsonConvert.SerializeObject(model);
                 string url = Program.baseCUrl + "APP/AddSealYw";
-                string param = "jsonYw=&jsonFp=&jsonSeal=" + jsonYw + "&jsonSealLog=";
+                string param = "jsonYw=&jsonFp=&jsonSeal=" + HttpUtility.UrlEncode(jsonYw) + "&jsonSealLog=";
                 string result = ReqHelper.PostRequestData(url, param);
                 string node = XmlHelper.GetXmlNodeText(result, "Response/Head/Code");
                 // Code "2000" is the only reply treated as accepted.
@@ -756,7 +757,7 @@ namespace ValnoNo.BianGeng
                 url = Program.baseCUrl + "APP/AddYw";
                 // The AddYw and UpdateYw records are posted before the outcome is checked, so they
                 // are sent whether or not the install succeeded.
-                postBody = "jsonYw=" + JsonConvert.SerializeObject(ht) + "&jsonFp=" + GetJsonFp();
+                postBody = "jsonYw=" + HttpUtility.UrlEncode(JsonConvert.SerializeObject(ht)) + "&jsonFp=" + HttpUtility.UrlEncode(GetJsonFp());
                 ReqHelper.PostRequestData(url, postBody);
                 url = Program.baseCUrl + "APP/UpdateYw";
                 postBody = "ywid=" + ywid + "&msg=" + msg + "&state=" + state.ToString();
