@@ -33,7 +33,7 @@ namespace Security.Tests
             string ywid = null, billNo = null;
             Ui.Run(() =>
             {
-                Ui.AnswerBoxes(t => DialogResult.OK);
+                var boxes = Ui.AnswerBoxes(t => DialogResult.OK);
                 var form = new SealForm(StandIns.SignCert());
                 form.Show();
                 Ui.Until(() => Ui.OnTop(form, "panFj"));
@@ -44,6 +44,14 @@ namespace Security.Tests
                 Ui.Press(Ui.Get<CheckBox>(form, "chkConfirmInfo"));
                 Ui.Click(form, "btnFj");
                 Ui.Press(Ui.Get<CheckBox>(form, "ChkConfirmFp"));
+                // the pay service does not answer at the first try: its message, back on the fee panel, and a second try goes on
+                var htXm = Ui.Get<System.Collections.Hashtable>(form, "htXm");
+                string payUrl = Program.NewPayUrl, ownPayUrl = (string)htXm["payurl"];
+                Program.NewPayUrl = payUrl + "down/";
+                htXm["payurl"] = ownPayUrl + "/down";
+                Ui.Click(form, "btnInfo");
+                try { Ui.Until(() => boxes.Count > 0 && Ui.OnTop(form, "panInfo"), 20); } finally { Program.NewPayUrl = payUrl; }
+                htXm["payurl"] = ownPayUrl;
                 Ui.Click(form, "btnInfo");
                 Ui.Until(() => Ui.OnTop(form, "panPay"));
                 var unpaid = DateTime.Now.AddSeconds(1);
@@ -61,8 +69,11 @@ namespace Security.Tests
             Assert.Equal(new[] { "1", "2" }, yw["fj"].Select(f => (string)f["filetype"]).OrderBy(x => x));
         }
 
-        [Fact]
-        public void SealChangeWritesTheApprovedSealsToTheKey()
+        // btnFp submits the loaded order again and pays before the change
+        [Theory]
+        [InlineData("btnFj")]
+        [InlineData("btnFp")]
+        public void SealChangeWritesTheApprovedSealsToTheKey(string button)
         {
             string dir = s.InsertKey("project=公共资源交易签章");
             string seal1 = Png(Color.Red), seal2 = Png(Color.Blue);
@@ -87,7 +98,7 @@ namespace Security.Tests
                 form.Show();
                 Ui.Until(() => Ui.OnTop(form, "panFj"));
                 Ui.Press(Ui.Get<CheckBox>(form, "chkConfirmInfo"));
-                Ui.Click(form, "btnFj");
+                Ui.Click(form, button);
                 Ui.Until(() => form.IsDisposed);
             });
             Assert.Contains("变更成功，请拔出锁重新插入检测！", boxes);
@@ -122,6 +133,26 @@ namespace Security.Tests
             Assert.False(Directory.Exists(Path.Combine(dir, oldContainer)));
             var subjects = Directory.GetDirectories(dir).Select(d => new X509Certificate2(Convert.FromBase64String(File.ReadAllText(Path.Combine(d, "sign.cer")))).Subject);
             Assert.Contains(subjects, x => x.Contains("@新名称科技有限公司@"));
+        }
+
+        [Fact]
+        public void SealFormStopsWhenTheCertificateAndSealProjectsDoNotMatch()
+        {
+            s.InsertKey("project=宿迁公共资源交易签章");
+            string projects = Program.Projectname;
+            List<string> boxes = null;
+            Ui.Run(() =>
+            {
+                boxes = Ui.AnswerBoxes(t => DialogResult.OK);
+                // 公共资源交易 as a project whose certificates do not go with a 宿迁 seal
+                Program.Projectname = "公共资源交易";
+                var form = new SealForm(StandIns.SignCert());
+                form.Show();
+                Ui.Until(() => form.IsDisposed || Ui.OnTop(form, "panFj"));
+                Program.Projectname = projects;
+                Assert.True(form.IsDisposed);
+            });
+            Assert.Contains("证书签章项目不匹配，请联系客服人员咨询！", boxes);
         }
 
         // "type-name,Base64": one seal per type; a known type gets only the new image; no image, no change.
