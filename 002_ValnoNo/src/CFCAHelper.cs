@@ -224,10 +224,10 @@ namespace ValnoNo
             postdata.Append("<NotAfter>" + notAfter + "</NotAfter>");
             postdata.Append("<TemplateId>" + templateId + "</TemplateId>");
             postdata.Append("<KeyLength>" + CertHelper.keyLength.ToString() + "</KeyLength>");
-            postdata.Append("<SubscriberName>" + cusname + "</SubscriberName>");
+            postdata.Append("<SubscriberName>" + System.Security.SecurityElement.Escape(cusname) + "</SubscriberName>");
             postdata.Append("<IdentificationType>" + zjlx + "</IdentificationType>");
-            postdata.Append("<IdentificationNo>" + zjhm + "</IdentificationNo>");
-            postdata.Append("<Email>" + email + "</Email>");
+            postdata.Append("<IdentificationNo>" + System.Security.SecurityElement.Escape(zjhm) + "</IdentificationNo>");
+            postdata.Append("<Email>" + System.Security.SecurityElement.Escape(email) + "</Email>");
             postdata.Append("<IsSecurityEmailCert></IsSecurityEmailCert>");
             postdata.Append("<PhoneNo></PhoneNo>");
             postdata.Append("<Address></Address>");
@@ -258,10 +258,10 @@ namespace ValnoNo
             postdata.Append("<NotAfter>" + DateTime.Parse(notAfter.ToString()).ToString("yyyy-MM-dd") + "</NotAfter>");
             postdata.Append("<TemplateId>" + templateId + "</TemplateId>");
             postdata.Append("<KeyLength>" + CertHelper.keyLength.ToString() + "</KeyLength>");
-            postdata.Append("<SubscriberName>" + cusname + "</SubscriberName>");
+            postdata.Append("<SubscriberName>" + System.Security.SecurityElement.Escape(cusname) + "</SubscriberName>");
             postdata.Append("<IdentificationType>" + zjlx + "</IdentificationType>");
-            postdata.Append("<IdentificationNo>" + zjhm + "</IdentificationNo>");
-            postdata.Append("<Email>" + email + "</Email>");
+            postdata.Append("<IdentificationNo>" + System.Security.SecurityElement.Escape(zjhm) + "</IdentificationNo>");
+            postdata.Append("<Email>" + System.Security.SecurityElement.Escape(email) + "</Email>");
             postdata.Append("<IsSecurityEmailCert></IsSecurityEmailCert>");
             postdata.Append("<PhoneNo></PhoneNo>");
             postdata.Append("<Address></Address>");
@@ -284,8 +284,8 @@ namespace ValnoNo
             csr = csr.Replace("\n", "").Replace(" ", "").Replace("\t", "").Replace("\r", "");
             StringBuilder postdata = new StringBuilder();
             postdata.Append("<Request>");
-            postdata.Append("<SubscriberName>" + cusname + "</SubscriberName>");
-            postdata.Append("<IdentificationNo>" + zjhm + "</IdentificationNo>");
+            postdata.Append("<SubscriberName>" + System.Security.SecurityElement.Escape(cusname) + "</SubscriberName>");
+            postdata.Append("<IdentificationNo>" + System.Security.SecurityElement.Escape(zjhm) + "</IdentificationNo>");
             postdata.Append("<SerialNo>" + serialno + "</SerialNo>");
             postdata.Append("<Csr>" + csr + "</Csr>");
             postdata.Append("<CsrSub></CsrSub>");

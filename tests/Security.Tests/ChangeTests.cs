@@ -39,6 +39,9 @@ namespace Security.Tests
                 Ui.Until(() => Ui.OnTop(form, "panFj"));
                 Ui.Get<TextBox>(form, "txtjbrName").Text = "张三";
                 Ui.Get<TextBox>(form, "txtjrbTel").Text = "13800000000";
+                // an empty file is refused: the button takes a file again and none shows as attached
+                PickFile(form, "btnSqb", "");
+                Assert.True(Ui.Get<Button>(form, "btnSqb").Enabled && Ui.Get<Label>(form, "labSqb").Text == "");
                 PickFile(form, "btnSqb", "申请表.pdf");
                 PickFile(form, "btnYyzz", "营业执照.pdf");
                 Ui.Press(Ui.Get<CheckBox>(form, "chkConfirmInfo"));
@@ -120,7 +123,7 @@ namespace Security.Tests
                 boxes = Ui.AnswerBoxes(t => DialogResult.OK);
                 var cert = StandIns.SignCert();
                 oldContainer = cert.ContainerName;
-                string ywid = (string)s.Ok("Stub/OpenNameYw", "serial=" + cert.SerialNumber, "cusname=新名称科技有限公司", "keyno=" + OneCertHelper.GetKeyNo(),
+                string ywid = (string)s.Ok("Stub/OpenNameYw", "serial=" + cert.SerialNumber, "cusname=新名称&科技有限公司", "keyno=" + OneCertHelper.GetKeyNo(),
                     "jbr=张三", "lxfs=13800000000", "email=a@b.example", "needfp=0", "caje=0", "sealje=0")["ywid"];
                 var form = new NameYwForm(cert, ywid);
                 form.Show();
@@ -132,7 +135,8 @@ namespace Security.Tests
             Assert.Contains("变更成功，请拔出锁重新插入检测！", boxes);
             Assert.False(Directory.Exists(Path.Combine(dir, oldContainer)));
             var subjects = Directory.GetDirectories(dir).Select(d => new X509Certificate2(Convert.FromBase64String(File.ReadAllText(Path.Combine(d, "sign.cer")))).Subject);
-            Assert.Contains(subjects, x => x.Contains("@新名称科技有限公司@"));
+            Assert.Contains(subjects, x => x.Contains("@新名称&科技有限公司@"));
+
         }
 
         [Fact]

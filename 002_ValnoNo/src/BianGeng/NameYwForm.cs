@@ -760,7 +760,7 @@ namespace ValnoNo.BianGeng
                 postBody = "jsonYw=" + HttpUtility.UrlEncode(JsonConvert.SerializeObject(ht)) + "&jsonFp=" + HttpUtility.UrlEncode(GetJsonFp());
                 ReqHelper.PostRequestData(url, postBody);
                 url = Program.baseCUrl + "APP/UpdateYw";
-                postBody = "ywid=" + ywid + "&msg=" + msg + "&state=" + state.ToString();
+                postBody = "ywid=" + ywid + "&msg=" + HttpUtility.UrlEncode(msg) + "&state=" + state.ToString();
                 ReqHelper.PostRequestData(url, postBody);
 
                 // Success is decided only by the returned message containing "成功". The state value

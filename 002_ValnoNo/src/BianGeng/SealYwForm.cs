@@ -731,7 +731,7 @@ namespace ValnoNo.BianGeng
                 string url = Program.baseCUrl + "APP/AddSealYw";
 
                 //申请数据
-                string logXml = "jsonYw=" + "&jsonFp=" + GetJsonFp() + "&jsonSeal=" + HttpUtility.UrlEncode(jsonSeal) + "&jsonSealLog=";
+                string logXml = "jsonYw=" + "&jsonFp=" + HttpUtility.UrlEncode(GetJsonFp()) + "&jsonSeal=" + HttpUtility.UrlEncode(jsonSeal) + "&jsonSealLog=";
                 string retStr = ReqHelper.PostRequestData(url, logXml);
 
                 string retCode = XmlHelper.GetXmlNodeText(retStr, "Response/Head/Code");
