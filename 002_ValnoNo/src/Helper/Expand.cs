@@ -564,7 +564,6 @@ namespace ValnoNo.Helper
                     button.Enabled = true;
                 }
             } 
-
         }
     }
 }

@@ -185,7 +185,6 @@ namespace ValnoNo.Helper
                         // An empty field 1 gives no type character and no ID number, so only this
                         // certificate is skipped below.
                         string typeChar = GetArrAt(subZjType, 1) == "" ? "" : GetArrAt(subZjType, 1).Substring(0, 1).ToLower();
-
                         if (typeChar == "n")
                         {
                             certModel.CusType = 1;
