@@ -60,7 +60,6 @@ namespace ValnoNo
             byte[] StrRes = Encoding.Default.GetBytes(Source_String);
             using (HashAlgorithm iSHA = new SHA1CryptoServiceProvider())
                 StrRes = iSHA.ComputeHash(StrRes);
-
             StringBuilder EnText = new StringBuilder();
             foreach (byte iByte in StrRes)
             {

@@ -494,7 +494,6 @@ namespace ValnoNo
 			CmdHelper.ExeCommand(text);
 			// The label comes back after two seconds without holding up the window.
 			System.Threading.Tasks.Task.Delay(2000).ContinueWith(t => this.labyc.Visible = true, System.Threading.Tasks.TaskScheduler.FromCurrentSynchronizationContext());
-
 		}
 
 		private void MainForm_FormClosed(object sender, FormClosedEventArgs e)

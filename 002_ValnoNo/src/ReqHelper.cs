@@ -148,7 +148,6 @@ namespace ValnoNo
             Tools.WriteLog(responseContent, url + "?" + string.Join("&", param.Select(p => p.Key + "=" + p.Value)));
 
             return responseContent;
-
         }
 
         /// <summary>

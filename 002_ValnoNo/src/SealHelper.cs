@@ -121,7 +121,6 @@ namespace ValnoNo
                         sbapplyinvoicereq.Append("<skr>钱乙</skr>");
                         sbapplyinvoicereq.Append("<fhr>孙丙</fhr>");
                         sbapplyinvoicereq.Append("<email>" + SecurityElement.Escape(htXsFp["GMF_DZYX"].ToString()) + "</email>");
-
                         sbapplyinvoicereq.Append("</requestinfo>");
                         Tools.WriteLog(sbapplyinvoicereq.ToString(), "开票请求");
                         encReqParam = EncodeBase64("gbk", sbapplyinvoicereq.ToString());

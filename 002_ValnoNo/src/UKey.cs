@@ -114,7 +114,6 @@ namespace ValnoNo
         {
             Win32Exception x = new Win32Exception(errorcode);
             Tools.WriteLog("Error code:" + x.NativeErrorCode.ToString());
-
             Tools.WriteLog("Error message: " + x.Message);
         }
     }

@@ -130,6 +130,5 @@ namespace System.Management
                 handler(this, new EventArrivedEventArgs(newEvent));
             }
         }
-
     }
 }

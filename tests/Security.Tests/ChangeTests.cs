@@ -136,7 +136,6 @@ namespace Security.Tests
             Assert.False(Directory.Exists(Path.Combine(dir, oldContainer)));
             var subjects = Directory.GetDirectories(dir).Select(d => new X509Certificate2(Convert.FromBase64String(File.ReadAllText(Path.Combine(d, "sign.cer")))).Subject);
             Assert.Contains(subjects, x => x.Contains("@新名称&科技有限公司@"));
-
         }
 
         [Fact]

@@ -196,7 +196,6 @@ namespace Security.Tests
                 // hidden while the client starts, back two seconds later, the window answering meanwhile
                 Assert.False(label.Visible);
                 Ui.Until(() => label.Visible, 5);
-
                 form.Close();
             });
             var client = Process.GetProcessesByName("SunloginClient").Single();

@@ -173,7 +173,6 @@ namespace ValnoNo.Helper
                 Bitmap bmp;
                 using (Image img = Image.FromStream(ms)) bmp = new Bitmap(img);
                 ms.Close();
-
                 pictureBox.Image = bmp;
             }
             catch (Exception ex)

@@ -102,7 +102,6 @@ namespace ValnoNo.Helper
                 xml.Append("<skr>钱乙</skr>");
                 xml.Append("<fhr>孙丙</fhr>");
                 xml.Append("<email>" + SecurityElement.Escape(email) + "</email>");
-
                 xml.Append("</requestinfo>");
                 var str = CryptHelper.EncodeBase64("gbk", xml.ToString());
                 Expand.WriteLog(xml.ToString(), "开票请求", true);

@@ -115,7 +115,6 @@ namespace ValnoNo.Helper
                 //从stream装载到XmlTextReader
                 // UTF-8 without a byte order mark, the encoding the bytes are read back with.
                 writer = new XmlTextWriter(stream, new UTF8Encoding(false));
-
                 //用WriteXml方法写入文件.
                 xmlDS.WriteXml(writer);
                 int count = (int)stream.Length;
