@@ -328,18 +328,19 @@ namespace ValnoNo
                 BackgroundWorker bw1 = new BackgroundWorker();
                 bw1.DoWork += (a1, b1) =>
                 {
-                    panBtn.Visible = false;
+                    this.Invoke(new Action(() => panBtn.Visible = false));
 
                     string csr = GetCsr();
                     if (csr == "")
                     {
                         MessageBox.Show("CSR不能为空，请确认介质类型和驱动是否正确！！");
-                        button1.Visible = true;
+                        this.Invoke(new Action(() => { button1.Visible = true; panBtn.Visible = true; }));
                         return;
                     }
 
                     if (!UpdateCfca())
                     {
+                        this.Invoke(new Action(() => { button1.Visible = true; panBtn.Visible = true; }));
                         return;
                     }
 
@@ -355,19 +356,24 @@ namespace ValnoNo
                                     if (UpdateSeal(txtperiod.Text.Trim()))
                                     {
                                         MessageBox.Show("延期成功，请拔出锁重新插入识别！");
-                                        button1.Visible = true;
+                                        this.Invoke(new Action(() => button1.Visible = true));
                                     }
                                     else
                                     {
                                         MessageBox.Show("电子签章延期失败！");
-                                        button1.Visible = true;
+                                        this.Invoke(new Action(() => button1.Visible = true));
                                     }
+                                }
+                                else
+                                {
+                                    MessageBox.Show("延期成功，请拔出锁重新插入识别！");
+                                    this.Invoke(new Action(() => button1.Visible = true));
                                 }
                             }
                             else
                             {
                                 MessageBox.Show("证书模板不对！");
-                                button1.Visible = true;
+                                this.Invoke(new Action(() => button1.Visible = true));
                             }
                         }
                         else if (requesttype == "3402")
@@ -381,19 +387,24 @@ namespace ValnoNo
                                     if (UpdateSeal(txtperiod.Text.Trim()))
                                     {
                                         MessageBox.Show("延期成功，请拔出锁重新插入识别！");
-                                        button1.Visible = true;
+                                        this.Invoke(new Action(() => button1.Visible = true));
                                     }
                                     else
                                     {
                                         MessageBox.Show("电子签章延期失败！");
-                                        button1.Visible = true;
+                                        this.Invoke(new Action(() => button1.Visible = true));
                                     }
+                                }
+                                else
+                                {
+                                    MessageBox.Show("延期成功，请拔出锁重新插入识别！");
+                                    this.Invoke(new Action(() => button1.Visible = true));
                                 }
                             }
                             else
                             {
                                 MessageBox.Show("延期失败！");
-                                button1.Visible = true;
+                                this.Invoke(new Action(() => button1.Visible = true));
                             }
                         }
                         else if (requesttype == "3403")
@@ -407,27 +418,32 @@ namespace ValnoNo
                                     if (UpdateSeal(txtperiod.Text.Trim()))
                                     {
                                         MessageBox.Show("延期成功，请拔出锁重新插入识别！");
-                                        button1.Visible = true;
+                                        this.Invoke(new Action(() => button1.Visible = true));
                                     }
                                     else
                                     {
                                         MessageBox.Show("电子签章延期失败！");
-                                        button1.Visible = true;
+                                        this.Invoke(new Action(() => button1.Visible = true));
                                     }
+                                }
+                                else
+                                {
+                                    MessageBox.Show("延期成功，请拔出锁重新插入识别！");
+                                    this.Invoke(new Action(() => button1.Visible = true));
                                 }
                             }
                             else
                             {
                                 MessageBox.Show("延期失败！");
-                                button1.Visible = true;
+                                this.Invoke(new Action(() => button1.Visible = true));
                             }
                         }
-                        panBtn.Visible = true;
+                        this.Invoke(new Action(() => panBtn.Visible = true));
                     }
                     else
                     {
                         MessageBox.Show("证件类型不能为空！");
-                        button1.Visible = true;
+                        this.Invoke(new Action(() => { button1.Visible = true; panBtn.Visible = true; }));
                     }
                 };
                 bw1.RunWorkerAsync(this);
@@ -460,7 +476,7 @@ namespace ValnoNo
                 if (string.IsNullOrEmpty(sealInfo))
                 {
                     MessageBox.Show("没有签章信息！");
-                    button1.Visible = true;
+                    this.Invoke(new Action(() => button1.Visible = true));
                     return false;
                 }
 
@@ -478,7 +494,7 @@ namespace ValnoNo
                 if (htfp == null || htfp.Count == 0)
                 {
                     MessageBox.Show("该订单有问题，请联系客服人员咨询!");
-                    button1.Visible = true;
+                    this.Invoke(new Action(() => button1.Visible = true));
                     return false;
                 }
 
@@ -494,7 +510,7 @@ namespace ValnoNo
             catch (Exception aex)
             {
                 string urlseal = baseCUrl + "UpdateSeal";
-                string paramseal = "ywid=" + ywid + "&sealres=false&projectname=" + sealInfo;
+                string paramseal = "ywid=" + ywid + "&sealres=false&projectname=" + HttpUtility.UrlEncode(sealInfo);
                 ReqHelper.PostRequestData(urlseal, paramseal);
                 MessageBox.Show(aex.Message);
                 return false;
@@ -523,10 +539,10 @@ namespace ValnoNo
         {
 
             string para = "";
-            para += "&subscriberName=" + txtcusname.Text.Trim(); //用户
-            para += "&identificationNo=" + txtcuscode.Text.Trim().ToUpper();
+            para += "&subscriberName=" + HttpUtility.UrlEncode(txtcusname.Text.Trim()); //用户
+            para += "&identificationNo=" + HttpUtility.UrlEncode(txtcuscode.Text.Trim().ToUpper());
             para += "&identificationType=" + identificationType; //证件类型
-            para += "&email=" + txtEmail.Text.Trim(); //邮箱
+            para += "&email=" + HttpUtility.UrlEncode(txtEmail.Text.Trim()); //邮箱
             para += "&templateId=" + templateid; //模板id
             para += "&notAfter=" + notAfter; //截止时间
             int KeyLength = int.Parse(dropKeylength.SelectedItem.ToString());
@@ -561,7 +577,7 @@ namespace ValnoNo
                 if (param == "")
                 {
                     MessageBox.Show("CSR不能为空，请确认介质类型和驱动是否正确！！");
-                    button1.Visible = true;
+                    this.Invoke(new Action(() => button1.Visible = true));
                     return false;
                 }
                 return DownloadCert(url, param);
@@ -612,14 +628,14 @@ namespace ValnoNo
 
                             string stemp = inryp;
                             MessageBox.Show(inryp);
-                            button1.Visible = true;
+                            this.Invoke(new Action(() => button1.Visible = true));
                             return result;
                         }
                         else
                         {
                             inryp = "延期成功！";
                             result = true;
-                            button1.Visible = true;
+                            this.Invoke(new Action(() => button1.Visible = true));
                         }
                     }
                     else
@@ -639,9 +655,9 @@ namespace ValnoNo
 
         private void ApplyTemCert(string templateid, string notAfter, string identificationType)
         {
-            ywid = "";
             if (MessageBox.Show("确定当前证书已吊销了吗", "新发提醒", MessageBoxButtons.OKCancel) == DialogResult.OK)
             {
+                ywid = "";
                 if (dropcsp.SelectedItem == null)
                 {
                     MessageBox.Show("请选择介质类型！");
@@ -670,12 +686,12 @@ namespace ValnoNo
                 BackgroundWorker bw1 = new BackgroundWorker();
                 bw1.DoWork += (a1, b1) =>
                 {
-                    panBtn.Visible = false;
+                    this.Invoke(new Action(() => panBtn.Visible = false));
                     if (ApplyCert(templateid, notAfter, identificationType))
                     {
                         MessageBox.Show("安装成功！");
                     }
-                    panBtn.Visible = true;
+                    this.Invoke(new Action(() => panBtn.Visible = true));
                 };
                 bw1.RunWorkerAsync(this);
             }

@@ -5,6 +5,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Security.Cryptography.X509Certificates;
+using System.Threading;
 using System.Windows.Forms;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
@@ -142,9 +143,16 @@ namespace Security.Tests
             {
                 Ui.Run(() =>
                 {
-                    boxes = Ui.AnswerBoxes(t => DialogResult.OK);
+                    int revoked = 0;
+                    boxes = Ui.AnswerBoxes(t => t == "确定当前证书已吊销了吗" && revoked++ == 0 ? DialogResult.Cancel : DialogResult.OK);
                     var form = new RenewForm();
                     form.Show();
+                    // The renewal's worker shows and hides the buttons on the UI thread (#12).
+                    var ui = Thread.CurrentThread;
+                    bool offUi = false;
+                    EventHandler visible = (a, b) => offUi |= Thread.CurrentThread != ui;
+                    Ui.Get<Panel>(form, "panBtn").VisibleChanged += visible;
+                    Ui.Get<Button>(form, "button1").VisibleChanged += visible;
                     Ui.Get<TextBox>(form, "txtPass").Text = "wrong";
                     Ui.Click(form, "btnPass");
                     Ui.Until(() => boxes.Contains("密码错误！"));
@@ -153,13 +161,20 @@ namespace Security.Tests
                     Ui.Click(form, "btnPass");
                     Ui.Get<TextBox>(form, "txtYwid").Text = ywid;
                     Ui.Click(form, "btnYwid");
-                    Ui.Get<ComboBox>(form, "dropcsp").SelectedItem = "HSIC SKF CSP For HD Provider";
+                    // A temporary certificate the operator cancels leaves the order as it was (#18).
+                    Ui.Click(form, "button3");
+                    // A medium the key does not answer to gives no CSR; the buttons come back for a retry (#22).
+                    Ui.Get<ComboBox>(form, "dropcsp").SelectedItem = "HaiTai Cryptographic Service Provider 20003";
                     Ui.Get<ComboBox>(form, "dropKeylength").SelectedItem = "2048";
                     Ui.Until(() => Process.GetProcessesByName("Epoint_CLT").Any(p => p.Id == clt));
+                    Ui.Click(form, "button1");
+                    Ui.Until(() => boxes.Contains("CSR不能为空，请确认介质类型和驱动是否正确！！") && Ui.Get<Panel>(form, "panBtn").Visible && Ui.Get<Button>(form, "button1").Visible);
+                    Ui.Get<ComboBox>(form, "dropcsp").SelectedItem = "HSIC SKF CSP For HD Provider";
                     Ui.Click(form, "button1");
                     Ui.Until(() => boxes.Contains("延期成功，请拔出锁重新插入识别！") && Ui.Get<Panel>(form, "panBtn").Visible, 120);
                     Ui.Click(form, "button3");
                     Ui.Until(() => boxes.Contains("安装成功！"), 120);
+                    Assert.False(offUi);
                     form.Close();
                 });
             }
