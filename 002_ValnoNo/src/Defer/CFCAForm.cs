@@ -2,8 +2,10 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Data;
 using System.Linq;
 using System.Runtime.InteropServices;
+using System.Web;
 using System.Windows.Forms;
 using ValnoNo.Helper;
 using Newtonsoft.Json;
@@ -105,9 +107,9 @@ namespace ValnoNo.Defer
         public CFCAForm(CertificateModel _certificateModel)
         {
             InitializeComponent();
-            // Lets the BackgroundWorker handlers read and set controls from the worker thread
-            // without raising InvalidOperationException. DeferSeal, AddYw and GetCpInfo all read
-            // text boxes and DropPeroid there.
+            // Lets the BackgroundWorker handlers read controls from the worker thread without
+            // raising InvalidOperationException (they set controls through Invoke). DeferSeal,
+            // AddYw and GetCpInfo all read text boxes and DropPeroid there.
             CheckForIllegalCrossThreadCalls = false;
             this.certificateModel = _certificateModel;
             Onit();
@@ -180,7 +182,7 @@ namespace ValnoNo.Defer
 
         private void workerGetSealInfo_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            if (sealInfo_Log == null)
+            if (sealInfo_Log == null || e.Error != null)
             {
                 MessageBox.Show("获取签章信息失败，请联系客服人员咨询！");
                 this.Close();
@@ -501,7 +503,7 @@ namespace ValnoNo.Defer
             {
                 if (e.NewValue == CheckState.Checked)
                 {
-                    string reslur = Expand.GetChkVal(chkDzfp, "DATACODE").Split('|')[0];
+                    string reslur = ((DataRowView)chkList.Items[e.Index])["DATACODE"].ToString().Split('|')[0];
                     if (reslur == "1")//专用发票
                     {
                         groupBoxFp.Visible = true;
@@ -701,7 +703,7 @@ namespace ValnoNo.Defer
                 string jsonYw = JsonConvert.SerializeObject(model);
                 string jsonLog = JsonConvert.SerializeObject(sealInfo_Log);
                 string strUrl = Program.baseCUrl + "APP/AddSealYw";
-                string strParam = "jsonYw=" + "&jsonFp=" + "" + "&jsonSeal=" + jsonYw + "&jsonSealLog=" + jsonLog;
+                string strParam = "jsonYw=" + "&jsonFp=" + "" + "&jsonSeal=" + HttpUtility.UrlEncode(jsonYw) + "&jsonSealLog=" + HttpUtility.UrlEncode(jsonLog);
                 string resulr = ReqHelper.PostRequestData(strUrl, strParam);
                 string state = XmlHelper.GetXmlNodeText(resulr, "Response/Head/Code");
                 if (state == "2000")
@@ -769,7 +771,7 @@ namespace ValnoNo.Defer
                 strUrl = Program.baseCUrl + "APP/UpdateYw";
                 // The outcome is recorded whether the install succeeded or not, and the reply is
                 // ignored.
-                strParam = "ywid=" + ywid + "&msg=" + msg + "&state=" + state.ToString();
+                strParam = "ywid=" + ywid + "&msg=" + HttpUtility.UrlEncode(msg) + "&state=" + state.ToString();
                 ReqHelper.PostRequestData(strUrl, strParam);
 
                 if (msg.IndexOf("成功") > -1)
@@ -889,7 +891,7 @@ namespace ValnoNo.Defer
                 }
                 //业务信息
                 string strUrl = Program.baseCUrl + "APP/AddYw";
-                string strParam = "jsonYw=" + jsonYw + "&jsonFp=" + jsonFp;
+                string strParam = "jsonYw=" + HttpUtility.UrlEncode(jsonYw) + "&jsonFp=" + HttpUtility.UrlEncode(jsonFp);
                 string resulr = ReqHelper.PostRequestData(strUrl, strParam);
                 string state = XmlHelper.GetXmlNodeText(resulr, "Response/Head/Code");
                 if (state == "2000")
@@ -902,11 +904,11 @@ namespace ValnoNo.Defer
                         if (int.Parse(htYw["je"].ToString()) > 0)
                         {
                             //创建二维码
-                            IsBar = BianGengHelper.CreateBar(htXm, picPay, ywid, ref htPay, ref billNo, ref msg);
+                            this.Invoke(new Action(() => IsBar = BianGengHelper.CreateBar(htXm, picPay, ywid, ref htPay, ref billNo, ref msg)));
                         }
                         else
                         {
-                            Defer();
+                            this.Invoke(new Action(Defer));
                         }
                     }
                     else
