@@ -194,7 +194,8 @@ namespace Security.Tests
         public void InstallCertStatesAndSealUpdateOutcomes()
         {
             // InstallCert: 4 installed, 30 refused by the CA or not installed, 20 no usable reply.
-            s.InsertKey("project=建设工程");
+            // The holder's name has a '&', which the seal renewal request carries escaped.
+            s.InsertKey("project=建设工程", "name=建设&科技有限公司");
             CertificateModel cert = StandIns.SignCert();
             CertHelper.keyLength = 2048;
             CertHelper.cspName = cert.ProviderName;

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
-using System.Data;
 using System.Linq;
 using System.Runtime.InteropServices;
 using System.Web;
@@ -503,7 +502,7 @@ namespace ValnoNo.Defer
             {
                 if (e.NewValue == CheckState.Checked)
                 {
-                    string reslur = ((DataRowView)chkList.Items[e.Index])["DATACODE"].ToString().Split('|')[0];
+                    string reslur = Expand.GetChkVal(chkDzfp, "DATACODE").Split('|')[0];
                     if (reslur == "1")//专用发票
                     {
                         groupBoxFp.Visible = true;
