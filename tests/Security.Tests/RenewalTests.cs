@@ -147,7 +147,7 @@ namespace Security.Tests
                     boxes = Ui.AnswerBoxes(t => t == "确定当前证书已吊销了吗" && revoked++ == 0 ? DialogResult.Cancel : DialogResult.OK);
                     var form = new RenewForm();
                     form.Show();
-                    // The renewal's worker shows and hides the buttons on the UI thread (#12).
+                    // The renewal's worker shows and hides the buttons on the UI thread.
                     var ui = Thread.CurrentThread;
                     bool offUi = false;
                     EventHandler visible = (a, b) => offUi |= Thread.CurrentThread != ui;
@@ -161,9 +161,9 @@ namespace Security.Tests
                     Ui.Click(form, "btnPass");
                     Ui.Get<TextBox>(form, "txtYwid").Text = ywid;
                     Ui.Click(form, "btnYwid");
-                    // A temporary certificate the operator cancels leaves the order as it was (#18).
+                    // A temporary certificate the operator cancels leaves the order as it was.
                     Ui.Click(form, "button3");
-                    // A medium the key does not answer to gives no CSR; the buttons come back for a retry (#22).
+                    // A medium the key does not answer to gives no CSR; the buttons come back for a retry.
                     Ui.Get<ComboBox>(form, "dropcsp").SelectedItem = "HaiTai Cryptographic Service Provider 20003";
                     Ui.Get<ComboBox>(form, "dropKeylength").SelectedItem = "2048";
                     Ui.Until(() => Process.GetProcessesByName("Epoint_CLT").Any(p => p.Id == clt));
