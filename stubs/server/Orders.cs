@@ -259,7 +259,7 @@ namespace StubServer
                     ["cpname"] = cp == null ? "" : Val(cp["cpname"]),
                     ["intime"] = Val(o["createtime"]),
                 };
-                foreach (string k in new[] { "cusname", "zjhm", "templateid", "oldno", "newno", "period", "je", "state", "qzstate", "needfp", "email", "keyno" })
+                foreach (string k in new[] { "cusname", "zjhm", "templateid", "oldno", "newno", "period", "je", "state", "qzstate", "needfp", "email", "keyno", "kpres" })
                     yq[k] = Val(o[k]);
                 return Reply.Text(yq.ToString(Formatting.None));
             }

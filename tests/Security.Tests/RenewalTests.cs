@@ -231,6 +231,10 @@ namespace Security.Tests
             Assert.True(update(sealInfo));
             Assert.Equal("4", (string)YqInfo(ywid)["qzstate"]);
             Assert.Equal(DateTime.Parse(before).AddMonths(12), DateTime.Parse(SealDeadtime(key)));
+            // with an invoice, its head holding a '&': the seal service records the invoice request
+            var withFp = new Hashtable { ["JSHJ"] = "150", ["GMF_MC"] = "建设&科技有限公司", ["GMF_NSRSBH"] = "91320000000000001X", ["GMF_SJH"] = "", ["GMF_DZDH"] = "", ["GMF_YHZH"] = "", ["GMF_DZYX"] = "a@b.example" };
+            Assert.True(SealHelper.UpdateSeal(new SealOperatorClass(), ywid, sealInfo, 12, 1, true, withFp));
+            Assert.Contains("<invoicehead>建设&amp;科技有限公司</invoicehead>", (string)YqInfo(ywid)["kpres"]);
         }
     }
 }
