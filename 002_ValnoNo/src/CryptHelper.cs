@@ -30,13 +30,13 @@ namespace ValnoNo
         /// <summary>
         /// 生成签名字符串到字典（按序拼接）
         /// </summary>
-        public static void GetSign(string appsecrect, ref Dictionary<string, string> dicreq)
+        public static void GetSign(string appsecret, ref Dictionary<string, string> dicreq)
         {
             Dictionary<string, string> ascDic = CryptHelper.AsciiDictionary(dicreq);
             StringBuilder sb = new StringBuilder();
             // The signed text is the secret followed by each key+value with no separators. Adding
             // datasign throws if it already exists, so sign each dictionary only once.
-            sb.Append(appsecrect);
+            sb.Append(appsecret);
             foreach (KeyValuePair<string, string> kv in ascDic)
             {
                 sb.Append(kv.Key + kv.Value);

@@ -24,7 +24,7 @@ namespace ValnoNo
 
 		private UserControl activeuc;
 
-		private const int VM_NCLBUTTONDOWN = 161;
+		private const int WM_NCLBUTTONDOWN = 161;
 
 		private const int HTCAPTION = 2;
 
@@ -108,14 +108,14 @@ namespace ValnoNo
 		{
 			this.InitializeComponent();
 			CheckForIllegalCrossThreadCalls = false;
-			this.Onit();
+			this.Init();
 			this.BindChangeColor();
 			this.panHome.BackColor = SystemColors.MenuHighlight;
 			this.BindUc();
 			this.ActiveUC("panHome");
 		}
 
-		private void Onit()
+		private void Init()
 		{
 			this.lblVersion.Text = "当前版本号：" + Program.APP_VERSION_STR;
 			this.lblAPP_TITLE.Text = Program.APP_TITLE + "专用";
@@ -316,7 +316,7 @@ namespace ValnoNo
 
 		private void MainForm_Shown(object sender, EventArgs e)
 		{
-			this.uC_Yjjc.OnitTest();
+			this.uC_Yjjc.InitTest();
 		}
 
 		private void lable6_Click(object sender, EventArgs e)
@@ -331,8 +331,8 @@ namespace ValnoNo
 			if (list.Count > 0)
 			{
 				int num = int.Parse(list[0]["OUTVERSION"].ToString());
-				string adress = list[0]["ADRESS"].ToString();
-				new UpdateForm(adress, Program.APP_VERSION.ToString() + "-" + num).Show();
+				string address = list[0]["ADRESS"].ToString();
+				new UpdateForm(address, Program.APP_VERSION.ToString() + "-" + num).Show();
 			}
 		}
 
@@ -416,7 +416,7 @@ namespace ValnoNo
 			{
 				USBControllerDevice uSBControllerDevice = array[i];
 				string dependent = uSBControllerDevice.Dependent;
-				foreach (InitUsbModel current in Tools.pnPEntityInfos)
+				foreach (InitUsbModel current in Tools.initUsbModels)
 				{
 					string text = string.Format("{0:X}", current.Vid).PadLeft(4, '0');
 					string text2 = string.Format("{0:X}", current.Pid).PadLeft(4, '0');
@@ -440,12 +440,12 @@ namespace ValnoNo
 					this.ActiveUC("panYjjc");
 					this.SetBackColor("panYjjc");
 					this.uC_Yjjc.currentState = UC.ButtonState.Test;
-					this.uC_Yjjc.OnitTest();
+					this.uC_Yjjc.InitTest();
 					return;
 				}
 				this.uC_Home.SetTip("");
 				this.uC_Yjjc.currentState = UC.ButtonState.Test;
-				this.uC_Yjjc.OnitTest();
+				this.uC_Yjjc.InitTest();
 			}
 		}
 

@@ -31,8 +31,8 @@ namespace ValnoNo
         public static string baseCUrl = System.Configuration.ConfigurationManager.AppSettings["BaseUrl"] + "/";
         public static string baseJUrl = "http://apply.certtool.example:" + System.Configuration.ConfigurationManager.AppSettings["BasePort"] + "/";
         public static string NewPayUrl = "http://apply.certtool.example:" + System.Configuration.ConfigurationManager.AppSettings["NewPort"] + "/";
-        public static string OlineHelp = System.Configuration.ConfigurationManager.AppSettings["OlineHelp"];//在线帮助
-        public static string OlinePhone = System.Configuration.ConfigurationManager.AppSettings["OlinePhone"];//客服电话
+        public static string OnlineHelp = System.Configuration.ConfigurationManager.AppSettings["OlineHelp"];//在线帮助
+        public static string OnlinePhone = System.Configuration.ConfigurationManager.AppSettings["OlinePhone"];//客服电话
         public static string Projectname = System.Configuration.ConfigurationManager.AppSettings["Projectname"];
         public static string cxFree = "0";
         public static bool IsLog = bool.Parse(System.Configuration.ConfigurationManager.AppSettings["IsLog"]);
@@ -68,9 +68,9 @@ namespace ValnoNo
                     if (hsVer != null && hsVer.Count > 0)
                     {
                         //查询更新
-                        int location = int.Parse(hsVer[0]["OUTVERSION"].ToString()); //获取数据库的版本号
-                        string adress = hsVer[0]["ADRESS"].ToString();
-                        if (Program.APP_VERSION < location)
+                        int version = int.Parse(hsVer[0]["OUTVERSION"].ToString()); //获取数据库的版本号
+                        string address = hsVer[0]["ADRESS"].ToString();
+                        if (Program.APP_VERSION < version)
                         {
                             isUpdate = true;
                             DialogResult result2 = MessageBox.Show("发现新的版本，要升级吗？", "提示信息", MessageBoxButtons.OKCancel, MessageBoxIcon.Information);
@@ -81,7 +81,7 @@ namespace ValnoNo
                             }
                             else
                             {
-                                Program.ActiveForm = new UpdateForm(adress, Program.APP_VERSION.ToString() + "-" + location.ToString());
+                                Program.ActiveForm = new UpdateForm(address, Program.APP_VERSION.ToString() + "-" + version.ToString());
                                 Application.Run(Program.ActiveForm);
                             }
                         }
@@ -120,13 +120,13 @@ namespace ValnoNo
 
         public static Process RunningInstance()
         {
-            Process CurrentDeal = Process.GetCurrentProcess();
-            Process[] Processes = Process.GetProcessesByName(CurrentDeal.ProcessName);
+            Process currentProcess = Process.GetCurrentProcess();
+            Process[] Processes = Process.GetProcessesByName(currentProcess.ProcessName);
             //查找相同的程序
             foreach (Process Process in Processes)
             {
                 //忽略现有的
-                if (Process.Id != CurrentDeal.Id)
+                if (Process.Id != currentProcess.Id)
                 {
                     //确保两个进程运行在同一个路径下(exe执行路径)
                     if (System.Reflection.Assembly.GetExecutingAssembly().

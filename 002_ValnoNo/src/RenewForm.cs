@@ -155,7 +155,7 @@ namespace ValnoNo
         /// <param name="processName">要检查是否运行的进程名称（如打开的计算器应该是calc）</param>   
         ///  
         /// <returns>是否运行</returns>   
-        public bool Exsitrocess(string processName)
+        public bool ExistProcess(string processName)
         {
             bool b = false;
             System.Diagnostics.Process[] processes = System.Diagnostics.Process.GetProcesses();
@@ -174,7 +174,7 @@ namespace ValnoNo
 
         private void button1_Click(object sender, EventArgs e)
         {
-            bool result = Exsitrocess("Epoint_CLT");
+            bool result = ExistProcess("Epoint_CLT");
             if (!result)
             {
                 MessageBox.Show("请先打开新点检测工具(江苏省互联互通版)");
@@ -607,33 +607,33 @@ namespace ValnoNo
 
                     if (codenode.InnerText == "2000")//成功
                     {
-                        string enp = "";
-                        string enp2 = "";
+                        string encryptCert_PublickeyCert = "";
+                        string encryptCert_PrivateData = "";
                         string signCert = doc.SelectSingleNode("Response/Body/SignatureCert").InnerText;// 签名证书
                         string serialNo = doc.SelectSingleNode("Response/Body/SerialNo").InnerText;
                         if (doc.SelectSingleNode("Response/Body/EncryptionCert") != null)
                         {
-                            enp = doc.SelectSingleNode("Response/Body/EncryptionCert").InnerText; // 加密证书
-                            enp2 = doc.SelectSingleNode("Response/Body/EncryptionPrivateKey").InnerText; // 加密私钥
+                            encryptCert_PublickeyCert = doc.SelectSingleNode("Response/Body/EncryptionCert").InnerText; // 加密证书
+                            encryptCert_PrivateData = doc.SelectSingleNode("Response/Body/EncryptionPrivateKey").InnerText; // 加密私钥
                         }
 
                         Hashtable htValue = new Hashtable();
                         htValue.Add("certType", certType);
                         htValue.Add("signCert", signCert);
-                        htValue.Add("encryptCert_PublickeyCert", enp);
-                        htValue.Add("encryptCert_PrivateData", enp2);
-                        string inryp = CertHelper.InstallCert(signCert, enp, enp2);//安装证书
-                        if (inryp != "安装成功")
+                        htValue.Add("encryptCert_PublickeyCert", encryptCert_PublickeyCert);
+                        htValue.Add("encryptCert_PrivateData", encryptCert_PrivateData);
+                        string installMsg = CertHelper.InstallCert(signCert, encryptCert_PublickeyCert, encryptCert_PrivateData);//安装证书
+                        if (installMsg != "安装成功")
                         {
 
-                            string stemp = inryp;
-                            MessageBox.Show(inryp);
+                            string stemp = installMsg;
+                            MessageBox.Show(installMsg);
                             this.Invoke(new Action(() => button1.Visible = true));
                             return result;
                         }
                         else
                         {
-                            inryp = "延期成功！";
+                            installMsg = "延期成功！";
                             result = true;
                             this.Invoke(new Action(() => button1.Visible = true));
                         }

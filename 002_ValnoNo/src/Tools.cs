@@ -23,7 +23,7 @@ namespace ValnoNo
         /// <summary>
         /// 检查注册表
         /// </summary>
-        public static readonly InitUsbModel[] pnPEntityInfos = new InitUsbModel[]{
+        public static readonly InitUsbModel[] initUsbModels = new InitUsbModel[]{
             new InitUsbModel{
                 // Each entry links a key's USB vendor and product ids to its CSP registry entry,
                 // installer package and helper process. RegPath points into WOW6432Node, the
@@ -104,7 +104,7 @@ namespace ValnoNo
         /// </summary>
         /// <param name="sClSID"></param>
         /// <returns></returns>
-        public static bool CheckRegistredOcx(string sClSID)
+        public static bool CheckRegisteredOcx(string sClSID)
         {
             // Returns true when the given path exists as a subkey of HKEY_CLASSES_ROOT. The key's
             // values are not inspected.

@@ -15,7 +15,7 @@ namespace ValnoNo
         /// <summary>
         /// 安装程序下载地址
         /// </summary>
-        private string adress;
+        private string address;
 
         /// <summary>
         /// 下载到程序目录的文件
@@ -25,15 +25,15 @@ namespace ValnoNo
         /// <summary>
         /// 构造
         /// </summary>
-        /// <param name="adress">安装程序下载地址</param>
+        /// <param name="address">安装程序下载地址</param>
         /// <param name="versions">旧版本-新版本</param>
-        public UpdateForm(string adress, string versions)
+        public UpdateForm(string address, string versions)
         {
             InitializeComponent();
-            this.adress = adress;
+            this.address = address;
             string[] arr = versions.Split('-');
             this.lblVersion.Text = "当前版本：" + arr[0] + "    最新版本：" + (arr.Length > 1 ? arr[1] : "");
-            this.fileName = Path.Combine(Application.StartupPath, Path.GetFileName(new Uri(adress).LocalPath));
+            this.fileName = Path.Combine(Application.StartupPath, Path.GetFileName(new Uri(address).LocalPath));
         }
 
         private void UpdateForm_Shown(object sender, EventArgs e)
@@ -42,7 +42,7 @@ namespace ValnoNo
             WebClient client = new WebClient();
             client.DownloadProgressChanged += Client_DownloadProgressChanged;
             client.DownloadFileCompleted += Client_DownloadFileCompleted;
-            client.DownloadFileAsync(new Uri(adress), fileName);
+            client.DownloadFileAsync(new Uri(address), fileName);
         }
 
         private void Client_DownloadProgressChanged(object sender, DownloadProgressChangedEventArgs e)

@@ -1,6 +1,6 @@
 #!/bin/sh
 # Stand-in for the key drivers' installers, Package/HSSKFCSPSetup.exe and Package/Haitai30686.exe
-# beside the program (Tools.pnPEntityInfos' PackagePath; build.sh copies this file under both names).
+# beside the program (Tools.initUsbModels' PackagePath; build.sh copies this file under both names).
 # Run, it does what that driver's install leaves behind, chosen by the name it is started under:
 # - the driver's registry value (RegPath/KeyName under HKEY_LOCAL_MACHINE) in Mono's file registry,
 #   $MONO_REGISTRY_PATH (Mono's default /etc/mono/registry without it), where Mono keeps a key as

@@ -38,7 +38,7 @@ namespace Security.Tests
                 form.Show();
                 Ui.Until(() => Ui.OnTop(form, "panFj"));
                 Ui.Get<TextBox>(form, "txtjbrName").Text = "张三";
-                Ui.Get<TextBox>(form, "txtjrbTel").Text = "13800000000";
+                Ui.Get<TextBox>(form, "txtjbrTel").Text = "13800000000";
                 // an empty file is refused: the button takes a file again and none shows as attached
                 PickFile(form, "btnSqb", "");
                 Assert.True(Ui.Get<Button>(form, "btnSqb").Enabled && Ui.Get<Label>(form, "labSqb").Text == "");

@@ -79,12 +79,12 @@ namespace Security.Tests
         [Fact]
         public void UpdateDownloadsAndStartsTheNewerVersionsSetup()
         {
-            string adress = Newtonsoft.Json.Linq.JArray.Parse(Tools.WebGet("http://manager.certtool.example/Admin/ToolsAPI.aspx?id=" + Program.APP_ID + "&select=SelectVersionbyId"))[0]["ADRESS"].ToString();
+            string address = Newtonsoft.Json.Linq.JArray.Parse(Tools.WebGet("http://manager.certtool.example/Admin/ToolsAPI.aspx?id=" + Program.APP_ID + "&select=SelectVersionbyId"))[0]["ADRESS"].ToString();
             string log = null;
             Ui.Run(() =>
             {
                 var seen = Ui.AnswerBoxes(t => DialogResult.OK);
-                var form = new UpdateForm(adress, "1-2");
+                var form = new UpdateForm(address, "1-2");
                 string file = Ui.Get<string>(form, "fileName");
                 log = Path.Combine(Path.GetDirectoryName(file), "setup.log");
                 File.Delete(file);
@@ -147,7 +147,7 @@ namespace Security.Tests
 
                 Environment.SetEnvironmentVariable("UKEY_DIR", Path.Combine(Path.GetTempPath(), "no-key"));
                 form.uC_Yjjc.currentState = ValnoNo.UC.ButtonState.Test;
-                form.uC_Yjjc.OnitTest();
+                form.uC_Yjjc.InitTest();
                 Ui.Until(() => tip.Text != "");
                 Assert.Empty(Program.lisCsp);
                 Assert.Equal(0, Program.KeyNum);

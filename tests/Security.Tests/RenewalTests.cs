@@ -63,7 +63,7 @@ namespace Security.Tests
                 form.Show();
                 Ui.Until(() => Ui.OnTop(form, "panInfo"));
                 Ui.Get<TextBox>(form, "txtjbrName").Text = "张三";
-                Ui.Get<TextBox>(form, "txtjrbTel").Text = "13800000000";
+                Ui.Get<TextBox>(form, "txtjbrTel").Text = "13800000000";
                 Ui.Click(form, "btnInfo");
                 Ui.Until(() => Ui.OnTop(form, "panPay"));
                 Assert.NotNull(Ui.Get<PictureBox>(form, "picPay").Image);
@@ -96,9 +96,9 @@ namespace Security.Tests
                 var form = new CFCAForm(StandIns.SignCert());
                 form.Show();
                 Ui.Until(() => Ui.OnTop(form, "panInfo"));
-                Ui.Get<ComboBox>(form, "DropPeroid").SelectedValue = "24";
+                Ui.Get<ComboBox>(form, "DropPeriod").SelectedValue = "24";
                 Ui.Get<TextBox>(form, "txtjbrName").Text = "张三";
-                Ui.Get<TextBox>(form, "txtjrbTel").Text = "13800000000";
+                Ui.Get<TextBox>(form, "txtjbrTel").Text = "13800000000";
                 Ui.Click(form, "btnInfo");
                 Ui.Until(() => Ui.OnTop(form, "panPay"));
                 ywid = Ui.Get<string>(form, "ywid");
@@ -118,7 +118,7 @@ namespace Security.Tests
                 form.Show();
                 Ui.Until(() => Ui.OnTop(form, "panInfo"));
                 Ui.Get<TextBox>(form, "txtjbrName").Text = "张三";
-                Ui.Get<TextBox>(form, "txtjrbTel").Text = "13800000000";
+                Ui.Get<TextBox>(form, "txtjbrTel").Text = "13800000000";
                 Ui.Click(form, "btnInfo");
                 Ui.Until(() => form.IsDisposed, 120);
                 Assert.Null(Ui.Get<PictureBox>(form, "picPay").Image);

@@ -106,7 +106,7 @@ namespace Security.Tests
         {
             var list = new List<ValnoNo.Helper.CertificateModel>();
             CertList(list);
-            return list.Single(c => c.UserAge == "签名");
+            return list.Single(c => c.Usage == "签名");
         }
 
         public void Dispose()

@@ -41,7 +41,7 @@ namespace ValnoNo.BianGeng
             this.label13 = new System.Windows.Forms.Label();
             this.btnInfo = new System.Windows.Forms.Button();
             this.label8 = new System.Windows.Forms.Label();
-            this.txtjrbTel = new System.Windows.Forms.TextBox();
+            this.txtjbrTel = new System.Windows.Forms.TextBox();
             this.label10 = new System.Windows.Forms.Label();
             this.txtjbrName = new System.Windows.Forms.TextBox();
             this.lblTitle = new System.Windows.Forms.Label();
@@ -329,15 +329,15 @@ namespace ValnoNo.BianGeng
             this.label8.TabIndex = 6;
             this.label8.Text = "联系电话";
             // 
-            // txtjrbTel
+            // txtjbrTel
             // 
-            this.txtjrbTel.BackColor = System.Drawing.Color.White;
-            this.txtjrbTel.Enabled = false;
-            this.txtjrbTel.Location = new System.Drawing.Point(542, 94);
-            this.txtjrbTel.Name = "txtjrbTel";
-            this.txtjrbTel.ReadOnly = true;
-            this.txtjrbTel.Size = new System.Drawing.Size(304, 29);
-            this.txtjrbTel.TabIndex = 7;
+            this.txtjbrTel.BackColor = System.Drawing.Color.White;
+            this.txtjbrTel.Enabled = false;
+            this.txtjbrTel.Location = new System.Drawing.Point(542, 94);
+            this.txtjbrTel.Name = "txtjbrTel";
+            this.txtjbrTel.ReadOnly = true;
+            this.txtjbrTel.Size = new System.Drawing.Size(304, 29);
+            this.txtjbrTel.TabIndex = 7;
             // 
             // label10
             // 
@@ -374,7 +374,7 @@ namespace ValnoNo.BianGeng
             // 
             this.groupBoxName.Controls.Add(this.label8);
             this.groupBoxName.Controls.Add(this.label16);
-            this.groupBoxName.Controls.Add(this.txtjrbTel);
+            this.groupBoxName.Controls.Add(this.txtjbrTel);
             this.groupBoxName.Controls.Add(this.DropRylx);
             this.groupBoxName.Controls.Add(this.label10);
             this.groupBoxName.Controls.Add(this.txtNewName);
@@ -798,7 +798,7 @@ namespace ValnoNo.BianGeng
         private System.Windows.Forms.Button btnInfo;
         private System.Windows.Forms.Button btnFp;
         private System.Windows.Forms.Label label8;
-        private System.Windows.Forms.TextBox txtjrbTel;
+        private System.Windows.Forms.TextBox txtjbrTel;
         private System.Windows.Forms.Label label10;
         private System.Windows.Forms.TextBox txtjbrName;
         private System.Windows.Forms.Label labTip;

@@ -63,7 +63,7 @@ namespace ValnoNo.BianGeng
             CheckForIllegalCrossThreadCalls = false;
             this.certificateModel = _certificateModel;
             this.ywid = _ywid;
-            Onit(); 
+            Init(); 
         }
 
         #region 窗体加载事件
@@ -79,7 +79,7 @@ namespace ValnoNo.BianGeng
         #endregion
 
         #region 初始化数据
-        private void Onit()
+        private void Init()
         {
             // The designer gives these hidden labels their own names as text. Clearing them keeps
             // BianGengSeal from treating that text as chosen image data.
@@ -274,7 +274,7 @@ namespace ValnoNo.BianGeng
                 this.txtNewName.Text = htYw["cusname"].ToString();
                 //申请人信息   
                 this.txtjbrName.Text = htYw["jbr"].ToString();
-                this.txtjrbTel.Text = htYw["lxfs"].ToString();
+                this.txtjbrTel.Text = htYw["lxfs"].ToString();
                 //费用
                 this.txtJe.Text = htYw["je"].ToString();
                 this.panFj.BringToFront();
@@ -598,7 +598,7 @@ namespace ValnoNo.BianGeng
                 model.paperNum1 = txtZjhm.Text.Trim().ToUpper();//证件号
                 model.customerType = "1";//企业类型
                 model.contactor = txtjbrName.Text.Trim();//经办人
-                model.contactorNum = txtjrbTel.Text.Trim();//联系电话
+                model.contactorNum = txtjbrTel.Text.Trim();//联系电话
                 model.typesOfPersonnel = DropRylx.SelectedValue.ToString();//人员类型
                 model.paperType1 = "38";//证件类型
                 string sealdata = "";
@@ -742,9 +742,9 @@ namespace ValnoNo.BianGeng
                 , certificateModel.Zjlx.ToUpper(), certificateModel.Zjhm.ToUpper()
                 , templateid, txtNewName.Text.Trim(), email);
                 // The change parameters are sent Base64-encoded from UTF-8.
-                string sortData = CryptHelper.EncodeBase64("utf-8", param);
+                string paramdata = CryptHelper.EncodeBase64("utf-8", param);
                 //变更
-                msg = CFCAHelper.InstallCert(url, sortData, "3401", ywid, ref state);
+                msg = CFCAHelper.InstallCert(url, paramdata, "3401", ywid, ref state);
                 // ht is the same Hashtable as htYw, not a copy, so the cusname, ywid and other
                 // keys written below stay changed in htYw for every later reader, including
                 // BianGengSeal.

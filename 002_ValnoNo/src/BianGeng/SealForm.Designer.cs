@@ -70,7 +70,7 @@ namespace ValnoNo.BianGeng
             this.btnFj = new System.Windows.Forms.Button();
             this.groupBox3 = new System.Windows.Forms.GroupBox();
             this.label8 = new System.Windows.Forms.Label();
-            this.txtjrbTel = new System.Windows.Forms.TextBox();
+            this.txtjbrTel = new System.Windows.Forms.TextBox();
             this.label10 = new System.Windows.Forms.Label();
             this.txtjbrName = new System.Windows.Forms.TextBox();
             this.groupBoxName = new System.Windows.Forms.GroupBox();
@@ -638,7 +638,7 @@ namespace ValnoNo.BianGeng
             // groupBox3
             // 
             this.groupBox3.Controls.Add(this.label8);
-            this.groupBox3.Controls.Add(this.txtjrbTel);
+            this.groupBox3.Controls.Add(this.txtjbrTel);
             this.groupBox3.Controls.Add(this.label10);
             this.groupBox3.Controls.Add(this.txtjbrName);
             this.groupBox3.ForeColor = System.Drawing.SystemColors.ControlText;
@@ -659,13 +659,13 @@ namespace ValnoNo.BianGeng
             this.label8.TabIndex = 6;
             this.label8.Text = "联系电话";
             // 
-            // txtjrbTel
+            // txtjbrTel
             // 
-            this.txtjrbTel.BackColor = System.Drawing.Color.White;
-            this.txtjrbTel.Location = new System.Drawing.Point(542, 23);
-            this.txtjrbTel.Name = "txtjrbTel";
-            this.txtjrbTel.Size = new System.Drawing.Size(304, 29);
-            this.txtjrbTel.TabIndex = 7;
+            this.txtjbrTel.BackColor = System.Drawing.Color.White;
+            this.txtjbrTel.Location = new System.Drawing.Point(542, 23);
+            this.txtjbrTel.Name = "txtjbrTel";
+            this.txtjbrTel.Size = new System.Drawing.Size(304, 29);
+            this.txtjbrTel.TabIndex = 7;
             // 
             // label10
             // 
@@ -879,7 +879,7 @@ namespace ValnoNo.BianGeng
         private System.Windows.Forms.Panel panFj;
         private System.Windows.Forms.GroupBox groupBox3;
         private System.Windows.Forms.Label label8;
-        private System.Windows.Forms.TextBox txtjrbTel;
+        private System.Windows.Forms.TextBox txtjbrTel;
         private System.Windows.Forms.Label label10;
         private System.Windows.Forms.TextBox txtjbrName;
         private System.Windows.Forms.GroupBox groupBoxName;

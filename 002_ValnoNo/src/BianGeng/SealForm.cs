@@ -52,7 +52,7 @@ namespace ValnoNo.BianGeng
             Control.CheckForIllegalCrossThreadCalls = false;
             certificateModel = _certificateModel;
             labSqb.Text = labYyzz.Text = "";
-            Onit();
+            Init();
         }
 
         private void SealForm_Shown(object sender, EventArgs e)
@@ -65,7 +65,7 @@ namespace ValnoNo.BianGeng
         /// <summary>
         /// 初始化
         /// </summary>
-        private void Onit()
+        private void Init()
         {
             try
             {
@@ -328,7 +328,7 @@ namespace ValnoNo.BianGeng
             {
                 // Strips the hint text, so a box still showing its prompt counts as empty.
                 string jbrName = txtjbrName.Text.Trim().Replace("请输入经办人姓名", "");
-                string jbrTel = txtjrbTel.Text.Trim().Replace("请输入经办人联系电话", "");
+                string jbrTel = txtjbrTel.Text.Trim().Replace("请输入经办人联系电话", "");
 
                 if (string.IsNullOrEmpty(jbrName))
                 {
@@ -528,12 +528,12 @@ namespace ValnoNo.BianGeng
             {
                 if (IsBar && htXm != null && htXm.Count > 0)
                 {
-                    string vurl = htXm["paytype"].ToString();
+                    string paytype = htXm["paytype"].ToString();
                     string result = "";
                     // paytype "0" checks the project's own pay service by ywid, which answers
                     // "true". Any other paytype checks the shared pay service by billNo, which
                     // answers "1". Both are reduced to "1" for the test below.
-                    if (vurl == "0")
+                    if (paytype == "0")
                     {
                         string payurl = htXm["payurl"].ToString() + "/";
                         string url = payurl + "DeferNew/VirtualPayVer";
@@ -670,7 +670,7 @@ namespace ValnoNo.BianGeng
                 model.paperNum1 = txtZjhm.Text.Trim().ToUpper();
                 model.customerType = "1";
                 model.contactor = txtjbrName.Text.Trim();
-                model.contactorNum = txtjrbTel.Text.Trim();
+                model.contactorNum = txtjbrTel.Text.Trim();
                 model.typesOfPersonnel = "";
                 model.paperType1 = "38";
                 string sealdata = "";
@@ -782,7 +782,7 @@ namespace ValnoNo.BianGeng
             try
             {
                 // Key type sent to the server, for example "2048|" followed by the CSP name picked
-                // in Onit.
+                // in Init.
                 string jzlx = CertHelper.keyLength.ToString() + "|" + CertHelper.cspName;
                 string cpid = "";
                 // cpid is sent only for keys that hold seals; otherwise it stays empty.
@@ -814,7 +814,7 @@ namespace ValnoNo.BianGeng
                 htYw.Add("period", 0);
                 htYw.Add("period1", 0);
                 htYw.Add("jbr", txtjbrName.Text.Trim());
-                htYw.Add("lxfs", txtjrbTel.Text.Trim());
+                htYw.Add("lxfs", txtjbrTel.Text.Trim());
                 htYw.Add("paytype", 4);
                 htYw.Add("needfp", needfp);
                 htYw.Add("bz", "");

@@ -65,7 +65,7 @@ namespace ValnoNo.BianGeng
             this.groupBoxName = new System.Windows.Forms.GroupBox();
             this.label8 = new System.Windows.Forms.Label();
             this.label16 = new System.Windows.Forms.Label();
-            this.txtjrbTel = new System.Windows.Forms.TextBox();
+            this.txtjbrTel = new System.Windows.Forms.TextBox();
             this.DropRylx = new System.Windows.Forms.ComboBox();
             this.label10 = new System.Windows.Forms.Label();
             this.txtjbrName = new System.Windows.Forms.TextBox();
@@ -542,7 +542,7 @@ namespace ValnoNo.BianGeng
             // 
             this.groupBoxName.Controls.Add(this.label8);
             this.groupBoxName.Controls.Add(this.label16);
-            this.groupBoxName.Controls.Add(this.txtjrbTel);
+            this.groupBoxName.Controls.Add(this.txtjbrTel);
             this.groupBoxName.Controls.Add(this.DropRylx);
             this.groupBoxName.Controls.Add(this.label10);
             this.groupBoxName.Controls.Add(this.txtjbrName);
@@ -578,14 +578,14 @@ namespace ValnoNo.BianGeng
             this.label16.TabIndex = 182;
             this.label16.Text = "人员类型";
             // 
-            // txtjrbTel
+            // txtjbrTel
             // 
-            this.txtjrbTel.BackColor = System.Drawing.Color.White;
-            this.txtjrbTel.Enabled = false;
-            this.txtjrbTel.Location = new System.Drawing.Point(542, 59);
-            this.txtjrbTel.Name = "txtjrbTel";
-            this.txtjrbTel.Size = new System.Drawing.Size(304, 29);
-            this.txtjrbTel.TabIndex = 7;
+            this.txtjbrTel.BackColor = System.Drawing.Color.White;
+            this.txtjbrTel.Enabled = false;
+            this.txtjbrTel.Location = new System.Drawing.Point(542, 59);
+            this.txtjbrTel.Name = "txtjbrTel";
+            this.txtjbrTel.Size = new System.Drawing.Size(304, 29);
+            this.txtjbrTel.TabIndex = 7;
             // 
             // DropRylx
             // 
@@ -734,7 +734,7 @@ namespace ValnoNo.BianGeng
         private System.Windows.Forms.GroupBox groupBoxName;
         private System.Windows.Forms.Label label8;
         private System.Windows.Forms.Label label16;
-        private System.Windows.Forms.TextBox txtjrbTel;
+        private System.Windows.Forms.TextBox txtjbrTel;
         private System.Windows.Forms.ComboBox DropRylx;
         private System.Windows.Forms.Label label10;
         private System.Windows.Forms.TextBox txtjbrName;

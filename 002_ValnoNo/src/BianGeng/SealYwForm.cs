@@ -51,7 +51,7 @@ namespace ValnoNo.BianGeng
             Control.CheckForIllegalCrossThreadCalls = false;
             this.certificateModel = _certificateModel;
             this.ywid = _ywid;
-            Onit();
+            Init();
         }
 
         /// <summary>
@@ -75,7 +75,7 @@ namespace ValnoNo.BianGeng
         MSealInfo model = new MSealInfo();
         Hashtable htYw = new Hashtable();
         //加载数据
-        private void Onit()
+        private void Init()
         {
             try
             {
@@ -284,7 +284,7 @@ namespace ValnoNo.BianGeng
             {
                 txtOldName.Text = htYw["cusname"].ToString();
                 txtjbrName.Text = htYw["jbr"].ToString();
-                txtjrbTel.Text = htYw["lxfs"].ToString();
+                txtjbrTel.Text = htYw["lxfs"].ToString();
                 txtJe.Text = htYw["je"].ToString();
                 panFj.BringToFront();
             }
@@ -499,24 +499,24 @@ namespace ValnoNo.BianGeng
 
 
                         string paytype = htXm["paytype"].ToString();
-                        string flag1 = "";
+                        string result = "";
                         if (paytype == "0")
                         {
-                            string baseJgUrl1 = htXm["payurl"].ToString() + "/";
+                            string payurl = htXm["payurl"].ToString() + "/";
                            
-                            flag1 = ReqHelper.PostRequestData(baseJgUrl1 + "DeferNew/VirtualPayVer", "ywid=" + ywid);
-                            if (flag1 == "true")
+                            result = ReqHelper.PostRequestData(payurl + "DeferNew/VirtualPayVer", "ywid=" + ywid);
+                            if (result == "true")
                             {
-                                flag1 = "1";
+                                result = "1";
                             }
                         }
                         else
                         {
-                            string url2 = Program.NewPayUrl + "appyw/virtualPayVer";
-                            flag1 = ReqHelper.PostRequestData(url2, "billNo=" + billNo);
+                            string url = Program.NewPayUrl + "appyw/virtualPayVer";
+                            result = ReqHelper.PostRequestData(url, "billNo=" + billNo);
                         }
 
-                        if (flag1 == "1")
+                        if (result == "1")
                         {
                             // IsBar and the timer are turned off before BianGeng so a later tick
                             // cannot start a second change.
@@ -642,7 +642,7 @@ namespace ValnoNo.BianGeng
                 model.customerType = "1";
 
                 model.contactor = txtjbrName.Text.Trim();
-                model.contactorNum = txtjrbTel.Text.Trim();
+                model.contactorNum = txtjbrTel.Text.Trim();
                 model.typesOfPersonnel = DropRylx.SelectedValue.ToString();
                
 
@@ -666,10 +666,10 @@ namespace ValnoNo.BianGeng
                 // result is "".
                 model.sealdata = sealdata.Trim('|');
 
-                string xml = SealApplyHelper.BianGeng(model);
+                string result = SealApplyHelper.BianGeng(model);
 
 
-                if (string.IsNullOrEmpty(xml))
+                if (string.IsNullOrEmpty(result))
                 {
                     msg = "申请变更失败，请联系客服人员咨询！";
                 }
@@ -677,25 +677,25 @@ namespace ValnoNo.BianGeng
                 {
                     
                     // The service reply is Base64 text, decoded as GBK before the XML is read.
-                    string strBase64 = CryptHelper.DecodeBase64("gbk", xml);
-                    Expand.WriteLog(strBase64, "变更结果", true);
+                    string xml = CryptHelper.DecodeBase64("gbk", result);
+                    Expand.WriteLog(xml, "变更结果", true);
 
-                    model.businessid = (XmlHelper.GetXmlNodeText(strBase64, "business/businessid"));
+                    model.businessid = (XmlHelper.GetXmlNodeText(xml, "business/businessid"));
                     model.state = 30;
                     if (AddSealYw(false))
                     {
                         // The raw service reply is written to the key, not the GBK-decoded copy
                         // used for logging and the businessid lookup.
-                        bool r=SealApplyHelper.XsApply.XS_API_WriteSealInfos(xml);
-                        Expand.WriteLog(r.ToString(), "写章结果", true);
+                        bool ok = SealApplyHelper.XsApply.XS_API_WriteSealInfos(result);
+                        Expand.WriteLog(ok.ToString(), "写章结果", true);
                        
-                        int state1=30;
-                        if (r)
+                        int state = 30;
+                        if (ok)
                         {
-                            state1 = 4;
+                            state = 4;
                             bgStep = 4;
                         }
-                        model.state =state1;
+                        model.state = state;
                         AddSealYw(true);
                        
                     }
@@ -731,8 +731,8 @@ namespace ValnoNo.BianGeng
                 string url = Program.baseCUrl + "APP/AddSealYw";
 
                 //申请数据
-                string logXml = "jsonYw=" + "&jsonFp=" + HttpUtility.UrlEncode(GetJsonFp()) + "&jsonSeal=" + HttpUtility.UrlEncode(jsonSeal) + "&jsonSealLog=";
-                string retStr = ReqHelper.PostRequestData(url, logXml);
+                string param = "jsonYw=" + "&jsonFp=" + HttpUtility.UrlEncode(GetJsonFp()) + "&jsonSeal=" + HttpUtility.UrlEncode(jsonSeal) + "&jsonSealLog=";
+                string retStr = ReqHelper.PostRequestData(url, param);
 
                 string retCode = XmlHelper.GetXmlNodeText(retStr, "Response/Head/Code");
                 if (retCode == "2000")
@@ -819,7 +819,7 @@ namespace ValnoNo.BianGeng
 
               
                 htYw.Add("jbr", txtjbrName.Text.Trim());
-                htYw.Add("lxfs", txtjrbTel.Text.Trim());
+                htYw.Add("lxfs", txtjbrTel.Text.Trim());
                 htYw.Add("paytype", 4);
                 htYw.Add("needfp", needfp);
                 htYw.Add("bz", "");
@@ -889,9 +889,9 @@ namespace ValnoNo.BianGeng
                 string url = Program.baseCUrl + "APP/AddYw";
 
                 //申请数据
-                string logXml = "jsonYw=" + HttpUtility.UrlEncode(jsonYw) + "&jsonFp=" + HttpUtility.UrlEncode(jsonFp);
+                string param = "jsonYw=" + HttpUtility.UrlEncode(jsonYw) + "&jsonFp=" + HttpUtility.UrlEncode(jsonFp);
 
-                string retStr = ReqHelper.PostRequestData(url, logXml);
+                string retStr = ReqHelper.PostRequestData(url, param);
 
                 string retCode = XmlHelper.GetXmlNodeText(retStr, "Response/Head/Code");
 

@@ -46,7 +46,7 @@ namespace ValnoNo.Defer
             this.txtGMF_MC = new System.Windows.Forms.TextBox();
             this.label13 = new System.Windows.Forms.Label();
             this.groupBoxJe = new System.Windows.Forms.GroupBox();
-            this.DropPeroid = new System.Windows.Forms.ComboBox();
+            this.DropPeriod = new System.Windows.Forms.ComboBox();
             this.label9 = new System.Windows.Forms.Label();
             this.label16 = new System.Windows.Forms.Label();
             this.chkDzfp = new System.Windows.Forms.CheckedListBox();
@@ -54,7 +54,7 @@ namespace ValnoNo.Defer
             this.txtJe = new System.Windows.Forms.TextBox();
             this.groupBox3 = new System.Windows.Forms.GroupBox();
             this.label8 = new System.Windows.Forms.Label();
-            this.txtjrbTel = new System.Windows.Forms.TextBox();
+            this.txtjbrTel = new System.Windows.Forms.TextBox();
             this.label10 = new System.Windows.Forms.Label();
             this.txtjbrName = new System.Windows.Forms.TextBox();
             this.lblTitle = new System.Windows.Forms.Label();
@@ -244,7 +244,7 @@ namespace ValnoNo.Defer
             // 
             // groupBoxJe
             // 
-            this.groupBoxJe.Controls.Add(this.DropPeroid);
+            this.groupBoxJe.Controls.Add(this.DropPeriod);
             this.groupBoxJe.Controls.Add(this.label9);
             this.groupBoxJe.Controls.Add(this.label16);
             this.groupBoxJe.Controls.Add(this.chkDzfp);
@@ -257,17 +257,17 @@ namespace ValnoNo.Defer
             this.groupBoxJe.TabStop = false;
             this.groupBoxJe.Text = "延期费用";
             // 
-            // DropPeroid
+            // DropPeriod
             // 
-            this.DropPeroid.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.DropPeroid.FlatStyle = System.Windows.Forms.FlatStyle.Popup;
-            this.DropPeroid.Font = new System.Drawing.Font("微软雅黑", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
-            this.DropPeroid.FormattingEnabled = true;
-            this.DropPeroid.Location = new System.Drawing.Point(124, 21);
-            this.DropPeroid.Name = "DropPeroid";
-            this.DropPeroid.Size = new System.Drawing.Size(142, 29);
-            this.DropPeroid.TabIndex = 153;
-            this.DropPeroid.SelectedValueChanged += new System.EventHandler(this.DropPeroid_SelectedValueChanged);
+            this.DropPeriod.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.DropPeriod.FlatStyle = System.Windows.Forms.FlatStyle.Popup;
+            this.DropPeriod.Font = new System.Drawing.Font("微软雅黑", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            this.DropPeriod.FormattingEnabled = true;
+            this.DropPeriod.Location = new System.Drawing.Point(124, 21);
+            this.DropPeriod.Name = "DropPeriod";
+            this.DropPeriod.Size = new System.Drawing.Size(142, 29);
+            this.DropPeriod.TabIndex = 153;
+            this.DropPeriod.SelectedValueChanged += new System.EventHandler(this.DropPeriod_SelectedValueChanged);
             // 
             // label9
             // 
@@ -324,7 +324,7 @@ namespace ValnoNo.Defer
             // groupBox3
             // 
             this.groupBox3.Controls.Add(this.label8);
-            this.groupBox3.Controls.Add(this.txtjrbTel);
+            this.groupBox3.Controls.Add(this.txtjbrTel);
             this.groupBox3.Controls.Add(this.label10);
             this.groupBox3.Controls.Add(this.txtjbrName);
             this.groupBox3.ForeColor = System.Drawing.SystemColors.ControlText;
@@ -345,13 +345,13 @@ namespace ValnoNo.Defer
             this.label8.TabIndex = 6;
             this.label8.Text = "联系电话";
             // 
-            // txtjrbTel
+            // txtjbrTel
             // 
-            this.txtjrbTel.BackColor = System.Drawing.Color.White;
-            this.txtjrbTel.Location = new System.Drawing.Point(542, 23);
-            this.txtjrbTel.Name = "txtjrbTel";
-            this.txtjrbTel.Size = new System.Drawing.Size(304, 29);
-            this.txtjrbTel.TabIndex = 7;
+            this.txtjbrTel.BackColor = System.Drawing.Color.White;
+            this.txtjbrTel.Location = new System.Drawing.Point(542, 23);
+            this.txtjbrTel.Name = "txtjbrTel";
+            this.txtjbrTel.Size = new System.Drawing.Size(304, 29);
+            this.txtjbrTel.TabIndex = 7;
             // 
             // label10
             // 
@@ -592,7 +592,7 @@ namespace ValnoNo.Defer
         private System.Windows.Forms.Label label7;
         private System.Windows.Forms.GroupBox groupBox3;
         private System.Windows.Forms.Label label8;
-        private System.Windows.Forms.TextBox txtjrbTel;
+        private System.Windows.Forms.TextBox txtjbrTel;
         private System.Windows.Forms.Label label10;
         private System.Windows.Forms.TextBox txtjbrName;
         private System.Windows.Forms.Label label12;
@@ -602,7 +602,7 @@ namespace ValnoNo.Defer
         private System.Windows.Forms.PictureBox picPay;
         private System.Windows.Forms.Label labWeiXin;
         private System.Windows.Forms.Label lblYinLian;
-        private System.Windows.Forms.ComboBox DropPeroid;
+        private System.Windows.Forms.ComboBox DropPeriod;
         private System.Windows.Forms.Label label16;
     }
 }

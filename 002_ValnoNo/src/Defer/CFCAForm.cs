@@ -108,23 +108,23 @@ namespace ValnoNo.Defer
             InitializeComponent();
             // Lets the BackgroundWorker handlers read controls from the worker thread without
             // raising InvalidOperationException (they set controls through Invoke). DeferSeal,
-            // AddYw and GetCpInfo all read text boxes and DropPeroid there.
+            // AddYw and GetCpInfo all read text boxes and DropPeriod there.
             CheckForIllegalCrossThreadCalls = false;
             this.certificateModel = _certificateModel;
-            Onit();
+            Init();
         }
 
         private void CFCAForm_Shown(object sender, EventArgs e)
         {
             BaseData.BindBaseChkList(this.chkDzfp, "电子发票", 0, chkList_ItemCheck);
-            Expand.BindDropBase("证书有效期", DropPeroid, 3, true);
+            Expand.BindDropBase("证书有效期", DropPeriod, 3, true);
             GetSealInfo();
         }
 
         /// <summary>
         /// 初始化数据
         /// </summary>
-        private void Onit()
+        private void Init()
         {
             this.panLoading.BringToFront();
             this.txtOldName.Text = certificateModel.CusName;
@@ -365,27 +365,27 @@ namespace ValnoNo.Defer
         /// <returns></returns>
         private bool CheckInfo()
         {
-            bool reslur = false;
+            bool result = false;
             try
             {
                 // The placeholder text is removed first so an untouched box counts as empty.
-                string bqrname = txtjbrName.Text.Trim().Replace("请输入经办人姓名", "");
-                string bqrtel = txtjrbTel.Text.Trim().Replace("请输入经办人联系电话", "");
-                if (string.IsNullOrEmpty(bqrname))
+                string jbrName = txtjbrName.Text.Trim().Replace("请输入经办人姓名", "");
+                string jbrTel = txtjbrTel.Text.Trim().Replace("请输入经办人联系电话", "");
+                if (string.IsNullOrEmpty(jbrName))
                 {
                     MessageBox.Show("请输入经办人姓名!");
-                    return reslur;
+                    return result;
                 }
-                if (string.IsNullOrEmpty(bqrtel))
+                if (string.IsNullOrEmpty(jbrTel))
                 {
                     MessageBox.Show("请输入经办人联系电话!");
-                    return reslur;
+                    return result;
                 }
                 // Both a landline and a mobile format are accepted.
-                if (!YzHelper.IsTelephone(bqrtel) && !YzHelper.IsHandset(bqrtel))
+                if (!YzHelper.IsTelephone(jbrTel) && !YzHelper.IsHandset(jbrTel))
                 {
                     MessageBox.Show("联系电话错误，请输入正确的号码！");
-                    return reslur;
+                    return result;
                 }
                 string needfp = Expand.GetChkVal(chkDzfp, "DATACODE");
                 // "1" means an invoice was requested. Only then are the title, tax id and email
@@ -395,30 +395,30 @@ namespace ValnoNo.Defer
                     if (string.IsNullOrEmpty(txtGMF_MC.Text.Trim().Replace(" ", "")))
                     {
                         MessageBox.Show("请输入发票抬头！");
-                        return reslur;
+                        return result;
                     }
                     if (string.IsNullOrEmpty(txtGMF_NSRSBH.Text.Trim().Replace(" ", "")))
                     {
                         MessageBox.Show("请输入纳税人识别号！");
-                        return reslur;
+                        return result;
                     }
                     if (string.IsNullOrEmpty(txtGMF_DZYX.Text.Trim().Replace(" ", "")))
                     {
                         MessageBox.Show("请输入接收发票邮箱！");
-                        return reslur;
+                        return result;
                     }
                 }
                 if (MessageBox.Show("请确认延期的信息是正确的吗？", "信息延期确认", MessageBoxButtons.YesNo) == DialogResult.No)
                 {
-                    return reslur;
+                    return result;
                 }
             }
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message);
             }
-            reslur = true;
-            return reslur;
+            result = true;
+            return result;
         }
 
         /// <summary>
@@ -502,8 +502,8 @@ namespace ValnoNo.Defer
             {
                 if (e.NewValue == CheckState.Checked)
                 {
-                    string reslur = Expand.GetChkVal(chkDzfp, "DATACODE").Split('|')[0];
-                    if (reslur == "1")//专用发票
+                    string fptype = Expand.GetChkVal(chkDzfp, "DATACODE").Split('|')[0];
+                    if (fptype == "1")//专用发票
                     {
                         groupBoxFp.Visible = true;
                     }
@@ -529,7 +529,7 @@ namespace ValnoNo.Defer
                     if (htXm != null && htXm.Count > 0)
                     {
                         string paytype = htXm["paytype"].ToString();
-                        string resulr = "";
+                        string response = "";
                         if (paytype == "0")
                         {
                             // With paytype "0" the check goes to the project's own payurl, keyed
@@ -538,18 +538,18 @@ namespace ValnoNo.Defer
                             // "1" before the test below.
                             string strUrl = htXm["payurl"].ToString() + "/";
                             strUrl = strUrl + "DeferNew/VirtualPayVer";
-                            resulr = ReqHelper.PostRequestData(strUrl, "ywid=" + this.ywid);
-                            if (resulr == "true")
+                            response = ReqHelper.PostRequestData(strUrl, "ywid=" + this.ywid);
+                            if (response == "true")
                             {
-                                resulr = "1";
+                                response = "1";
                             }
                         }
                         else
                         {
                             string strUrl = Program.NewPayUrl + "appyw/virtualPayVer";
-                            resulr = ReqHelper.PostRequestData(strUrl, "billNo=" + billNo);
+                            response = ReqHelper.PostRequestData(strUrl, "billNo=" + billNo);
                         }
-                        if (resulr == "1")
+                        if (response == "1")
                         {
                             // Polling is switched off before Defer so the next tick cannot start a
                             // second renewal while this one runs.
@@ -635,7 +635,7 @@ namespace ValnoNo.Defer
                 model.email = htYw["email"].ToString();
                 model.remark = "在线接口延期";
                 model.paytype = "43";
-                model.validtime = DropPeroid.SelectedValue.ToString();
+                model.validtime = DropPeriod.SelectedValue.ToString();
                 model.projectname = model.projectname;
                 model.keysn = model.keysn;
                 model.customername = txtOldName.Text.Trim();
@@ -644,11 +644,11 @@ namespace ValnoNo.Defer
                 model.paperNum1 = txtZjhm.Text.Trim().ToUpper();
                 model.customerType = "1";
                 model.contactor = txtjbrName.Text.Trim();
-                model.contactorNum = txtjrbTel.Text.Trim();
-                model.typesOfPersonnel = DropPeroid.SelectedValue.ToString();
+                model.contactorNum = txtjbrTel.Text.Trim();
+                model.typesOfPersonnel = DropPeriod.SelectedValue.ToString();
                 model.paperType1 = "38";
-                string resulr = SealDeferHelper.Defer(model);
-                if (string.IsNullOrEmpty(resulr))
+                string response = SealDeferHelper.Defer(model);
+                if (string.IsNullOrEmpty(response))
                 {
                     msg = "申请延期失败，请联系客服人员咨询！";
                 }
@@ -656,7 +656,7 @@ namespace ValnoNo.Defer
                 {
                     // The reply is Base64 of GBK-encoded XML. The business id and key serial are
                     // taken from it, and the serial replaces the one read from the key.
-                    string info = CryptHelper.DecodeBase64("gbk", resulr);
+                    string info = CryptHelper.DecodeBase64("gbk", response);
                     Expand.WriteLog(info, "发章结果", true);
                     model.businessid = XmlHelper.GetXmlNodeText(info, "business/businessid");
                     model.keysn = XmlHelper.GetXmlNodeText(info, "business/keysn");
@@ -694,7 +694,7 @@ namespace ValnoNo.Defer
         /// <returns></returns>
         private bool AddSealYw(bool bWrite)
         {
-            bool reslur = false;
+            bool result = false;
             try
             {
                 model.sealdata = "";
@@ -703,12 +703,12 @@ namespace ValnoNo.Defer
                 string jsonLog = JsonConvert.SerializeObject(sealInfo_Log);
                 string strUrl = Program.baseCUrl + "APP/AddSealYw";
                 string strParam = "jsonYw=" + "&jsonFp=" + "" + "&jsonSeal=" + HttpUtility.UrlEncode(jsonYw) + "&jsonSealLog=" + HttpUtility.UrlEncode(jsonLog);
-                string resulr = ReqHelper.PostRequestData(strUrl, strParam);
-                string state = XmlHelper.GetXmlNodeText(resulr, "Response/Head/Code");
+                string response = ReqHelper.PostRequestData(strUrl, strParam);
+                string state = XmlHelper.GetXmlNodeText(response, "Response/Head/Code");
                 if (state == "2000")
                 {
-                    reslur = true;
-                    msg = XmlHelper.GetXmlNodeText(resulr, "Response/Head/Message");
+                    result = true;
+                    msg = XmlHelper.GetXmlNodeText(response, "Response/Head/Message");
                     // receivables comes from htYw["sealje"] and must be integer text here. Text
                     // like "100.00" makes int.Parse throw, and the catch below then returns false.
                     if (model.needfp == "1" && int.Parse(model.receivables) > 0)
@@ -730,7 +730,7 @@ namespace ValnoNo.Defer
                 }
                 else
                 {
-                    msg = XmlHelper.GetXmlNodeText(resulr, "Response/Head/Message");
+                    msg = XmlHelper.GetXmlNodeText(response, "Response/Head/Message");
                     Expand.WriteLog(msg, "AddSealYw", true);
                 }
             }
@@ -739,7 +739,7 @@ namespace ValnoNo.Defer
                 msg = ex.Message + "，请联系客服人员咨询！";
                 Expand.WriteLog(msg, "AddSealYw", true);
             }
-            return reslur;
+            return result;
         }
 
         /// <summary>
@@ -748,7 +748,7 @@ namespace ValnoNo.Defer
         ///<returns></returns>
         private bool DeferCert()
         {
-            bool reslur = false;
+            bool result = false;
             try
             {
                 bgStep = 1;
@@ -761,7 +761,7 @@ namespace ValnoNo.Defer
                 int state = 0;
                 //签发证书
                 strUrl = Program.baseCUrl + "CA/UpdateAndDownload";
-                string param = CFCAHelper.GetUpdateParam(csr, certificateModel.SerialNumber, DropPeroid.SelectedValue.ToString(), "");
+                string param = CFCAHelper.GetUpdateParam(csr, certificateModel.SerialNumber, DropPeriod.SelectedValue.ToString(), "");
                 // The update parameters are sent Base64 of UTF-8. InstallCert returns the message
                 // and sets state by ref, and success is judged by "成功" in that message.
                 string paramdata = CryptHelper.EncodeBase64("utf-8", param);
@@ -775,7 +775,7 @@ namespace ValnoNo.Defer
 
                 if (msg.IndexOf("成功") > -1)
                 {
-                    reslur = true;
+                    result = true;
                     bgStep = 2;
                     if (needfp == "1")
                     {
@@ -797,7 +797,7 @@ namespace ValnoNo.Defer
                 msg = ex.Message;
             }
 
-            return reslur;
+            return result;
         }
 
         /// <summary>
@@ -835,8 +835,8 @@ namespace ValnoNo.Defer
                 htYw.Add("jzlx", jzlx);
                 htYw.Add("keyje", 0);
                 // The price keys are years: the drop-down's months divided by 12, as in
-                // DropPeroid_SelectedValueChanged.
-                string years = (int.Parse(DropPeroid.SelectedValue.ToString()) / 12).ToString();
+                // DropPeriod_SelectedValueChanged.
+                string years = (int.Parse(DropPeriod.SelectedValue.ToString()) / 12).ToString();
                 htYw.Add("caje", htCp["je" + years].ToString());
                 htYw.Add("sealje", htCp["sealper" + years].ToString());
                 htYw.Add("je", this.txtJe.Text.Trim() == "" ? "0" : this.txtJe.Text.Trim());
@@ -891,8 +891,8 @@ namespace ValnoNo.Defer
                 //业务信息
                 string strUrl = Program.baseCUrl + "APP/AddYw";
                 string strParam = "jsonYw=" + HttpUtility.UrlEncode(jsonYw) + "&jsonFp=" + HttpUtility.UrlEncode(jsonFp);
-                string resulr = ReqHelper.PostRequestData(strUrl, strParam);
-                string state = XmlHelper.GetXmlNodeText(resulr, "Response/Head/Code");
+                string response = ReqHelper.PostRequestData(strUrl, strParam);
+                string state = XmlHelper.GetXmlNodeText(response, "Response/Head/Code");
                 if (state == "2000")
                 {
                     msg = "";
@@ -912,12 +912,12 @@ namespace ValnoNo.Defer
                     }
                     else
                     {
-                        msg = XmlHelper.GetXmlNodeText(resulr, "Response/Head/Message"); ;
+                        msg = XmlHelper.GetXmlNodeText(response, "Response/Head/Message"); ;
                     }
                 }
                 else
                 {
-                    msg = XmlHelper.GetXmlNodeText(resulr, "Response/Head/Message"); ;
+                    msg = XmlHelper.GetXmlNodeText(response, "Response/Head/Message"); ;
                 }
             }
             catch (Exception ex)
@@ -943,13 +943,13 @@ namespace ValnoNo.Defer
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void DropPeroid_SelectedValueChanged(object sender, EventArgs e)
+        private void DropPeriod_SelectedValueChanged(object sender, EventArgs e)
         {
             // The drop-down is bound in Shown before htCp is loaded, so any change event raised
             // then does nothing.
             if (htCp != null && htCp.Count > 0)
             {
-                string years = DropPeroid.SelectedValue.ToString();
+                string years = DropPeriod.SelectedValue.ToString();
                 if (!string.IsNullOrEmpty(years))
                 {
                     // The drop-down value is divided by 12 to get the years used as the price key.

@@ -19,7 +19,7 @@ namespace ValnoNo.Helper
         /// <summary>
         /// 用途 签名/加密
         /// </summary>
-        public string UserAge { get; set; }
+        public string Usage { get; set; }
         public string SignatureAlgorithm { get; set; }
         /// <summary>
         /// 客户名称

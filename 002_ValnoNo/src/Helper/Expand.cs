@@ -89,8 +89,8 @@ namespace ValnoNo.Helper
         /// </summary>
         /// <param name="cblItems"></param>
         /// <param name="valueList">关键值</param>
-        /// <param name="fileldName">关键值字段</param>
-        public static void SetCheck(CheckedListBox cblItems, string valueList, string fileldName)
+        /// <param name="fieldName">关键值字段</param>
+        public static void SetCheck(CheckedListBox cblItems, string valueList, string fieldName)
         {
             // Values are not trimmed, so "a, b" matches "a" but not " b". A null valueList throws.
             // Items already checked stay checked.
@@ -102,7 +102,7 @@ namespace ValnoNo.Helper
                     // Every item must be a DataRowView, or this cast throws.
                     DataRowView dr = (DataRowView)cblItems.Items[i];
 
-                    string val = dr[fileldName].ToString();
+                    string val = dr[fieldName].ToString();
                     if (val == cl)
                     {
                         cblItems.SetItemChecked(i, true);
@@ -117,9 +117,9 @@ namespace ValnoNo.Helper
         /// 获取列表单选按钮值
         /// </summary>
         /// <param name="chkList"></param>
-        /// <param name="fileldName"></param>
+        /// <param name="fieldName"></param>
         /// <returns></returns>
-        public static string GetChkVal(CheckedListBox chkList, string fileldName)
+        public static string GetChkVal(CheckedListBox chkList, string fieldName)
         {
             string result = "";
             try
@@ -129,7 +129,7 @@ namespace ValnoNo.Helper
                 DataRowView dr = (DataRowView)chkList.SelectedItem;
                 if (dr != null)
                 {
-                    result = dr[fileldName].ToString();
+                    result = dr[fieldName].ToString();
                 }
             }
             catch

@@ -160,7 +160,7 @@ namespace ValnoNo.Helper
                     
                     // Only KeyUsage 2 is labelled as encryption; every other value is labelled as
                     // signing.
-                    string Usage = thisCert.KeyUsage == 2 ? "加密" : "签名";
+                    string usage = thisCert.KeyUsage == 2 ? "加密" : "签名";
 
                     Tools.WriteLog(thisCert.Subject, issuer);
                     CertificateModel certModel = new CertificateModel();
@@ -172,7 +172,7 @@ namespace ValnoNo.Helper
                     certModel.ContainerName = thisCert.ContainerName;
                     certModel.NotBeforeSystemTime = thisCert.NotBeforeSystemTime;
                     certModel.NotAfterSystemTime = thisCert.NotAfterSystemTime;
-                    certModel.UserAge = Usage;
+                    certModel.Usage = usage;
                     certModel.SignatureAlgorithm = thisCert.SignatureAlgorithm;
 
                     if (strCa == "CFCA")
@@ -257,7 +257,7 @@ namespace ValnoNo.Helper
                     tbBody += ("<td class='hidden'>" + thisCert.NotBeforeSystemTime + "</td>");
                     tbBody += ("<td class='hidden'>" + certModel.CusType.ToString() + "</td>");
                     tbBody += ("<td>" + thisCert.NotAfterSystemTime + "</td>");
-                    tbBody += ("<td>" + Usage + "</td>");
+                    tbBody += ("<td>" + usage + "</td>");
                     tbBody += "</tr>";
 
                     containerNames += thisCert.ContainerName.Split('\uF8F5')[0] + ",";

@@ -74,16 +74,16 @@ namespace ValnoNo.Helper
             var sealinfo = new XS_API_SealInfo();
             try
             {
-                var alllinfo = SealDeferHelper.GetSealInfos_JSGGZY();
-                if (!string.IsNullOrEmpty(alllinfo))
+                var allinfo = SealDeferHelper.GetSealInfos_JSGGZY();
+                if (!string.IsNullOrEmpty(allinfo))
                 {
                     // The "@@@" separator becomes one character so Split(char) can be used, and a
                     // "Δ" already in the text would also split. "A@@@B@@@C" gives serial "A",
                     // projectname "B", username "C"; fewer than three parts throws into the catch.
-                    var xx = alllinfo.Replace("@@@", "Δ").Split('Δ');
-                    sealinfo.serial = xx[0];
-                    sealinfo.projectname = xx[1];
-                    sealinfo.username = xx[2];
+                    var arr = allinfo.Replace("@@@", "Δ").Split('Δ');
+                    sealinfo.serial = arr[0];
+                    sealinfo.projectname = arr[1];
+                    sealinfo.username = arr[2];
                     var pbstrDeviceKeySN = XsApply.XS_API_GetSealInfo(1);
                     var sealinfos = CryptHelper.DecodeBase64("gbk", XsApply.XS_API_GetSealInfo(1));
                     Expand.WriteLog(sealinfos, "签章信息", true);

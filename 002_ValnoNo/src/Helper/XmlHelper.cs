@@ -189,7 +189,7 @@ namespace ValnoNo.Helper
         /// <typeparam name="T"></typeparam>
         /// <param name="strXML"></param>
         /// <returns></returns>
-        public static T DESerializer<T>(string strXML) where T : class
+        public static T Deserialize<T>(string strXML) where T : class
         {
             try
             {

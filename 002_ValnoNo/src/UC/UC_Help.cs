@@ -12,19 +12,19 @@ namespace ValnoNo.UC
         public UC_Help()
         {
             InitializeComponent();
-            this.lnkHelp.Text = Program.OlineHelp;
-            this.lblPhone.Text = "客服电话：" + Program.OlinePhone;
+            this.lnkHelp.Text = Program.OnlineHelp;
+            this.lblPhone.Text = "客服电话：" + Program.OnlinePhone;
         }
 
         private void lnkHelp_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
             try
             {
-                Process.Start(Program.OlineHelp);
+                Process.Start(Program.OnlineHelp);
             }
             catch (Exception ex)
             {
-                Tools.WriteLog(ex.Message, "OlineHelp");
+                Tools.WriteLog(ex.Message, "OnlineHelp");
             }
         }
     }

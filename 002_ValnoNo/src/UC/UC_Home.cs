@@ -36,7 +36,7 @@ namespace ValnoNo.UC
             OneCertHelper.GetCertList(cc, ref lisCert);
             foreach (CertificateModel cert in lisCert)
             {
-                this.dgvCert.Rows.Add(cert.CaName, cert.CusName, cert.Zjhm, cert.NotAfterSystemTime, cert.UserAge);
+                this.dgvCert.Rows.Add(cert.CaName, cert.CusName, cert.Zjhm, cert.NotAfterSystemTime, cert.Usage);
             }
         }
 

@@ -36,7 +36,7 @@ namespace ValnoNo.UC
         /// <summary>
         /// 按当前状态检测或修复
         /// </summary>
-        public void OnitTest()
+        public void InitTest()
         {
             if (worker.IsBusy)
             {
@@ -61,7 +61,7 @@ namespace ValnoNo.UC
             bool pass = e.Error == null && (bool)e.Result;
             if (e.Error != null)
             {
-                Tools.WriteLog(e.Error.Message, "OnitTest");
+                Tools.WriteLog(e.Error.Message, "InitTest");
             }
             lvResult.Items.Clear();
             foreach (string[] item in lisResult)
@@ -102,7 +102,7 @@ namespace ValnoNo.UC
             bool pass = true;
             lisResult.Clear();
             Program.lisCsp.Clear();
-            foreach (InitUsbModel model in Tools.pnPEntityInfos)
+            foreach (InitUsbModel model in Tools.initUsbModels)
             {
                 bool driver = IsDriverInstalled(model);
                 lisResult.Add(new string[] { model.DeviceName + " 驱动", driver ? "已安装" : "未安装", driver ? "1" : "0" });
@@ -129,7 +129,7 @@ namespace ValnoNo.UC
         /// </summary>
         private void Repair()
         {
-            foreach (InitUsbModel model in Tools.pnPEntityInfos)
+            foreach (InitUsbModel model in Tools.initUsbModels)
             {
                 try
                 {
@@ -180,7 +180,7 @@ namespace ValnoNo.UC
 
         private void btnTest_Click(object sender, EventArgs e)
         {
-            OnitTest();
+            InitTest();
         }
     }
 }

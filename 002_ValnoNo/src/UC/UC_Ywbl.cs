@@ -92,7 +92,7 @@ namespace ValnoNo.UC
         /// </summary>
         private CertificateModel GetSignCert()
         {
-            return lisCert.Find(c => c.UserAge == "签名");
+            return lisCert.Find(c => c.Usage == "签名");
         }
 
         /// <summary>
