@@ -127,9 +127,8 @@ namespace ValnoNo
                 {
                     int state = 20;
                     csr = csr.Replace("\n", "").Replace(" ", "").Replace("\t", "").Replace("\r", "");
-                    string jzlx = CertHelper.keyLength.ToString() + "|" + CertHelper.cspName;
                     // Updates always send an empty NotAfter. KeyLength comes from the current
-                    // static value, without re-splitting jzlx.
+                    // static value.
                     string jsondata = GetUpdateParam(csr, serialNo, period, "");
                     string url = Program.baseCUrl + "CA/UpdateAndDownload";
                     string encjsondata = CryptHelper.EncodeBase64("utf-8", jsondata);
@@ -168,7 +167,6 @@ namespace ValnoNo
                 {
                     int state = 20;
                     csr = csr.Replace("\n", "").Replace(" ", "").Replace("\t", "").Replace("\r", "");
-                    string jzlx = CertHelper.keyLength.ToString() + "|" + CertHelper.cspName;
                     // The two-argument overload reads CertHelper.keyLength but does not reassign
                     // it.
                     string jsondata = GetRenewParam(csr, serialNo);
@@ -196,7 +194,6 @@ namespace ValnoNo
         public static string GetRenewParam(string csr, string serialNo)
         {
             StringBuilder postdata = new StringBuilder();
-            postdata.Append("");
             postdata.Append("<Request>");
             postdata.Append("<SerialNo>" + serialNo + "</SerialNo>");
             postdata.Append("<KeyLength>" + CertHelper.keyLength.ToString() + "</KeyLength>");
@@ -216,7 +213,6 @@ namespace ValnoNo
             CertHelper.keyLength = int.Parse(jzlx.Split('|')[0]);
             CertHelper.cspName = jzlx.Split('|')[1];
             StringBuilder postdata = new StringBuilder();
-            postdata.Append("");
             postdata.Append("<Request>");
             postdata.Append("<Period>" + period.ToString() + "</Period>");
             // NotAfter stays an empty element when not given. Period is always written, including
@@ -250,12 +246,11 @@ namespace ValnoNo
                 email = "user@mail.example";
             }
             StringBuilder postdata = new StringBuilder();
-            postdata.Append("");
             postdata.Append("<Request>");
             postdata.Append("<Period></Period>");
             // notAfter is parsed with the current culture and re-emitted as yyyy-MM-dd.
             // Unparseable text throws FormatException.
-            postdata.Append("<NotAfter>" + DateTime.Parse(notAfter.ToString()).ToString("yyyy-MM-dd") + "</NotAfter>");
+            postdata.Append("<NotAfter>" + DateTime.Parse(notAfter).ToString("yyyy-MM-dd") + "</NotAfter>");
             postdata.Append("<TemplateId>" + templateId + "</TemplateId>");
             postdata.Append("<KeyLength>" + CertHelper.keyLength.ToString() + "</KeyLength>");
             postdata.Append("<SubscriberName>" + System.Security.SecurityElement.Escape(cusname) + "</SubscriberName>");
@@ -295,7 +290,6 @@ namespace ValnoNo
         public static string GetUpdateParam(string csr, string serialNo, string period, string notAfter)
         {
             StringBuilder postdata = new StringBuilder();
-            postdata.Append("");
             postdata.Append("<Request>");
             postdata.Append("<SerialNo>" + serialNo + "</SerialNo>");
             postdata.Append("<Period>" + period + "</Period>");
@@ -311,7 +305,6 @@ namespace ValnoNo
             CertHelper.keyLength = int.Parse(jzlx.Split('|')[0]);
             CertHelper.cspName = jzlx.Split('|')[1];
             StringBuilder postdata = new StringBuilder();
-            postdata.Append("");
             postdata.Append("<Request>");
             postdata.Append("<SerialNo>" + serialNo + "</SerialNo>");
             postdata.Append("<KeyLength>" + CertHelper.keyLength.ToString() + "</KeyLength>");
@@ -324,7 +317,6 @@ namespace ValnoNo
         public static string GetQueryParam(string SubjectDn, string SubscriberName, string IdentificationNo, string SerialNo)
         {
             StringBuilder postdata = new StringBuilder();
-            postdata.Append("");
             postdata.Append("<Request>");
             postdata.Append("<SubjectDn>" + SubjectDn + "</SubjectDn>");
             postdata.Append("<SubscriberName>" + SubscriberName + "</SubscriberName>");

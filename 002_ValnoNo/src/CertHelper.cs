@@ -74,8 +74,6 @@ namespace ValnoNo
 
                 #region 设置KeyAlgorithm和CSP信息
                 bool flag;
-                string keyalg = keyAlg;
-                string sbjectDN = subjectDN;
                 // CSP info is set here before the key algorithm, while InstallCert sets them in
                 // the reverse order. Every failing step returns an empty string, so callers test
                 // for "" rather than catching.
@@ -88,7 +86,7 @@ namespace ValnoNo
                 else
                 {
 
-                    flag = CryptoAgent.CFCA_SetKeyAlgorithm(keyalg);
+                    flag = CryptoAgent.CFCA_SetKeyAlgorithm(keyAlg);
                     if (!flag)
                     {
                         string errMsg = CryptoAgent.GetLastErrorDesc();
@@ -100,20 +98,20 @@ namespace ValnoNo
                 string csr = "";
                 // A digestAlg other than "SHA1" selects the MD5 variant, but only for RSA. For any
                 // other key algorithm, digestAlg has no effect.
-                if (keyalg == "RSA")
+                if (keyAlg == "RSA")
                 {
                     if (digestAlg != "SHA1")
                     {
-                        csr = CryptoAgent.CFCA_PKCS10CertRequisitionwithMD5(sbjectDN, certType, 0);
+                        csr = CryptoAgent.CFCA_PKCS10CertRequisitionwithMD5(subjectDN, certType, 0);
                     }
                     else
                     {
-                        csr = CryptoAgent.CFCA_PKCS10CertRequisition(sbjectDN, certType, 0);
+                        csr = CryptoAgent.CFCA_PKCS10CertRequisition(subjectDN, certType, 0);
                     }
                 }
                 else
                 {
-                    csr = CryptoAgent.CFCA_PKCS10CertRequisition(sbjectDN, certType, 0);
+                    csr = CryptoAgent.CFCA_PKCS10CertRequisition(subjectDN, certType, 0);
                 }
                 if (csr == "")
                 {
@@ -121,8 +119,6 @@ namespace ValnoNo
                     return "";
                 }
                 #endregion
-                string csrs = csr;
-
                 // The container holding the new key pair is kept in the static containerName. A
                 // second requisition before installing overwrites it, and the returned
                 // certificates then go into the later container.
@@ -133,7 +129,7 @@ namespace ValnoNo
                     Tools.WriteLog(errMsg, "PKCS10Requisition");
                     return "";
                 }
-                return csrs;
+                return csr;
             }
             catch (Exception e)
             {
@@ -156,8 +152,7 @@ namespace ValnoNo
             // searching the result for "成功".
             try
             {
-                string keyalg = keyAlg;
-                bool flag = CryptoAgent.CFCA_SetKeyAlgorithm(keyalg);
+                bool flag = CryptoAgent.CFCA_SetKeyAlgorithm(keyAlg);
                 if (!flag)
                 {
                     string errMsg = CryptoAgent.GetLastErrorDesc();

@@ -364,7 +364,7 @@ namespace ValnoNo
 		private void splitContainer1_Panel1_MouseDown(object sender, MouseEventArgs e)
 		{
 			MainForm.ReleaseCapture();
-			MainForm.SendMessage(base.Handle, 161, 2, 0);
+			MainForm.SendMessage(base.Handle, WM_NCLBUTTONDOWN, HTCAPTION, 0);
 		}
 
 		private void notifyIcon1_MouseClick(object sender, MouseEventArgs e)
@@ -411,10 +411,9 @@ namespace ValnoNo
 		private void USBJc(USBControllerDevice[] arrUSB, bool insert)
 		{
 			bool flag = false;
-			USBControllerDevice[] array = arrUSB;
-			for (int i = 0; i < array.Length; i++)
+			for (int i = 0; i < arrUSB.Length; i++)
 			{
-				USBControllerDevice uSBControllerDevice = array[i];
+				USBControllerDevice uSBControllerDevice = arrUSB[i];
 				string dependent = uSBControllerDevice.Dependent;
 				foreach (InitUsbModel current in Tools.initUsbModels)
 				{
@@ -459,8 +458,7 @@ namespace ValnoNo
 					certificateCollectionX.CryptoInterface = 1;
 				}
 				certificateCollectionX.Load();
-				int size = certificateCollectionX.Size;
-				if (size > 0)
+				if (certificateCollectionX.Size > 0)
 				{
 					this.LoadCert(certificateCollectionX);
 				}

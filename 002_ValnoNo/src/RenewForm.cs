@@ -63,12 +63,11 @@ namespace ValnoNo
             try
             {
                 string url = baseCUrl + "GetYqInfo";
-                string result = "0";
                 string param = "ywid=" + ywid;
-                result = ReqHelper.PostRequestData(url, param);
+                string result = ReqHelper.PostRequestData(url, param);
                 if (result != "")
                 {
-                    htYqinfo = (Hashtable)JsonConvert.DeserializeObject(result, typeof(Hashtable));
+                    htYqinfo = JsonConvert.DeserializeObject<Hashtable>(result);
                     if (htYqinfo != null && htYqinfo.Count > 0)
                     {
                         BindInfo();
@@ -488,8 +487,7 @@ namespace ValnoNo
                     button1.Visible = true;
                     return false;
                 }
-                Hashtable htfp = new Hashtable();
-                htfp = (Hashtable)JsonConvert.DeserializeObject(result, typeof(Hashtable));
+                Hashtable htfp = JsonConvert.DeserializeObject<Hashtable>(result);
 
                 if (htfp == null || htfp.Count == 0)
                 {
@@ -497,8 +495,6 @@ namespace ValnoNo
                     this.Invoke(new Action(() => button1.Visible = true));
                     return false;
                 }
-
-                string projectname = sealInfo;
 
                 int custype = 1;
                 if (txtcpname.Text.IndexOf("个人") >= 0)
@@ -601,7 +597,6 @@ namespace ValnoNo
                     XmlDocument doc = new XmlDocument();
                     doc.XmlResolver = null;
                     doc.Load(sr);
-                    XmlElement root = doc.DocumentElement;
                     XmlNode codenode = doc.SelectSingleNode("Response/Head/Code");
                     XmlNode messagenode = doc.SelectSingleNode("Response/Head/Message");
 
@@ -617,23 +612,15 @@ namespace ValnoNo
                             encryptCert_PrivateData = doc.SelectSingleNode("Response/Body/EncryptionPrivateKey").InnerText; // 加密私钥
                         }
 
-                        Hashtable htValue = new Hashtable();
-                        htValue.Add("certType", certType);
-                        htValue.Add("signCert", signCert);
-                        htValue.Add("encryptCert_PublickeyCert", encryptCert_PublickeyCert);
-                        htValue.Add("encryptCert_PrivateData", encryptCert_PrivateData);
                         string installMsg = CertHelper.InstallCert(signCert, encryptCert_PublickeyCert, encryptCert_PrivateData);//安装证书
                         if (installMsg != "安装成功")
                         {
-
-                            string stemp = installMsg;
                             MessageBox.Show(installMsg);
                             this.Invoke(new Action(() => button1.Visible = true));
                             return result;
                         }
                         else
                         {
-                            installMsg = "延期成功！";
                             result = true;
                             this.Invoke(new Action(() => button1.Visible = true));
                         }

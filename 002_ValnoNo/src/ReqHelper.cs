@@ -111,7 +111,7 @@ namespace ValnoNo
                             // converter accepts.
                             string body = XmlHelper.GetXmlNodeText(response, "Response/Body");
                             body = CryptHelper.DecodeBase64("utf-8", body);
-                            dt = (DataTable)JsonConvert.DeserializeObject(body, (typeof(DataTable)));
+                            dt = JsonConvert.DeserializeObject<DataTable>(body);
                         }
                         else
                         {

@@ -33,10 +33,9 @@ namespace ValnoNo
                 ht.Add("ywid", ywid);
                 ht.Add("ywlx", 3402);
 
-                string sealinfo = sealInfo;
                 // sealInfo must have at least four fields separated by "@@@". Fewer fields throw
                 // into the catch, which reports state 0. A "Δ" inside a field would also split it.
-                string[] sealInfoArr = sealinfo.Replace("@@@", "Δ").Split('Δ');
+                string[] sealInfoArr = sealInfo.Replace("@@@", "Δ").Split('Δ');
                 string sealsn = sealInfoArr[0];
                 string projectname = sealInfoArr[1];
                 string customername = sealInfoArr[2];
@@ -84,11 +83,11 @@ namespace ValnoNo
                 encReqParam = EncodeBase64("gbk", sbApplyReq.ToString());
                 sealsn = ShareSun.XS_API_ApplyRenewalCode_JSGGZY(encReqParam);
                 sealsn = DecodeBase64("gbk", sealsn);
-                Tools.WriteLog(sealsn.ToString(), "applyres");
+                Tools.WriteLog(sealsn, "applyres");
                 // State 1 is set as soon as a response decodes, even if it carries no business id.
                 sealstat = 1;
                 string bstrid = GetBstrID(sealsn);
-                Tools.WriteLog(bstrid.ToString(), "businessid");
+                Tools.WriteLog(bstrid, "businessid");
                 bool bwriteinfor = false;
                 // An empty id means the response had no business/businessid node or was not XML.
                 // In that case nothing is written and the state stays 1.
@@ -99,7 +98,6 @@ namespace ValnoNo
                     Tools.WriteLog(bwriteinfor.ToString(), "writeres");
                     if (bwriteinfor)
                     {
-                        bwriteinfor = true;
                         sealstat = 4;
                     }
                     else
@@ -126,7 +124,7 @@ namespace ValnoNo
                         encReqParam = EncodeBase64("gbk", sbapplyinvoicereq.ToString());
                         sealsn = ShareSun.XS_API_ApplyInvoiceid(encReqParam);
                         sealsn = DecodeBase64("gbk", sealsn);
-                        Tools.WriteLog(sealsn.ToString(), "开票结果");
+                        Tools.WriteLog(sealsn, "开票结果");
                         ht.Add("kpres", sealsn);
                     }
                 }

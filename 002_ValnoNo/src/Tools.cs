@@ -108,9 +108,7 @@ namespace ValnoNo
         {
             // Returns true when the given path exists as a subkey of HKEY_CLASSES_ROOT. The key's
             // values are not inspected.
-            RegistryKey regkey = Registry.ClassesRoot;
-            string s = sClSID;
-            RegistryKey subkey = regkey.OpenSubKey(s);
+            RegistryKey subkey = Registry.ClassesRoot.OpenSubKey(sClSID);
 
             if (subkey != null)
             {
@@ -230,7 +228,7 @@ namespace ValnoNo
                 // Using ulong keeps seconds×1000 from overflowing.
                 milliseconds2 = SwapEndianness(milliseconds2);
                 //计算总的毫秒数
-                ulong milliseconds = (ulong)(milliseconds1 * 1000 + (milliseconds2 * 1000) / 0x100000000L);
+                ulong milliseconds = milliseconds1 * 1000 + (milliseconds2 * 1000) / 0x100000000L;
                 //将初始时间（Ntp规定从1900年1月1日0点开始） 加上计算出的秒，毫秒数
                 var ntpTime = new DateTime(1900, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddMilliseconds((long)milliseconds);
                 // SetLocalTime expects local time, so the UTC result is converted first.

@@ -81,12 +81,10 @@ namespace ValnoNo
             }
 
             //枚举容器对象  
-            ASCIIEncoding Unicode = new ASCIIEncoding();
-            int iCount = 0;
             // CRYPT_FIRST restarts the enumeration on the first call, and 0 continues it. The loop
             // ends when the call returns false.
             dwFlags = CRYPT_FIRST;
-            StringBuilder str = new StringBuilder((int)BUFFER_SIZE);
+            StringBuilder str = new StringBuilder(BUFFER_SIZE);
             //依次读取容器名称，S为字符串结束符为空时结束，可以参考DATA_BLOB  
             while (Win32.CryptGetProvParam(hPvd, dwParam, str, ref dataLen, dwFlags))
             {
@@ -104,7 +102,7 @@ namespace ValnoNo
             if (containerList.Count == 0)
                 return null;
             else
-                return (string[])containerList.ToArray(System.Type.GetType("System.String"));
+                return (string[])containerList.ToArray(typeof(string));
         }
 
         /// <summary>

@@ -745,19 +745,17 @@ namespace ValnoNo.BianGeng
                 string paramdata = CryptHelper.EncodeBase64("utf-8", param);
                 //变更
                 msg = CFCAHelper.InstallCert(url, paramdata, "3401", ywid, ref state);
-                // ht is the same Hashtable as htYw, not a copy, so the cusname, ywid and other
-                // keys written below stay changed in htYw for every later reader, including
-                // BianGengSeal.
-                Hashtable ht = htYw;
-                ht["bz"] = "变更办理";
-                ht["cusname"] = txtOldName.Text.Trim();
-                ht["msg"] = "变更办理";
-                ht["ywlx"] = "3204D";
-                ht["ywid"] = ywid + "B";
+                // The cusname, ywid and other keys written below stay changed in htYw for every
+                // later reader, including BianGengSeal.
+                htYw["bz"] = "变更办理";
+                htYw["cusname"] = txtOldName.Text.Trim();
+                htYw["msg"] = "变更办理";
+                htYw["ywlx"] = "3204D";
+                htYw["ywid"] = ywid + "B";
                 url = Program.baseCUrl + "APP/AddYw";
                 // The AddYw and UpdateYw records are posted before the outcome is checked, so they
                 // are sent whether or not the install succeeded.
-                postBody = "jsonYw=" + HttpUtility.UrlEncode(JsonConvert.SerializeObject(ht)) + "&jsonFp=" + HttpUtility.UrlEncode(GetJsonFp());
+                postBody = "jsonYw=" + HttpUtility.UrlEncode(JsonConvert.SerializeObject(htYw)) + "&jsonFp=" + HttpUtility.UrlEncode(GetJsonFp());
                 ReqHelper.PostRequestData(url, postBody);
                 url = Program.baseCUrl + "APP/UpdateYw";
                 postBody = "ywid=" + ywid + "&msg=" + HttpUtility.UrlEncode(msg) + "&state=" + state.ToString();

@@ -858,7 +858,7 @@ namespace ValnoNo.BianGeng
 
                 string jsonYw = JsonConvert.SerializeObject(htYw);
                 string jsonFp = "";
-                if (lisFp.Count() > 0)
+                if (lisFp.Count > 0)
                 {
                     jsonFp = JsonConvert.SerializeObject(lisFp);
                 }

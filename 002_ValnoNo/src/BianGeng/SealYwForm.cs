@@ -680,7 +680,7 @@ namespace ValnoNo.BianGeng
                     string xml = CryptHelper.DecodeBase64("gbk", result);
                     Expand.WriteLog(xml, "变更结果", true);
 
-                    model.businessid = (XmlHelper.GetXmlNodeText(xml, "business/businessid"));
+                    model.businessid = XmlHelper.GetXmlNodeText(xml, "business/businessid");
                     model.state = 30;
                     if (AddSealYw(false))
                     {
@@ -882,7 +882,7 @@ namespace ValnoNo.BianGeng
                 string jsonFp = "";
 
                 // lisFp always holds the two rows added above, so jsonFp is always filled.
-                if (lisFp.Count() > 0)
+                if (lisFp.Count > 0)
                 {
                     jsonFp = JsonConvert.SerializeObject(lisFp);
                 }

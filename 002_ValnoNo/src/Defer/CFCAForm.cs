@@ -168,9 +168,8 @@ namespace ValnoNo.Defer
                     // project name second. For example, "K1@@@P1" gives ["K1","P1"]. At least two
                     // fields are needed, and the data must not contain Δ.
                     string[] arr = sealinfo.Replace("@@@", "Δ").Split('Δ');
-                    string keysn = arr[0];//锁号
                     model.projectname = arr[1];//建设工程
-                    model.keysn = keysn;
+                    model.keysn = arr[0];//锁号
                 }
             };
 
@@ -636,8 +635,6 @@ namespace ValnoNo.Defer
                 model.remark = "在线接口延期";
                 model.paytype = "43";
                 model.validtime = DropPeriod.SelectedValue.ToString();
-                model.projectname = model.projectname;
-                model.keysn = model.keysn;
                 model.customername = txtOldName.Text.Trim();
                 model.ownedEnterprises = "";
                 model.receivables = htYw["sealje"].ToString();
@@ -755,9 +752,7 @@ namespace ValnoNo.Defer
                 msg = "";
                 string strUrl = "";
                 string strParam = "";
-                string jzlx = CertHelper.keyLength.ToString() + "|" + CertHelper.cspName;
                 string needfp = Expand.GetChkVal(chkDzfp, "DATACODE");
-                string email = txtGMF_DZYX.Text.Trim() == "" ? "1@qq.com" : txtGMF_DZYX.Text.Trim().Replace(" ", "");
                 int state = 0;
                 //签发证书
                 strUrl = Program.baseCUrl + "CA/UpdateAndDownload";
@@ -884,7 +879,7 @@ namespace ValnoNo.Defer
                 listFp.Add(htFp);
                 string jsonYw = JsonConvert.SerializeObject(htYw);
                 string jsonFp = "";
-                if (listFp.Count() > 0)
+                if (listFp.Count > 0)
                 {
                     jsonFp = JsonConvert.SerializeObject(listFp);
                 }
@@ -912,12 +907,12 @@ namespace ValnoNo.Defer
                     }
                     else
                     {
-                        msg = XmlHelper.GetXmlNodeText(response, "Response/Head/Message"); ;
+                        msg = XmlHelper.GetXmlNodeText(response, "Response/Head/Message");
                     }
                 }
                 else
                 {
-                    msg = XmlHelper.GetXmlNodeText(response, "Response/Head/Message"); ;
+                    msg = XmlHelper.GetXmlNodeText(response, "Response/Head/Message");
                 }
             }
             catch (Exception ex)

@@ -141,15 +141,15 @@ namespace ValnoNo.Helper
                     string strCa = "";
                     // Issuers are matched case-insensitively by substring. Certificates from any
                     // other issuer are skipped entirely.
-                    if (issuer.ToLower().IndexOf("jsca") >= 0)
+                    if (issuer.IndexOf("jsca") >= 0)
                     {
                         strCa = "JSCA";
                     }
-                    else if (issuer.ToLower().IndexOf("cfca") >= 0)
+                    else if (issuer.IndexOf("cfca") >= 0)
                     {
                         strCa = "CFCA";
                     }
-                    else if (issuer.ToLower().IndexOf("gxca") >= 0)
+                    else if (issuer.IndexOf("gxca") >= 0)
                     {
                         strCa = "GXCA";
                     }

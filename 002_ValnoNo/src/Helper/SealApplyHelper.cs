@@ -192,8 +192,7 @@ namespace ValnoNo.Helper
             var seal = Seals.Where(u => u.SealType == sealType).FirstOrDefault();
             if (seal != null)
             {
-                var sealData = seal.SealData;
-                Base64StringToImage(sealData, pictureBox);
+                Base64StringToImage(seal.SealData, pictureBox);
             }
             else
             {
@@ -217,15 +216,15 @@ namespace ValnoNo.Helper
                 // the type is "T", the name "T-Round" and the data "AAAA". Base64 has no commas,
                 // so part 1 holds the whole image; with no comma, index 1 throws and the list
                 // comes back unchanged.
-                var sealType = data.Split('-')[0].ToString();
-                sealName = data.Split(',')[0].ToString();
-                sealData = data.Split(',')[1].ToString();
+                var sealType = data.Split('-')[0];
+                sealName = data.Split(',')[0];
+                sealData = data.Split(',')[1];
                 var seal = Seals.Where(u => u.SealType == sealType).FirstOrDefault();
                 // A seal of the same type only gets new image data; its name and DeadTime stay.
                 // This keeps one entry per type when the list starts that way.
                 if (seal != null)
                 {
-                    seal.SealData = data.Split(',')[1].ToString();
+                    seal.SealData = sealData;
                 }
                 else
                 {
@@ -316,8 +315,7 @@ namespace ValnoNo.Helper
                 ms.Position = 0;
                 ms.Read(arr, 0, (int)ms.Length);
                 ms.Close();
-                var outstr = Convert.ToBase64String(arr);
-                return outstr;
+                return Convert.ToBase64String(arr);
             }
             catch (Exception ex)
             {

@@ -121,8 +121,7 @@ namespace ValnoNo.Helper
                 byte[] arr = new byte[count];
                 stream.Seek(0, SeekOrigin.Begin);
                 stream.Read(arr, 0, count);
-                System.Text.UTF8Encoding utf = new System.Text.UTF8Encoding();
-                return utf.GetString(arr).Trim();
+                return new UTF8Encoding().GetString(arr).Trim();
             }
             catch
             {
@@ -157,9 +156,8 @@ namespace ValnoNo.Helper
                 // null.
                 return xmlDS.Tables[0];
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                string a = ex.Message;
                 return null;
             }
             finally
@@ -218,7 +216,6 @@ namespace ValnoNo.Helper
             {
                 // The runtime type is used, so a derived instance serialises with its own members.
                 // A null obj throws.
-                Type t = obj.GetType();
                 XmlSerializer serializer = new XmlSerializer(obj.GetType());
                 serializer.Serialize(sw, obj);
                 sw.Close();
