@@ -634,16 +634,16 @@ namespace ValnoNo.BianGeng
                     // key, and the key is written only if that record is accepted. Afterwards the
                     // record is sent again with state 4 when the write succeeded, or still 30 when
                     // it did not.
-                    model.state = 30;
+                    model.state = (int)StateCode.业务受理;
                     //非数字证书用户
                     if (AddSealYw(false))
                     {
                         bool ok = SealApplyHelper.XsApply.XS_API_WriteSealInfos(resultStr);
                         Expand.WriteLog(ok.ToString(), "写章结果", true);
-                        int state = 30;
+                        int state = (int)StateCode.业务受理;
                         if (ok)
                         {
-                            state = 4;
+                            state = (int)StateCode.发放成功;
                             bgStep = 4;
                         }
                         model.state = state;
@@ -688,7 +688,7 @@ namespace ValnoNo.BianGeng
                     bOk = true;
                     msg = XmlHelper.GetXmlNodeText(result, "Response/Head/Message");
                     //开具发票
-                    if (model.needfp == "1" && decimal.Parse(model.receivables) > 0 && model.state == 4)
+                    if (model.needfp == "1" && decimal.Parse(model.receivables) > 0 && model.state == (int)StateCode.发放成功)
                     {
                         SealApplyHelper.InvoiceFp(model.ywid);
                     }
@@ -696,7 +696,7 @@ namespace ValnoNo.BianGeng
                     {
                         // The call still returns true in this case. Only msg carries the
                         // failed-write message.
-                        if (model.state != 4)
+                        if (model.state != (int)StateCode.发放成功)
                         {
                             msg = "写章失败,请联系客服人员咨询！";
                             Expand.WriteLog(msg, "AddSealYw", true);
@@ -773,7 +773,7 @@ namespace ValnoNo.BianGeng
                         && decimal.Parse(htYw["caje"].ToString()) > 0)
                     {
                         url = "http://defer.ca-service.example/FaPiao/SendCFCAFp";
-                        postBody = "ywid=" + ywid + "&isxs=3";
+                        postBody = "ywid=" + ywid + "&isxs=" + ((int)Expand.fpenum.销售方主开).ToString();
                         ReqHelper.PostRequestData(url, postBody);
                     }
                     //删除之前的证书

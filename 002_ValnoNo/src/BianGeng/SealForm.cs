@@ -826,9 +826,9 @@ namespace ValnoNo.BianGeng
                 // je > 0.
                 htYw.Add("je", caje + sealje);
                 htYw.Add("keyalg", CertHelper.keyAlg);
-                htYw.Add("custype", 1);
+                htYw.Add("custype", (int)Expand.custypeenum.法人);
                 htYw.Add("ext", "");
-                htYw.Add("state", 4);
+                htYw.Add("state", (int)Expand.ywstateenum.正常进行);
                 htYw.Add("inuser", "3a86e46e-7670-43a8-81e5-0e14bfe4f790");
                 htYw.Add("oldno", certificateModel.SerialNumber);
                 htYw.Add("keyno", xs_API_SealInfo.serial);

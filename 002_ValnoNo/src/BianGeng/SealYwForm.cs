@@ -681,7 +681,7 @@ namespace ValnoNo.BianGeng
                     Expand.WriteLog(xml, "变更结果", true);
 
                     model.businessid = XmlHelper.GetXmlNodeText(xml, "business/businessid");
-                    model.state = 30;
+                    model.state = (int)StateCode.业务受理;
                     if (AddSealYw(false))
                     {
                         // The raw service reply is written to the key, not the GBK-decoded copy
@@ -689,10 +689,10 @@ namespace ValnoNo.BianGeng
                         bool ok = SealApplyHelper.XsApply.XS_API_WriteSealInfos(result);
                         Expand.WriteLog(ok.ToString(), "写章结果", true);
                        
-                        int state = 30;
+                        int state = (int)StateCode.业务受理;
                         if (ok)
                         {
-                            state = 4;
+                            state = (int)StateCode.发放成功;
                             bgStep = 4;
                         }
                         model.state = state;
@@ -746,7 +746,7 @@ namespace ValnoNo.BianGeng
                     // positive integer and the key write succeeded (state 4).
                     if (model.needfp == "1" && int.Parse(model.receivables) > 0)
                     {
-                        if (model.state == 4)
+                        if (model.state == (int)StateCode.发放成功)
                         {
                             SealApplyHelper.InvoiceFp(model.ywid);
                         }
@@ -756,7 +756,7 @@ namespace ValnoNo.BianGeng
                     {
                         // With bWrite, any state other than 4 means the key write failed, and this
                         // text replaces the server's message.
-                        if (model.state != 4)
+                        if (model.state != (int)StateCode.发放成功)
                         {
                             msg = "写章失败,请联系客服人员咨询！";
                             Expand.WriteLog(msg, "AddSealYw", true);
@@ -830,9 +830,9 @@ namespace ValnoNo.BianGeng
                 htYw.Add("sealje", txtJe.Text.Trim() == "" ? "0" : txtJe.Text.Trim());
                 htYw.Add("je", txtJe.Text.Trim() == "" ? "0" : txtJe.Text.Trim());
                 htYw.Add("keyalg", CertHelper.keyAlg);
-                htYw.Add("custype", 1);
+                htYw.Add("custype", (int)Expand.custypeenum.法人);
                 htYw.Add("ext", "");
-                htYw.Add("state", 4);
+                htYw.Add("state", (int)Expand.ywstateenum.正常进行);
                 htYw.Add("inuser", "3a86e46e-7670-43a8-81e5-0e14bfe4f790");
                 htYw.Add("oldno", certificateModel.SerialNumber);
                 htYw.Add("keyno", xs_API_SealInfo.serial);
@@ -855,7 +855,7 @@ namespace ValnoNo.BianGeng
                 htJj.Add("GMF_DZDH", txtGMF_DZDH.Text.Trim().Replace(" ", ""));
                 htJj.Add("GMF_YHZH", txtGMF_YHZH.Text.Trim().Replace(" ", ""));
                 htJj.Add("JSHJ", htYw["caje"].ToString());
-                htJj.Add("isxs",3);
+                htJj.Add("isxs", (int)Expand.fpenum.销售方主开);
                 htJj.Add("needfp", needfp);
                 htJj.Add("ywstate", 0);
                 htJj.Add("source", htXm["xmname"].ToString());
@@ -871,7 +871,7 @@ namespace ValnoNo.BianGeng
                 htSj.Add("GMF_DZDH", txtGMF_DZDH.Text.Trim().Replace(" ", ""));
                 htSj.Add("GMF_YHZH", txtGMF_YHZH.Text.Trim().Replace(" ", ""));
                 htSj.Add("JSHJ", htYw["sealje"].ToString());
-                htSj.Add("isxs", 1);
+                htSj.Add("isxs", (int)Expand.fpenum.客户云盾主开);
                 htSj.Add("needfp", needfp);
                 htSj.Add("ywstate", 0);
                 htSj.Add("source", htXm["xmname"].ToString());
