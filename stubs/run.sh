@@ -9,15 +9,15 @@ set -eu
 cd "$(dirname "$0")/.."
 root=$PWD
 port=${PORT:-8765}
-exe=002_ValnoNo/bin/Debug/net48/ValnoNo.exe
+exe=ValnoNo/bin/Debug/net48/ValnoNo.exe
 server=stubs/server/bin/Debug/net48/StubServer.exe
 
 # build when an output is missing or a source is newer than it
 if [ ! -f "$exe" ] || [ ! -f "$server" ] || [ ! -f "$(dirname "$exe")/libadvapi32.so" ] \
-  || [ -n "$(find 001_XSSealComLib 002_ValnoNo stubs \( -name bin -o -name obj -o -name .ukey -o -name .registry \) -prune \
+  || [ -n "$(find XSSealComLib ValnoNo stubs \( -name bin -o -name obj -o -name .ukey -o -name .registry \) -prune \
        -o -type f -newer "$exe" -print -o -type f -newer "$server" -print | head -1)" ]; then
   echo "building..."
-  dotnet build 002_ValnoNo/ValnoNo.csproj > /tmp/valnono-build.log 2>&1 \
+  dotnet build ValnoNo/ValnoNo.csproj > /tmp/valnono-build.log 2>&1 \
     && dotnet build stubs/server/StubServer.csproj >> /tmp/valnono-build.log 2>&1 \
     || { grep -E " error " /tmp/valnono-build.log | sort -u; exit 1; }
   bash stubs/win32/build.sh "$(dirname "$exe")"

@@ -7,7 +7,7 @@ export MONO_IOMAP=all
 log=$(mktemp)
 dotnet build Security.sln > "$log" 2>&1 || { grep -E " error |rror" "$log" | sort -u | tail -40; exit 1; }
 if [ -f stubs/win32/build.sh ]; then
-  for d in 002_ValnoNo/bin/Debug/net48 tests/Security.Tests/bin/Debug/net48; do [ -d "$d" ] && bash stubs/win32/build.sh "$d"; done
+  for d in ValnoNo/bin/Debug/net48 tests/Security.Tests/bin/Debug/net48; do [ -d "$d" ] && bash stubs/win32/build.sh "$d"; done
 fi
 # Mono finds the win32 stand-ins (lib<name>.so) on the library path under the test host, and
 # cmd.exe on the PATH. The program's folder (Application.StartupPath) is the test host's own: the

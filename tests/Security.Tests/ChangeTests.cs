@@ -198,7 +198,7 @@ namespace Security.Tests
                 });
                 form.Close();
             });
-            Assert.Equal(File.ReadAllBytes(Path.Combine(StandIns.Root, "002_ValnoNo/package/业务申请单.docx")), File.ReadAllBytes(Path.Combine(dir, "业务申请单.docx")));
+            Assert.Equal(File.ReadAllBytes(Path.Combine(StandIns.Root, "ValnoNo/package/业务申请单.docx")), File.ReadAllBytes(Path.Combine(dir, "业务申请单.docx")));
         }
 
         /// <summary>Clicks the button and picks a new file in the open-file dialog it shows.</summary>
