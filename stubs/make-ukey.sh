@@ -1,5 +1,5 @@
 #!/usr/bin/env bash
-# Makes a stand-in USB key folder (layout in ../shared/PLAN.md: csp, sn, usb, one container with sign.key,
+# Makes a stand-in USB key folder (layout in README.md: csp, sn, usb, one container with sign.key,
 # sign.cer, enc.cer, enc.key, and seal.xml with a seal project) through the stand-in server's
 # stand-in-only call Stub/MakeUkey: the server's CA issues the certificates and remembers them, so
 # renewals find them. For a folder that already holds a key the server only records that key's

@@ -1,6 +1,6 @@
 // 替身：Windows 的 WMI（System.Management）中 USB 插拔事件的监视，只有 USB.cs 调用的成员。编译进
 // ValnoNo.exe，代替框架的 System.Management。监视器按查询的间隔查看替身 U 盾（UKEY_DIR，布局见
-// PLAN.md；没有该目录或目录为空表示没有插锁），锁插入时引发 __InstanceCreationEvent，拔出时引发
+// README.md；没有该目录或目录为空表示没有插锁），锁插入时引发 __InstanceCreationEvent，拔出时引发
 // __InstanceDeletionEvent，其 TargetInstance 为 Win32_USBControllerDevice，设备 ID 取锁内的 usb 文件
 // （锁插着时记下，供拔出事件用）。事件与 WMI 一样在监视器自己的线程（计时器线程）上引发。
 using System;

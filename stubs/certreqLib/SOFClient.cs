@@ -1,5 +1,5 @@
 // 替身：证书客户端组件 certreqLib 的 SOFClient（读取已插入 U 盾的序列号）。
-// U 盾本身是环境变量 UKEY_DIR 指向的目录（布局见 PLAN.md）；没有该目录或目录为空表示没有插锁。
+// U 盾本身是环境变量 UKEY_DIR 指向的目录（布局见 README.md）；没有该目录或目录为空表示没有插锁。
 using System;
 using System.IO;
 using System.Linq;

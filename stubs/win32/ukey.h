@@ -1,4 +1,4 @@
-/* 替身 U 盾：环境变量 UKEY_DIR 指向的目录（布局见 PLAN.md），各 DLL 替身共用。 */
+/* 替身 U 盾：环境变量 UKEY_DIR 指向的目录（布局见 README.md），各 DLL 替身共用。 */
 #ifndef UKEY_H
 #define UKEY_H
 #include <dirent.h>
