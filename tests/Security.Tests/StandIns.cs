@@ -124,12 +124,14 @@ namespace Security.Tests
         // One UI thread for all tests: Mono's WinForms marshals BackgroundWorker completions to the
         // thread that made the first sync context.
         static readonly System.Collections.Concurrent.BlockingCollection<Action> work = new System.Collections.Concurrent.BlockingCollection<Action>();
+        // What starting the thread's sync context threw: every test that waits on the thread fails with it.
+        static Exception startError;
 
         static Ui()
         {
             var t = new Thread(() =>
             {
-                SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+                try { SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext()); } catch (Exception ex) { startError = ex; }
                 foreach (var a in work.GetConsumingEnumerable()) a();
             }) { IsBackground = true };
             t.SetApartmentState(ApartmentState.STA);
@@ -145,18 +147,25 @@ namespace Security.Tests
             var done = new ManualResetEventSlim();
             work.Add(() =>
             {
-                try { body(); } catch (Exception ex) { error = ex; }
-                foreach (var t in timers) t.Dispose();
-                timers.Clear();
-                foreach (Form f in Application.OpenForms.Cast<Form>().ToList()) f.Close();
-                // A quit left by Application.Exit (UpdateForm) ends the next message loop at once:
-                // spend it on a loop of our own.
-                var drain = new Form { ShowInTaskbar = false };
-                var timer = new System.Windows.Forms.Timer { Interval = 50 };
-                timer.Tick += (a, b) => { timer.Stop(); drain.Close(); };
-                timer.Start();
-                Application.Run(drain);
-                done.Set();
+                // Whatever throws here, the body or the cleanup after it, fails the test and leaves
+                // the thread running for the next one (an exception leaving it would end the thread).
+                try
+                {
+                    if (startError != null) throw new Exception("the UI thread's sync context did not start", startError);
+                    try { body(); } catch (Exception ex) { error = ex; }
+                    foreach (var t in timers) t.Dispose();
+                    timers.Clear();
+                    foreach (Form f in Application.OpenForms.Cast<Form>().ToList()) f.Close();
+                    // A quit left by Application.Exit (UpdateForm) ends the next message loop at once:
+                    // spend it on a loop of our own.
+                    var drain = new Form { ShowInTaskbar = false };
+                    var timer = new System.Windows.Forms.Timer { Interval = 50 };
+                    timer.Tick += (a, b) => { timer.Stop(); drain.Close(); };
+                    timer.Start();
+                    Application.Run(drain);
+                }
+                catch (Exception ex) { error = error == null ? ex : new AggregateException(error, ex); }
+                finally { done.Set(); }
             });
             done.Wait();
             if (error != null) throw new Exception("on the UI thread", error);
