@@ -157,7 +157,7 @@ namespace ValnoNo
         public bool ExistProcess(string processName)
         {
             bool b = false;
-            System.Diagnostics.Process[] processes = System.Diagnostics.Process.GetProcesses();
+            System.Diagnostics.Process[] processes = System.Diagnostics.Process.GetProcessesByName(processName);
             foreach (System.Diagnostics.Process process in processes)
             {
                 if (process.ProcessName.ToLower() == processName.ToLower())

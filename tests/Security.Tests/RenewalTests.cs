@@ -167,6 +167,9 @@ namespace Security.Tests
                     Ui.Get<ComboBox>(form, "dropcsp").SelectedItem = "HaiTai Cryptographic Service Provider 20003";
                     Ui.Get<ComboBox>(form, "dropKeylength").SelectedItem = "2048";
                     Ui.Until(() => Process.GetProcessesByName("Epoint_CLT").Any(p => p.Id == clt));
+                    // Processes that end while RenewForm looks for a helper, running or not, do not stop the look-up.
+                    Process churn = Process.Start(new ProcessStartInfo("sh", "-c \"while :; do /bin/true; done\"") { UseShellExecute = false });
+                    try { Assert.True(Enumerable.Range(0, 50).All(i => form.ExistProcess("Epoint_CLT") && !form.ExistProcess("NoSuchHelper"))); } finally { churn.Kill(); }
                     Ui.Click(form, "button1");
                     Ui.Until(() => boxes.Contains("CSR不能为空，请确认介质类型和驱动是否正确！！") && Ui.Get<Panel>(form, "panBtn").Visible && Ui.Get<Button>(form, "button1").Visible);
                     Ui.Get<ComboBox>(form, "dropcsp").SelectedItem = "HSIC SKF CSP For HD Provider";
