@@ -18,7 +18,10 @@ for host in $(find "$(dirname "$(readlink -f "$(command -v dotnet)")")/sdk" -nam
   cp -r tests/Security.Tests/bin/Debug/net48/Package tests/Security.Tests/bin/Debug/net48/package "$(dirname "$host")"
 done
 out=$(mktemp)
-xvfb-run -a dotnet test Security.sln --no-build 2>&1 | tee "$out"
+# -noreset: by default Xvfb resets when its last client leaves, and a program that connects during
+# the reset cannot open the display. The stand-in server's System.Drawing opens and closes a
+# connection as it draws its first seal, just before the tests' first window opens.
+xvfb-run -a -s "-screen 0 1280x1024x24 -noreset" dotnet test Security.sln --no-build 2>&1 | tee "$out"
 rc=${PIPESTATUS[0]}
 passed=$(grep -oE "Passed: +[0-9]+" "$out" | awk '{s+=$2} END {print s+0}')
 failed=$(grep -oE "Failed: +[0-9]+" "$out" | awk '{s+=$2} END {print s+0}')
