@@ -156,17 +156,8 @@ namespace ValnoNo
         /// <returns>是否运行</returns>   
         public bool ExistProcess(string processName)
         {
-            bool b = false;
-            System.Diagnostics.Process[] processes = System.Diagnostics.Process.GetProcessesByName(processName);
-            foreach (System.Diagnostics.Process process in processes)
-            {
-                if (process.ProcessName.ToLower() == processName.ToLower())
-                {
-                    b = true;
-                    break;
-                }
-            }
-            return b;
+            // GetProcessesByName matches the name without regard to case.
+            return System.Diagnostics.Process.GetProcessesByName(processName).Length > 0;
         }
 
 
