@@ -25,7 +25,7 @@ if [ ! -f "$exe" ] || [ ! -f "$server" ] || [ ! -f "$(dirname "$exe")/libadvapi3
 fi
 
 pids=()
-cleanup() { kill "${pids[@]}" 2>/dev/null; pkill -x SKF_CLT.exe; pkill -x GEUU30686.exe; true; }
+cleanup() { set +e; kill "${pids[@]}" 2>/dev/null; pkill -x SKF_CLT.exe; pkill -x GEUU30686.exe; true; }
 trap cleanup EXIT
 trap 'exit 130' INT TERM
 

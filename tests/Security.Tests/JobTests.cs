@@ -123,6 +123,7 @@ namespace Security.Tests
             foreach (var p in Process.GetProcessesByName("SKF_CLT")) p.Kill();
             Ui.Run(() =>
             {
+                Ui.Until(() => Process.GetProcessesByName("SKF_CLT").Length == 0);
                 var form = new MainForm();
                 Program.ActiveForm = form;
                 var tip = (Label)form.uC_Home.Controls.Find("lblTip", true)[0];
