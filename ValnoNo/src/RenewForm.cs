@@ -475,7 +475,7 @@ namespace ValnoNo
                 if (string.IsNullOrEmpty(result))
                 {
                     MessageBox.Show("该订单有问题，请联系客服人员咨询!");
-                    button1.Visible = true;
+                    this.Invoke(new Action(() => button1.Visible = true));
                     return false;
                 }
                 Hashtable htfp = JsonConvert.DeserializeObject<Hashtable>(result);
