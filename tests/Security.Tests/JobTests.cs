@@ -194,6 +194,8 @@ namespace Security.Tests
                 form.Show();
                 var label = Ui.Get<Label>(form, "labyc");
                 Ui.Press(label);
+                // hidden while the client starts, back two seconds later, the window answering meanwhile
+                Assert.False(label.Visible);
                 Ui.Until(() => label.Visible, 5);
                 form.Close();
             });
